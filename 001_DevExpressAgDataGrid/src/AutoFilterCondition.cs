@@ -1,0 +1,13 @@
+namespace DevExpress.AgDataGrid
+{
+    /// <summary>
+    /// How auto filter text is matched against cell values.
+    /// </summary>
+    public enum AutoFilterCondition
+    {
+        Default,
+        Like,
+        Equals,
+        Contains
+    }
+}

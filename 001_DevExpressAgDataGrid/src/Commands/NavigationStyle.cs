@@ -1,0 +1,10 @@
+namespace DevExpress.AgDataGrid.Commands {
+    /// <summary>
+    /// How keyboard navigation moves: by row, by cell, or by scrolling.
+    /// </summary>
+    public enum NavigationStyle {
+        RowNavigation,
+        CellNavigation,
+        Scroll
+    }
+}

@@ -1,0 +1,11 @@
+namespace DevExpress.AgDataGrid.Commands {
+    /// <summary>
+    /// Pending scroll operation.
+    /// </summary>
+    internal enum OperationType {
+        None,
+        ScrollUp,
+        ScrollDown,
+        LastLine
+    }
+}

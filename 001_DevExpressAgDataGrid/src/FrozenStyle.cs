@@ -1,0 +1,13 @@
+namespace DevExpress.AgDataGrid
+{
+    /// <summary>
+    /// Side a column is frozen to, or None if it scrolls.
+    /// </summary>
+    public enum FrozenStyle
+    {
+        None,
+        Left,
+        Right
+    }   
+
+}

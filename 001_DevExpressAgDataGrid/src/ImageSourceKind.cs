@@ -1,0 +1,11 @@
+namespace DevExpress.AgDataGrid
+{
+    /// <summary>
+    /// Whether an image comes from data bytes or from a URI.
+    /// </summary>
+    public enum ImageSourceKind
+    {
+        Data,
+        Uri
+    }
+}

@@ -1,0 +1,4 @@
+using DevExpress.Xpf.Editors.Filtering;
+
+namespace DevExpress.AgDataGrid.Internal {
+}

@@ -1,0 +1,10 @@
+namespace DevExpress.AgDataGrid.Internal
+{
+    /// <summary>
+    /// Tracks whether a drag is in progress.
+    /// </summary>
+    public interface IDragObserver
+    {
+        bool IsDragging { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace DevExpress.AgDataGrid {
+    /// <summary>
+    /// Selection granularity of the grid: none, whole rows or cells.
+    /// </summary>
+    internal enum SelectMode {
+        None,
+        RowSelect,
+        CellSelect
+    }
+}

@@ -1,0 +1,3 @@
+namespace EVTARIA.BPMN.Web.EntityDataModel
+{
+}

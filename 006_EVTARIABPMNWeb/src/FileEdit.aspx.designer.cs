@@ -1,0 +1,15 @@
+namespace EVTARIA.BPMN.Web
+{
+    public partial class FileEdit
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+
+        protected global::System.Web.UI.WebControls.DropDownList ddlType;
+
+        protected global::System.Web.UI.WebControls.TextBox txtDescription;
+    }
+}

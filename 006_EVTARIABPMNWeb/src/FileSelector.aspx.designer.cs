@@ -1,0 +1,9 @@
+namespace EVTARIA.BPMN.Web
+{
+    public partial class FileSelector
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

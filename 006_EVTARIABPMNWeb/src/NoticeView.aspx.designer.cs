@@ -1,0 +1,10 @@
+namespace EVTARIA.BPMN.Web {
+    
+    
+    public partial class NoticeView {
+        
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,7 @@
+namespace EVTARIA.BPMN.Web.OfficeX
+{
+    public partial class OpenDoc
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}
