@@ -8,7 +8,7 @@ namespace EVTARIA.Common.Security
     /// <summary>
     /// RSA加密解密
     /// </summary>
-    public static class RSA
+    public static partial class RSA
     {
         /// <summary>
         /// Encryption uses only the public key and decryption only the private key, so a machine

@@ -62,7 +62,17 @@ namespace EVTARIA.BPMN.Define.Enum
         /// <summary>
         /// 等待节点
         /// </summary>
-        Wait
+        Wait,
+
+        // Names the server and client code use for the same element types.
+        Normal = Activity,
+        Dialog = Activity,
+        Task = Mail,
+        Subflow = SubFlow,
+        Flow = SubFlow,
+        Integration = Adapter,
+        AutoExec = Adapter,
+        Plugin = Adapter
     }
 
     //用户状态
@@ -71,7 +81,10 @@ namespace EVTARIA.BPMN.Define.Enum
         Available,  //可用
         Busy,       //忙碌
         Away,       //离开
-        Offline     //离线
+        Offline,    //离线
+        Logined = Available,
+        Leaving = Away,
+        Waitting = Offline
     }
 
     /// <summary>
@@ -93,7 +106,11 @@ namespace EVTARIA.BPMN.Define.Enum
         /// <summary>
         /// 可立即结束
         /// </summary>
-        RightNow
+        RightNow,
+
+        SpecialNumber = ByCount,
+        SpecialProportion = ByRate,
+        NonFinish = RightNow
     }
 
     /// <summary>
@@ -107,7 +124,9 @@ namespace EVTARIA.BPMN.Define.Enum
         Suspend = 2,
         Rollback = 3,
         Jump = 4,
-        Reject = 5
+        Reject = 5,
+        JointHearing = 6,
+        YBGC = 7
     }
 
     /// <summary>
@@ -127,7 +146,13 @@ namespace EVTARIA.BPMN.Define.Enum
         BuziData = 2,
         UserRelated = 3,
         AutoNum = 4,
-        Attachment = 5
+        Attachment = 5,
+        List = 6,
+        Business = BuziData,
+        Option = Assistant,
+        辅助数据 = Assistant,
+        Approval = Normal,
+        Attchment = Attachment
     }
 
     /// <summary>
@@ -175,6 +200,9 @@ namespace EVTARIA.BPMN.Define.Enum
         HR_Position = 2,
         HR_Employee = 3,
         BT_Coustomer = 4,
-        BT_Contract = 5
+        BT_Contract = 5,
+        ORG = HR_Organization,
+        POS = HR_Position,
+        EMP = HR_Employee
     }
 }

@@ -17,6 +17,22 @@ namespace EVTARIA.BPMN.Web.Enum
         Finished,
         Pending,
         Rejected,
-        Wait
+        Wait,
+        Rollback,
+
+        // Names the engine and the pages use for the same states.
+        Inactive = NotStart,
+        Start = Ongoing,
+        Doing = Ongoing,
+        Normal = Ongoing,
+        Running = Ongoing,
+        Skipped = Skip,
+        Resolved = Finished,
+        Finihed = Finished,
+        Completed = Finished,
+        Suspend = Pending,
+        Suspended = Pending,
+        Reject = Rejected,
+        Waiting = Wait
     }
 }
