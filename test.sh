@@ -4,6 +4,7 @@ set -o pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build EVTARIA.slnx -nologo -v:q || exit 1
+stubs/SqlServer/start.sh || exit 1   # PostgreSQL and the SQL Server stand-in
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 passed=0; failed=0; status=0
 for dll in tests/*/bin/Debug/net48/*.Tests.dll; do
