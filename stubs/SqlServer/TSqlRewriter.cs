@@ -248,12 +248,41 @@ namespace SqlServerStandIn
             }
         }
 
-        /// <summary>DELETE t / INSERT t without FROM / INTO.</summary>
+        /// <summary>DELETE t / INSERT t without FROM / INTO; DELETE t FROM t a JOIN ... deletes
+        /// the rows the join finds.</summary>
         void DmlForms()
         {
-            if (Kw(0, "delete") && !Kw(1, "from")) t.Insert(1, W("FROM"));
             if (Kw(0, "insert") && !Kw(1, "into")) t.Insert(1, W("INTO"));
+            if (!Kw(0, "delete")) return;
+            if (!Kw(1, "from")) t.Insert(1, W("FROM"));
+            int from = -1, depth = 0;
+            for (int i = 3; i < t.Count && from < 0; i++)
+            {
+                if (t[i].IsOp("(")) depth++;
+                else if (t[i].IsOp(")")) depth--;
+                else if (depth == 0 && Kw(i, "from")) from = i;
+            }
+            if (from < 0) return;
+            var target = Slice(2, from);
+            string name = target[target.Count - 1].Lower;
+            Tok table = null, alias = null;
+            for (int k = from + 1; k < t.Count && table == null; k++)
+            {
+                if (!t[k].IsName || t[k].Lower != name || IsOp(k - 1, ".")) continue;
+                int a = Kw(k + 1, "as") ? k + 2 : k + 1;
+                if (a < t.Count && t[a].IsName && !Kw(a, JoinWords)) { table = t[k]; alias = t[a]; }
+                else if (k - 1 > from && t[k - 1].IsName && !Kw(k - 1, JoinWords)) { table = t[Kw(k - 1, "as") ? k - 2 : k - 1]; alias = t[k]; }
+                else table = t[k];
+            }
+            var list = new List<Tok> { W("DELETE", false), W("FROM") };
+            if (table == null || table.Lower == name) list.AddRange(target); else list.Add(new Tok(table.Kind, table.Text));
+            list.AddRange(new[] { W("WHERE"), W("ctid"), W("IN"), Op("(", true), W("SELECT", false), new Tok((alias ?? table ?? target[target.Count - 1]).Kind, (alias ?? table ?? target[target.Count - 1]).Text), Op("."), W("ctid", false) });
+            list.AddRange(Slice(from, t.Count));
+            list.Add(Op(")"));
+            t = list;
         }
+
+        static readonly string[] JoinWords = { "inner", "left", "right", "full", "cross", "outer", "join", "on", "where", "as" };
 
         /// <summary>Function calls: ISNULL, CONVERT, CAST targets, date parts, COUNT, SUM.</summary>
         void Functions()

@@ -89,6 +89,8 @@ CREATE OR REPLACE FUNCTION tsql.space(n integer) RETURNS text LANGUAGE sql IMMUT
 -- CONVERT/CAST to a character type: bit gives 1/0, uniqueidentifier upper case, datetime by style
 CREATE OR REPLACE FUNCTION tsql.tostr(v anyelement) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT v::text';
 CREATE OR REPLACE FUNCTION tsql.tostr(v anyelement, style integer) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT v::text';
+CREATE OR REPLACE FUNCTION tsql.tostr(v text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT v';
+CREATE OR REPLACE FUNCTION tsql.tostr(v text, style integer) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT v';
 CREATE OR REPLACE FUNCTION tsql.tostr(v boolean) RETURNS text LANGUAGE sql IMMUTABLE AS $$SELECT CASE WHEN v THEN '1' ELSE '0' END$$;
 CREATE OR REPLACE FUNCTION tsql.tostr(v uuid) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT upper(v::text)';
 CREATE OR REPLACE FUNCTION tsql.tostr(v timestamp) RETURNS text LANGUAGE sql IMMUTABLE AS

@@ -212,6 +212,15 @@ namespace SqlServer.Tests
                 Assert.Equal("02,03", string.Join(",", Array.ConvertAll(page.Select(), r => r["Number"])));
                 var agg = Query(c, "select n = count(ID), s = sum(ParentID), mx = max(Name) from HR_Demo where Forbidden != 1");
                 Assert.Equal(new object[] { 2, 1, "Bob" }, agg.Rows[0].ItemArray);
+
+                // SQL as EF4 writes it for SQL Server 2008
+                var ef = Query(c, @"SELECT [Limit1].[Name] AS [Name], [Limit1].[C1] AS [C1] FROM ( SELECT TOP (1) [Extent1].[Name] AS [Name],
+                    CASE WHEN ( EXISTS (SELECT 1 AS [C1] FROM [dbo].[HR_Demo] AS [Extent2] WHERE [Extent2].[ParentID] = [Extent1].[ID])) THEN cast(1 as bit) ELSE cast(0 as bit) END AS [C1],
+                    CAST(NULL AS varchar(1)) AS [C2] FROM [dbo].[HR_Demo] AS [Extent1] WHERE 1 <> [Extent1].[Forbidden] AND [Extent1].[Name] LIKE N'%o%' ) AS [Limit1]");
+                Assert.Equal(new object[] { "Bob", true }, ef.Rows[0].ItemArray);
+                // DELETE with a join deletes the rows the join finds
+                Assert.Equal(1, Exec(c, "delete HR_Demo from HR_Demo e inner join HR_Demo p on e.ParentID = p.ID where p.Number = '02' and e.ID <> p.ID"));
+                Assert.Equal("01,02", string.Join(",", Array.ConvertAll(Query(c, "select Number from HR_Demo order by Number").Select(), r => r[0])));
             }
         }
 
