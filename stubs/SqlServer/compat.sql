@@ -17,19 +17,25 @@ CREATE OR REPLACE FUNCTION tsql.int_eq_bool(integer, boolean) RETURNS boolean LA
 CREATE OR REPLACE FUNCTION tsql.int_ne_bool(integer, boolean) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT ($1 <> 0) <> $2';
 CREATE OR REPLACE FUNCTION tsql.ts_add_days(timestamp, integer) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT $1 + make_interval(days => $2)';
 CREATE OR REPLACE FUNCTION tsql.ts_sub_days(timestamp, integer) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT $1 - make_interval(days => $2)';
-DO $$ BEGIN
-  IF NOT EXISTS (SELECT 1 FROM pg_operator o JOIN pg_namespace n ON n.oid = o.oprnamespace WHERE n.nspname = 'tsql') THEN
-    CREATE OPERATOR tsql.= (LEFTARG = boolean, RIGHTARG = integer, FUNCTION = tsql.bool_eq_int);
-    CREATE OPERATOR tsql.<> (LEFTARG = boolean, RIGHTARG = integer, FUNCTION = tsql.bool_ne_int);
-    CREATE OPERATOR tsql.= (LEFTARG = integer, RIGHTARG = boolean, FUNCTION = tsql.int_eq_bool);
-    CREATE OPERATOR tsql.<> (LEFTARG = integer, RIGHTARG = boolean, FUNCTION = tsql.int_ne_bool);
-    -- '+' joins strings
-    CREATE OPERATOR tsql.+ (LEFTARG = text, RIGHTARG = text, FUNCTION = textcat);
-    -- datetime + n adds days
-    CREATE OPERATOR tsql.+ (LEFTARG = timestamp, RIGHTARG = integer, FUNCTION = tsql.ts_add_days);
-    CREATE OPERATOR tsql.- (LEFTARG = timestamp, RIGHTARG = integer, FUNCTION = tsql.ts_sub_days);
+CREATE OR REPLACE FUNCTION tsql.int_eq_text(integer, text) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1 = $2::integer';
+CREATE OR REPLACE FUNCTION tsql.int_ne_text(integer, text) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1 <> $2::integer';
+CREATE OR REPLACE FUNCTION tsql.text_eq_int(text, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1::integer = $2';
+CREATE OR REPLACE FUNCTION tsql.text_ne_int(text, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1::integer <> $2';
+CREATE OR REPLACE FUNCTION tsql.operator(op text, l regtype, r regtype, f text) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+  IF NOT EXISTS (SELECT 1 FROM pg_operator o JOIN pg_namespace n ON n.oid = o.oprnamespace
+                 WHERE n.nspname = 'tsql' AND o.oprname = op AND o.oprleft = l AND o.oprright = r) THEN
+    EXECUTE format('CREATE OPERATOR tsql.%s (LEFTARG = %s, RIGHTARG = %s, FUNCTION = %s)', op, l, r, f);
   END IF;
 END $$;
+SELECT tsql.operator('=', 'boolean', 'integer', 'tsql.bool_eq_int'), tsql.operator('<>', 'boolean', 'integer', 'tsql.bool_ne_int'),
+  tsql.operator('=', 'integer', 'boolean', 'tsql.int_eq_bool'), tsql.operator('<>', 'integer', 'boolean', 'tsql.int_ne_bool'),
+  -- a string compared with an int is read as an int
+  tsql.operator('=', 'integer', 'text', 'tsql.int_eq_text'), tsql.operator('<>', 'integer', 'text', 'tsql.int_ne_text'),
+  tsql.operator('=', 'text', 'integer', 'tsql.text_eq_int'), tsql.operator('<>', 'text', 'integer', 'tsql.text_ne_int'),
+  -- '+' joins strings; datetime + n adds days
+  tsql.operator('+', 'text', 'text', 'textcat'),
+  tsql.operator('+', 'timestamp', 'integer', 'tsql.ts_add_days'), tsql.operator('-', 'timestamp', 'integer', 'tsql.ts_sub_days');
 UPDATE pg_cast SET castcontext = 'a' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype AND castcontext <> 'a';
 
 -- date and time

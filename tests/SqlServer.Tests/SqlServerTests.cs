@@ -213,6 +213,9 @@ namespace SqlServer.Tests
                 var agg = Query(c, "select n = count(ID), s = sum(ParentID), mx = max(Name) from HR_Demo where Forbidden != 1");
                 Assert.Equal(new object[] { 2, 1, "Bob" }, agg.Rows[0].ItemArray);
 
+                // a string compared with an int column is read as an int
+                Assert.Equal(2, Query(c, "select ID from HR_Demo where Number=@name or ID=@name", "@name", "2").Rows[0]["ID"]);
+
                 // SQL as EF4 writes it for SQL Server 2008
                 var ef = Query(c, @"SELECT [Limit1].[Name] AS [Name], [Limit1].[C1] AS [C1] FROM ( SELECT TOP (1) [Extent1].[Name] AS [Name],
                     CASE WHEN ( EXISTS (SELECT 1 AS [C1] FROM [dbo].[HR_Demo] AS [Extent2] WHERE [Extent2].[ParentID] = [Extent1].[ID])) THEN cast(1 as bit) ELSE cast(0 as bit) END AS [C1],
