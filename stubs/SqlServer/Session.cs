@@ -207,10 +207,52 @@ namespace SqlServerStandIn
                 return true;
             }
             if (t[0].Is("use") || t[0].Is("print")) return true;
-            if (t[0].Is("exec") || t[0].Is("execute") || t[0].Is("raiserror") || t[0].Is("while"))
+            if (t[0].Is("exec") || t[0].Is("execute")) { Execute(t); return true; }
+            if (t[0].Is("raiserror") || t[0].Is("while"))
                 throw new TSqlException(2812, $"This server does not run {t[0].Text.ToUpperInvariant()} statements.");
             return false;
         }
+
+        /// <summary>EXEC ('sql') and EXEC sp_executesql N'sql'[, N'@p type', @p = value ...] run
+        /// the text as a batch of its own.</summary>
+        void Execute(List<Tok> t)
+        {
+            var nested = new Dictionary<string, Var>();
+            List<Tok> text;
+            if (t[1].IsOp("(")) text = t.GetRange(2, t.Count - 3);
+            else
+            {
+                int at = t.FindIndex(1, x => !x.IsName && !x.IsOp("."));
+                if (at < 0 || !t[at - 1].Lower.Equals("sp_executesql")) throw new TSqlException(2812, $"Could not find stored procedure '{t[at < 0 ? t.Count - 1 : at - 1].Text}'.");
+                var args = new List<List<Tok>>();
+                int depth = 0, from = at;
+                for (int i = at; i <= t.Count; i++)
+                {
+                    if (i == t.Count || depth == 0 && t[i].IsOp(",")) { args.Add(t.GetRange(from, i - from)); from = i + 1; continue; }
+                    if (t[i].IsOp("(")) depth++; else if (t[i].IsOp(")")) depth--;
+                }
+                foreach (var a in args)
+                    if (a.Count > 2 && a[0].Kind == TokKind.Var && a[1].IsOp("=")) { var name = a[0]; a.RemoveRange(0, 2); a.Insert(0, name); }
+                text = args[0][0].Kind == TokKind.Var && args[0].Count > 1 ? args[0].GetRange(1, args[0].Count - 1) : args[0];
+                foreach (var a in args.Skip(2))
+                {
+                    object v = ScalarOf(a.GetRange(1, a.Count - 1));
+                    nested[a[0].Text.Substring(1).ToLowerInvariant()] = new Var(v, TypeOf(v));
+                }
+            }
+            string sql = Convert.ToString(ScalarOf(text));
+            var outer = vars;
+            vars = nested;
+            try { foreach (var node in TSqlBatch.Parse(TSqlLexer.Lex(sql))) Run(node); }
+            finally { vars = outer; }
+        }
+
+        static NpgsqlDbType TypeOf(object v) => v switch
+        {
+            bool => NpgsqlDbType.Boolean, short => NpgsqlDbType.Smallint, int => NpgsqlDbType.Integer, long => NpgsqlDbType.Bigint,
+            decimal => NpgsqlDbType.Numeric, double => NpgsqlDbType.Double, float => NpgsqlDbType.Real, DateTime => NpgsqlDbType.Timestamp,
+            Guid => NpgsqlDbType.Uuid, byte[] => NpgsqlDbType.Bytea, _ => NpgsqlDbType.Unknown
+        };
 
         Tok SysVar(string name)
         {

@@ -167,6 +167,10 @@ CREATE OR REPLACE VIEW sys.objects AS
   FROM pg_proc p JOIN pg_namespace ns ON ns.oid = p.pronamespace WHERE ns.nspname = 'dbo';
 CREATE OR REPLACE VIEW sys.tables AS SELECT * FROM sys.objects WHERE type = 'U';
 CREATE OR REPLACE VIEW sys.foreign_keys AS SELECT * FROM sys.objects WHERE type = 'F';
+CREATE OR REPLACE VIEW sys.indexes AS
+  SELECT i.indrelid::integer AS object_id, c.relname::citext AS name, i.indexrelid::integer AS index_id,
+    i.indisunique AS is_unique, i.indisprimary AS is_primary_key
+  FROM pg_index i JOIN pg_class c ON c.oid = i.indexrelid JOIN pg_namespace ns ON ns.oid = c.relnamespace WHERE ns.nspname = 'dbo';
 CREATE OR REPLACE VIEW tsql.sysobjects AS
   SELECT object_id AS id, name, type AS xtype, type, 1 AS uid, parent_object_id AS parent_obj FROM sys.objects;
 

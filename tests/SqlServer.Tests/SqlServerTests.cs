@@ -172,7 +172,7 @@ namespace SqlServer.Tests
                 // explicit ids under IDENTITY_INSERT, then the identity goes on after them
                 Exec(c, "SET IDENTITY_INSERT [MD_Demo] ON\nINSERT [MD_Demo] ([ID], [Name], [IsSystem]) VALUES (100, N'a', 1)\nSET IDENTITY_INSERT [MD_Demo] OFF");
                 Assert.Equal(101m, new SqlCommand("insert into MD_Demo(Name) values('b') select SCOPE_IDENTITY()", c).ExecuteScalar());
-                Exec(c, "CREATE FUNCTION [dbo].[IsDemoSystem](@ID int) RETURNS bit AS BEGIN RETURN (select IsSystem from MD_Demo where ID = @ID) END");
+                Exec(c, "execute dbo.sp_executesql @statement = N'CREATE FUNCTION [dbo].[IsDemoSystem](@ID int) RETURNS bit AS BEGIN RETURN (select IsSystem from MD_Demo where ID = @ID) END'");
                 Assert.Equal(1, (int)new SqlCommand("select count(*) from MD_Demo where dbo.IsDemoSystem(ID) = 1", c).ExecuteScalar());
                 Exec(c, "IF  EXISTS (SELECT * FROM sys.objects WHERE object_id = OBJECT_ID(N'[MD_Demo]') AND type in (N'U'))DROP TABLE [MD_Demo]");
                 Assert.Equal(0, Query(c, "SELECT name FROM sys.objects WHERE type in (N'U') and name = 'MD_Demo'").Rows.Count);
