@@ -1,8 +1,9 @@
 #!/bin/bash
 # Starts, if they are not running yet, the local PostgreSQL cluster (127.0.0.1:55432, data in
 # $EVTARIA_PGDATA or /tmp/evtaria-pg) and the SQL Server stand-in (127.0.0.1:14330) built from
-# this folder. A stand-in started from an older build is restarted. Needs PostgreSQL from
-# Debian (`apt-get install postgresql`) and a built SqlServer.dll (`dotnet build`).
+# this folder. A running stand-in built from other sources is restarted (checkouts with the same
+# sources share it). Needs PostgreSQL from Debian (`apt-get install postgresql`) and a built
+# SqlServer.dll (`dotnet build`).
 set -e
 here=$(cd "$(dirname "$0")" && pwd)
 PGPORT=55432
@@ -25,7 +26,7 @@ fi
 dll="$here/bin/Debug/net10.0/SqlServer.dll"
 [ -f "$dll" ] || { echo "$dll is missing: run dotnet build first" >&2; exit 1; }
 pidfile=/tmp/evtaria-sqlserver.pid
-stamp="$dll $(stat -c %Y "$dll")"
+stamp=$(cat "$here"/*.cs "$here"/compat.sql "$here"/SqlServer.csproj | sha1sum | cut -c1-40)
 if [ -f $pidfile ] && kill -0 "$(head -1 $pidfile)" 2>/dev/null; then
   [ "$(tail -1 $pidfile)" = "$stamp" ] && exit 0
   kill "$(head -1 $pidfile)"
