@@ -1,5 +1,6 @@
 namespace DevExpress.AgMenu {
 	using System;
+	using System.Collections;
 	using System.ComponentModel;
 	using System.Windows;
 	using System.Windows.Input;
@@ -8,7 +9,7 @@ namespace DevExpress.AgMenu {
 
 	/// <summary>
 	/// A clickable item. An item with child items owns a submenu: one AgPopupMenu, made on first
-	/// opening and kept, that shows the item's own Items. A click on an item without children
+	/// opening and kept, that shows the item's own Items as they are when it opens. A click on an item without children
 	/// toggles its check, raises Click, then the root menu's ItemClick, and closes the menus unless
 	/// ClosePopupOnClick is off.
 	/// </summary>
@@ -226,7 +227,8 @@ namespace DevExpress.AgMenu {
 			if(!rootMenu.RaiseBeforePopup(this)) return;
 			AgMenuItemState oldState = State;
 			if(subMenu == null)
-				subMenu = new AgPopupMenu() { ItemsSource = Items, ItemTemplate = ItemTemplate };
+				subMenu = new AgPopupMenu() { ItemTemplate = ItemTemplate };
+			subMenu.ItemsSource = new ArrayList(Items);
 			subMenu.PopupAlign = ((IAgMenuPanelOwner)menu).Orientation;
 			subMenu.PopupAnimationType = rootMenu.PopupAnimationType;
 			subMenu.PopupDelay = rootMenu.PopupDelay;
