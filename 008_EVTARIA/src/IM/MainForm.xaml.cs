@@ -896,6 +896,11 @@ namespace EVTARIA.IM
             ShowLoginForm();
         }
 
+        private void GroupChatButton_Click(object sender, RoutedEventArgs e)
+        {
+            new ChooseChaters { Owner = InstanceManager.MainWin }.ShowDialog();
+        }
+
         private void OpenQ5Button_Click(object sender, RoutedEventArgs e)
         {
             Process.Start("iexplore.exe", string.Format("{0}/default.aspx?lt={1}", InstanceManager.Q5Site, InstanceManager.Token));
@@ -928,6 +933,7 @@ namespace EVTARIA.IM
                 LoadFlows();
                 LoadNotices();
                 RefreshStaticInfo(true);
+                LoadOfflineMessage();
             }));
         }
         #endregion

@@ -1,6 +1,5 @@
 using EVTARIA.BPMN.Chat;
 using EVTARIA.BPMN.Web.Contract;
-using EVTARIA.IM.TipService;
 using EVTARIA.IM.UtilClass;
 using System.Security.Cryptography;
 using System.Windows;

@@ -1,4 +1,6 @@
 using EVTARIA.BPMN.Web.Contract;
+using EVTARIA.IM;
+using EVTARIA.IM.UtilClass;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
@@ -33,6 +35,17 @@ namespace EVTARIA.BPMN.Chat
 
         private void tbSearch_TextChanged(object sender, TextChangedEventArgs e)
         {
+            lbUsers.Items.Clear();
+            if (tbSearch.Text.Trim().Length > 0)
+            {
+                foreach (var user in IMHelper.Instance.IMService.GetEmpsBySearch(tbSearch.Text.Trim(), InstanceManager.User.ID))
+                {
+                    StackPanel sp = MainForm.BuildEmpTreeNode(user);
+                    sp.Tag = user;
+                    lbUsers.Items.Add(sp);
+                }
+                btnHideSearchResult.Visibility = Visibility.Visible;
+            }
         }
 
         private void tbTip_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
@@ -116,6 +129,7 @@ namespace EVTARIA.BPMN.Chat
                 list.Add((Employee)(item.Tag));
             }
 
+            ((MainForm)InstanceManager.MainContent).CreateDialog(list).Show();
             Close();
        }
 
