@@ -162,8 +162,7 @@ namespace SqlServerStandIn
         {
             if (unicode) return Encoding.Unicode.GetString(data);
             int lcid = coll[0] | (coll[1] << 8) | ((coll[2] & 0x0F) << 16);
-            int cp = 1252;
-            try { if (lcid != 0) cp = System.Globalization.CultureInfo.GetCultureInfo(lcid).TextInfo.ANSICodePage; } catch (Exception) { }
+            int cp = lcid switch { 0x0804 or 0x1004 => 936, 0x0404 or 0x0C04 or 0x1404 => 950, 0x0411 => 932, 0x0412 => 949, _ => 1252 };
             return Encoding.GetEncoding(cp).GetString(data);
         }
 

@@ -29,7 +29,8 @@ namespace SqlServerStandIn
         readonly Stream stream;
         readonly MemoryStream buf = new MemoryStream();
         public int PacketSize = 4096;
-        public static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 }; // Latin1 general, case-insensitive
+        // Chinese (PRC), case-insensitive: SqlClient sends varchar values in code page 936
+        public static readonly byte[] Collation = { 0x04, 0x08, 0xD0, 0x00, 0x00 };
 
         public TdsWriter(Stream s) { stream = s; }
 

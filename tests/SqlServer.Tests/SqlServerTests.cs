@@ -13,7 +13,8 @@ namespace SqlServer.Tests
     /// machine; the tables live in their own database.</summary>
     public class SqlServerTests
     {
-        const string ConnectionString = "Data Source=127.0.0.1,14330;Initial Catalog=sqlserver_tests;User ID=sa;Password=x";
+        static readonly string ConnectionString = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "14330")
+            + ";Initial Catalog=sqlserver_tests;User ID=sa;Password=x";
 
         static SqlServerTests()
         {
@@ -126,7 +127,7 @@ namespace SqlServer.Tests
                     SqlDbType.Float, SqlDbType.Real, SqlDbType.DateTime, SqlDbType.NVarChar, SqlDbType.VarChar, SqlDbType.NText, SqlDbType.Text,
                     SqlDbType.UniqueIdentifier, SqlDbType.VarBinary, SqlDbType.Image };
                 var values = new object[] { -7, 1L << 40, (short)-3, (byte)200, true, 12.3456m, -98765.4321m, 1.5e100, 2.5f, when, longText, "latin",
-                    "n text", "text", g, blob, new byte[] { 1, 2 } };
+                    "n text", "文本", g, blob, new byte[] { 1, 2 } };
                 for (int i = 0; i < types.Length; i++) cmd.Parameters.Add(new SqlParameter("@" + i, types[i]) { Value = values[i] });
                 Assert.Equal(1, cmd.ExecuteNonQuery());
                 foreach (SqlParameter p in cmd.Parameters) p.Value = DBNull.Value;
@@ -146,7 +147,7 @@ namespace SqlServer.Tests
                     Assert.Equal(2.5f, r.GetFloat(8));
                     Assert.Equal(when, r.GetDateTime(9));
                     Assert.Equal(longText, r.GetString(10));
-                    Assert.Equal(new[] { "latin", "n text", "text" }, new[] { r.GetString(11), r.GetString(12), r.GetString(13) });
+                    Assert.Equal(new[] { "latin", "n text", "文本" }, new[] { r.GetString(11), r.GetString(12), r.GetString(13) });
                     Assert.Equal(g, r.GetGuid(14));
                     Assert.Equal(blob, (byte[])r[15]);
                     Assert.Equal(new byte[] { 1, 2 }, (byte[])r[16]);
