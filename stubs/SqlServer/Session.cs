@@ -83,10 +83,21 @@ namespace SqlServerStandIn
             nocount = false;
         }
 
-        void Exec(string sql)
+        void Exec(string sql, object arg = null)
         {
             using var cmd = new NpgsqlCommand(sql, pg);
+            if (arg != null) cmd.Parameters.Add(new NpgsqlParameter { Value = arg });
             cmd.ExecuteNonQuery();
+        }
+
+        /// <summary>Runs a statement of the session's own; inside a transaction a savepoint undoes it if it fails.</summary>
+        void Guarded(string sql, object arg = null)
+        {
+            if (tranCount == 0) { Exec(sql, arg); return; }
+            Exec("SAVEPOINT tds_statement");
+            try { Exec(sql, arg); }
+            catch (PostgresException) { Exec("ROLLBACK TO SAVEPOINT tds_statement"); throw; }
+            finally { Exec("RELEASE SAVEPOINT tds_statement"); }
         }
 
         // ---- batches ----
@@ -170,7 +181,7 @@ namespace SqlServerStandIn
                     break;
                 case ReturnNode: throw new ReturnSignal();
                 case FunctionNode f:
-                    Exec(TSqlRewriter.Function(f.Toks));
+                    Guarded(TSqlRewriter.Function(f.Toks));
                     w.DoneToken(rpc ? Done.TokDoneInProc : Done.TokDone, InXact(Done.More), 0, 0);
                     break;
                 case StmtNode s: Statement(s.Toks); break;
@@ -200,9 +211,7 @@ namespace SqlServerStandIn
                 else if (t.Count >= 4 && t[1].Is("identity_insert") && t[t.Count - 1].Is("off"))
                 {
                     string table = string.Concat(t.Skip(2).Take(t.Count - 3).Select(x => x.IsOp(".") ? "." : "\"" + x.Lower + "\""));
-                    using var cmd = new NpgsqlCommand("SELECT tsql.sync_identity($1)", pg);
-                    cmd.Parameters.Add(new NpgsqlParameter { Value = table });
-                    cmd.ExecuteNonQuery();
+                    Guarded("SELECT tsql.sync_identity($1)", table);
                 }
                 return true;
             }
@@ -275,7 +284,7 @@ namespace SqlServerStandIn
             var rw = TSqlRewriter.Rewrite(toks, SysVar);
             if (rw.Sql == null) { w.DoneToken(done, InXact(Done.More), 0, 0); return; }
             var (cols, rows, affected) = Query(rw);
-            foreach (var extra in rw.After) Exec(extra);
+            foreach (var extra in rw.After) Guarded(extra);
             foreach (var name in rw.Declared)
             {
                 if (names.ContainsKey(name.ToLowerInvariant())) continue;
