@@ -1,0 +1,9 @@
+// Stand-in for the outside service container the grid (001) keeps its input services in.
+using System.ComponentModel.Design;
+
+namespace DevExpress.Services.Internal
+{
+    public class ServiceManager : ServiceContainer
+    {
+    }
+}

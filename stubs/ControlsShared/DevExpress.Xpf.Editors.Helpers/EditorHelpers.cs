@@ -1,0 +1,32 @@
+// Stand-in for the outside editors library's helpers that the grid (001) calls.
+using System.Windows.Input;
+
+namespace DevExpress.Xpf.Editors.Helpers
+{
+    public interface IDefaultEditorViewInfo
+    {
+    }
+
+    public class EmptyDefaultEditorViewInfo : IDefaultEditorViewInfo
+    {
+        public static readonly EmptyDefaultEditorViewInfo Instance = new EmptyDefaultEditorViewInfo();
+    }
+
+    public static class BaseEditHelper
+    {
+        public static void SetShowEditorButtons(BaseEdit editor, bool value) { editor.SetValue(BaseEdit.ShowEditorButtonsProperty, value); }
+
+        /// <summary>Hands the key that opened the editor to the element inside it that has focus.</summary>
+        public static void ActivateByKey(BaseEdit editor, KeyEventArgs e)
+        {
+            if (editor == null) return;
+            editor.Focus();
+            System.Windows.Controls.TextBox box = Keyboard.FocusedElement as System.Windows.Controls.TextBox;
+            if (box != null && !box.IsReadOnly)
+            {
+                string text = new KeyConverter().ConvertToString(e.Key);
+                if (text != null && text.Length == 1) { box.Text = text; box.CaretIndex = 1; }
+            }
+        }
+    }
+}
