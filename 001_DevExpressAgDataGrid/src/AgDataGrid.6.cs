@@ -6,6 +6,9 @@ namespace DevExpress.AgDataGrid {
 	using System.ComponentModel.Design;
 	using DevExpress.Data;
 	using System.Windows.Input;
+	using KeyEventArgs = System.Windows.Input.KeyEventArgs;
+	using MouseEventArgs = System.Windows.Input.MouseEventArgs;
+	using SelectionChangedEventArgs = DevExpress.Data.SelectionChangedEventArgs;
 	using DevExpress.Xpf.Editors;
 	using DevExpress.Xpf.Editors.Filtering;
 	using DevExpress.Data.Filtering;

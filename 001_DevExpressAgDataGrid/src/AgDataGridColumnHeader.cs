@@ -5,6 +5,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Automation.Peers;
 using System.Windows.Input;
+using MouseEventArgs = System.Windows.Input.MouseEventArgs;
 using DevExpress.Data;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Utils;

@@ -8,6 +8,7 @@ namespace DevExpress.AgDataGrid {
 	using System.Windows.Automation;
 	using System.Windows.Automation.Peers;
 	using DevExpress.Data;
+	using SelectionChangedEventArgs = DevExpress.Data.SelectionChangedEventArgs;
 	using System.Collections.Specialized;
 	using DevExpress.Xpf.Core;
 	using DevExpress.Xpf.Editors;

@@ -83,7 +83,7 @@ namespace DevExpress.AgDataGrid {
         /// Two items are equal when all five public settings match; the owner and the calculated
         /// value are not compared.
         /// </summary>
-        public override bool Equals(object obj) {
+        public new bool Equals(object obj) {
             AgDataGridSummaryItem item = obj as AgDataGridSummaryItem;
             if(item == null) return false;
             if (item.DisplayFormat != this.DisplayFormat
@@ -93,7 +93,7 @@ namespace DevExpress.AgDataGrid {
                 || item.SummaryType != this.SummaryType) return false;
             return true;
         }
-        public override int GetHashCode() {
+        public new int GetHashCode() {
             return base.GetHashCode();
         }
         /// <summary>

@@ -5,6 +5,7 @@ using DevExpress.Xpf.Core.Native;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
+using MouseEventArgs = System.Windows.Input.MouseEventArgs;
 using System.Windows.Data;
 using System.Windows.Media.Animation;
 using DevExpress.Data;

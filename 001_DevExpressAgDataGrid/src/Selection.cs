@@ -3,6 +3,7 @@ using System.Collections.Specialized;
 using System.Drawing;
 using System.Windows.Input;
 using DevExpress.Data;
+using DevExpress.AgDataGrid.Internal;
 
 namespace DevExpress.AgDataGrid {
 	/// <summary>

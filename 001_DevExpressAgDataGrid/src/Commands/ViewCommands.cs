@@ -483,7 +483,7 @@ namespace DevExpress.AgDataGrid.Commands {
     }
 
     public abstract class SelectionCommandBase : AgDataGridCommand {
-        protected Internal.Selection Selection {
+        protected Selection Selection {
             get { return Control.Selection; }
         }
         public SelectionCommandBase(AgDataGrid control)
