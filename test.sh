@@ -5,11 +5,14 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build EVTARIA.slnx -nologo -v:q || exit 1
 stubs/SqlServer/start.sh || exit 1   # PostgreSQL and the SQL Server stand-in
+006_EVTARIABPMNWeb/src/DBScript/load.sh || exit 1   # a fresh EVTARIA database with the schema
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 passed=0; failed=0; status=0
 for dll in tests/*/bin/Debug/net48/*.Tests.dll; do
   echo "== $dll"
-  out=$(xvfb-run -a mono "$runner" "$dll" -noappdomain 2>&1); rc=$?
+  opt=-noappdomain   # tests that read connection strings from their App.config need its AppDomain
+  grep -qs "<connectionStrings" "$dll.config" && opt=
+  out=$(xvfb-run -a mono "$runner" "$dll" $opt 2>&1); rc=$?
   echo "$out"
   line=$(echo "$out" | grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+" | tail -1)
   t=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/'); f=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
