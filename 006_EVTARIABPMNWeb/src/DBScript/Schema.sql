@@ -51,7 +51,74 @@ CREATE FUNCTION [dbo].[GetSubSysID](@GroupID int)
 RETURNS int
 AS
 BEGIN
-    RETURN (SELECT CASE WHEN [SubSysID] IS NOT NULL OR [ParentID] IS NULL THEN [SubSysID] ELSE dbo.GetSubSysID([ParentID]) END)
+    RETURN (SELECT CASE WHEN [SubSysID] IS NOT NULL OR [ParentID] IS NULL THEN [SubSysID] ELSE dbo.GetSubSysID([ParentID]) END
             FROM [dbo].[Sys_ModuleGroup] WHERE [ID] = @GroupID)
 END
+GO
+
+-- The administrator (user 1; the code treats user IDs above 1 as ordinary users) in the default
+-- user group 1 (the service puts users it creates from the domain there). The password is empty:
+-- SecurityHelper.EncryptString("").
+SET IDENTITY_INSERT [dbo].[Sys_UserGroup] ON
+INSERT [dbo].[Sys_UserGroup] ([ID], [Name], [ParentID], [Description]) VALUES (1, N'系统用户', NULL, NULL)
+SET IDENTITY_INSERT [dbo].[Sys_UserGroup] OFF
+SET IDENTITY_INSERT [dbo].[Sys_User] ON
+INSERT [dbo].[Sys_User] ([ID], [Number], [Name], [Password], [PwdChangeDate], [PwdExpireDays], [Forbidden], [Description], [GroupID])
+VALUES (1, N'admin', N'系统管理员', 0x6F7354B653F34DEF3C15E26DE63789DF, NULL, 0, 0, NULL, 1)
+SET IDENTITY_INSERT [dbo].[Sys_User] OFF
+GO
+
+-- Module groups the client opens by ID: 18 holds the reports (ReportList), 24 the lists
+-- (ListDesign); the main menu shows neither's subgroups. Both belong to subsystem 1.
+SET IDENTITY_INSERT [dbo].[Sys_SubSystem] ON
+INSERT [dbo].[Sys_SubSystem] ([ID], [Name]) VALUES (1, N'系统')
+SET IDENTITY_INSERT [dbo].[Sys_SubSystem] OFF
+SET IDENTITY_INSERT [dbo].[Sys_ModuleGroup] ON
+INSERT [dbo].[Sys_ModuleGroup] ([ID], [ParentID], [Name], [SubSysID], [GroupOrder]) VALUES (18, NULL, N'报表', 1, 18)
+INSERT [dbo].[Sys_ModuleGroup] ([ID], [ParentID], [Name], [SubSysID], [GroupOrder]) VALUES (24, NULL, N'列表', 1, 24)
+SET IDENTITY_INSERT [dbo].[Sys_ModuleGroup] OFF
+GO
+
+-- The settings the code reads by ID (ProfileMan, EmailUtil, SMSUtil, TriggerEventHelper,
+-- UserLogMan, SessionHelper, the service, 005's INV rules), with their groups.
+SET IDENTITY_INSERT [dbo].[Sys_ProfileGroup] ON
+INSERT [dbo].[Sys_ProfileGroup] ([ID], [Name], [ParentID]) VALUES (1, N'系统设置', NULL)
+INSERT [dbo].[Sys_ProfileGroup] ([ID], [Name], [ParentID]) VALUES (2, N'邮件设置', 1)
+INSERT [dbo].[Sys_ProfileGroup] ([ID], [Name], [ParentID]) VALUES (4, N'触发事件', 1)
+INSERT [dbo].[Sys_ProfileGroup] ([ID], [Name], [ParentID]) VALUES (5, N'短信设置', 1)
+INSERT [dbo].[Sys_ProfileGroup] ([ID], [Name], [ParentID]) VALUES (10, N'域用户同步', 1)
+INSERT [dbo].[Sys_ProfileGroup] ([ID], [Name], [ParentID]) VALUES (300000, N'进销存', NULL)
+SET IDENTITY_INSERT [dbo].[Sys_ProfileGroup] OFF
+SET IDENTITY_INSERT [dbo].[Sys_Profile] ON
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (1, N'发件人', NULL, N'', 0, 0, 1, 2)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (2, N'发件人地址', NULL, N'', 0, 0, 1, 2)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (4, N'SMTP服务器', NULL, N'', 0, 0, 1, 2)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (5, N'用户名', NULL, N'', 0, 0, 1, 2)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (6, N'密码', NULL, N'', 0, 0, 1, 2)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (7, N'使用SSL', NULL, N'0', 0, 0, 1, 2)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (8, N'删除邮件副本', NULL, N'0', 0, 0, 1, 2)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (46, N'触发事件程序集', NULL, N'', 0, 0, 1, 4)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (47, N'触发事件类名', NULL, N'', 0, 0, 1, 4)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (48, N'短信用户名', NULL, N'', 0, 0, 1, 5)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (50, N'短信密码', NULL, N'', 0, 0, 1, 5)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (51, N'聊天记录保留月数', NULL, N'', 0, 0, 1, 1)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (52, N'附件存入文件夹', NULL, N'0', 0, 0, 1, 1)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (53, N'附件文件夹', NULL, N'', 0, 0, 1, 1)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (56, N'登录日志保留月数', NULL, N'', 0, 0, 1, 1)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (57, N'记录登录日志', NULL, N'1', 0, 0, 1, 1)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (1001, N'自动同步域用户', NULL, N'0', 0, 0, 1, 10)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (1002, N'域', NULL, N'', 0, 0, 1, 10)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (1003, N'域帐号', NULL, N'', 0, 0, 1, 10)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (1004, N'域密码', NULL, N'', 0, 0, 1, 10)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (1005, N'根节点', NULL, N'', 0, 0, 1, 10)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (1006, N'上次同步时间', NULL, N'', 0, 1, 1, 10)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (1007, N'短信网关类型', NULL, N'', 0, 0, 1, 5)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (1010, N'短信网关', NULL, N'', 0, 0, 1, 5)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (1011, N'短信签名', NULL, N'', 0, 0, 1, 5)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (2000, N'使用用户签名', NULL, N'0', 0, 0, 1, 1)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (2100, N'发送生日短信', NULL, N'0', 0, 0, 1, 5)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (2101, N'生日短信模板', NULL, N'', 0, 0, 1, 5)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (300000, N'启用日期', NULL, N'', 0, 0, 1, 300000)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (300001, N'已启用', NULL, N'0', 0, 0, 1, 300000)
+SET IDENTITY_INSERT [dbo].[Sys_Profile] OFF
 GO
