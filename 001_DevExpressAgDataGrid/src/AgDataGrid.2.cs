@@ -11,7 +11,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
-using DevExpress.Xpf.Editors.Popups;
 
 namespace DevExpress.AgDataGrid
 {

@@ -9,7 +9,6 @@ using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
-using DevExpress.AgDataGrid.ColumnsContainer;
 using DevExpress.AgDataGrid.Localization;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;

@@ -12,7 +12,6 @@ namespace DevExpress.AgDataGrid {
 	using DevExpress.Xpf.Editors;
 	using DevExpress.Xpf.Editors.Filtering;
 	using DevExpress.Data.Filtering;
-	using DevExpress.Data.Filtering.Exceptions;
 	using System.Windows.Media;
 	using DevExpress.Xpf.Core;
 	using DevExpress.Services;
@@ -25,15 +24,12 @@ namespace DevExpress.AgDataGrid {
 	using System.Collections.Generic;
 	using System.Collections;
 	using System.Collections.Specialized;
-	using DevExpress.Xpf.Menu;
-	using DevExpress.Data.Browsing;
 	using System.Windows.Automation.Peers;
 	using System.Windows.Threading;
 	using DevExpress.AgDataGrid.Internal;
 	using DevExpress.Xpf.Core.Native;
 	using System.Runtime.CompilerServices;
 	using DevExpress.AgDataGrid.UIAutomation;
-	using SLControl = DevExpress.Xpf.Core.WPFCompatibility.SLControl;
 
 	[TemplatePart(Name = "ColumnHeadersPresenterElement", Type = typeof(Panel)),
 	TemplatePart(Name = "HeadersPanelEmptyElement", Type = typeof(DataGridHeadersPanelEmptyElement)),

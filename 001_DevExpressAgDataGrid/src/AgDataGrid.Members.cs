@@ -252,6 +252,7 @@ namespace DevExpress.AgDataGrid {
 			return values;
 		}
 		IFilterBox IAgDataGridColumnOwner.OnShowFilterPopup(IFilterBox filterBox) {
+			if(ShowFilterPopup != null) ShowFilterPopup(this, new ShowFilterPopupEventArgs(filterBox));
 			return filterBox;
 		}
 		void IAgDataGridColumnOwner.OnColumnAllowFilteringChanged(DefaultBoolean newValue, DefaultBoolean oldValue) {
@@ -260,7 +261,7 @@ namespace DevExpress.AgDataGrid {
 		object IAgDataGridRowOwner.GetCellValue(int rowHandle, string columnName) {
 			return DataController.GetRowValue(rowHandle, columnName);
 		}
-		int IColumnsAutoWidth.Width { get { return (int)GetDataPanelWidth(); } }
+		int IColumnsAutoWidth.Width { get { return (int)GetAutoColumnWidth(); } }
 		int IColumnsAutoWidth.ColumnCount { get { return VisibleColumns.Count; } }
 		IColumnAutoWidth IColumnsAutoWidth.GetColumn(int index) { return VisibleColumns[index]; }
 		object IColumnsAutoWidth.CalculatorData { get; set; }
@@ -269,7 +270,6 @@ namespace DevExpress.AgDataGrid {
 				((AgDataGridColumn)pair.Key).Width = pair.Value;
 		}
 		double IRowsControllerOwner.LineWidth { get { return LineWidth; } }
-		bool IDragObserver.IsDragging { get { return IsDragging; } }
 		int IRowsControllerOwner.GetRowHandleByVisibleIndex(int visibleIndex) { return DataController.GetControllerRowHandle(visibleIndex); }
 		int IRowsControllerOwner.GetVisibleIndexByHandle(int handle) { return DataController.GetVisibleIndex(handle); }
 		AgDataGridRowType IRowsControllerOwner.GetRowType(int handle) { return DataController.IsGroupRow(handle) ? AgDataGridRowType.Group : AgDataGridRowType.Data; }

@@ -9,13 +9,10 @@ using DevExpress.Data;
 using DevExpress.Data.Filtering;
 using DevExpress.Data.Filtering.Helpers;
 using DevExpress.Xpf.Core;
-using DevExpress.Xpf.Core.Serialization;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Editors.Filtering;
 using DevExpress.Xpf.Editors.Helpers;
-using DevExpress.Xpf.Editors.Popups;
 using DevExpress.Xpf.Editors.Settings;
-using DevExpress.Xpf.Editors.Validation;
 
 namespace DevExpress.AgDataGrid {
     public partial class AgDataGrid : Control, IAgDataGridRowOwner, IGroupPanelDropElementOwner, IFilteredComponent, IFilteredComponentBase, IAgDataGridColumnOwner, IAgDataGridColumnCollectionOwner, IAgDataGridSummaryOwner, IDataControllerVisualClient, IScrollOnDragging, IColumnsAutoWidth, IRowsControllerOwner, ISelectionOwner, IServiceContainer, IServiceProvider, IDragObserver, IHeadersPanelEmptyElementOwner {

@@ -1,10 +1,8 @@
 namespace DevExpress.AgDataGrid {
 	using System;
-	using System.Net.Browser;
 	using System.Collections.Generic;
 	using System.Linq;
 	using System.Windows;
-	using System.Windows.Browser;
 	using System.Windows.Documents;
 	using System.Windows.Media;
 	using System.Windows.Ink;

@@ -13,11 +13,9 @@ namespace DevExpress.AgDataGrid {
 	using DevExpress.Xpf.Core;
 	using DevExpress.Xpf.Editors;
 	using DevExpress.Xpf.Editors.Settings;
-	using DevExpress.Xpf.Editors.Popups;
 	using System.ComponentModel.Design;
 	using System.ComponentModel;
 	using DevExpress.Xpf.Editors.Internal;
-	using DevExpress.AgDataGrid.Automation;
 	using DevExpress.Xpf.Core.Native;
 	using System.Collections.Generic;
 	public partial class AgDataGrid {

@@ -125,5 +125,4 @@ namespace DevExpress.AgDataGrid {
 	public delegate void CellEditingEventHandler(object sender, CellEditingEventArgs e);
 	public delegate void CustomSummaryEventHandler(object sender, CustomSummaryEventArgs e);
 	public delegate void CustomSummaryExistEventHandler(object sender, CustomSummaryExistEventArgs e);
-	public delegate void SelectionChangedEventHandler(object sender, DevExpress.Data.SelectionChangedEventArgs e);
 }

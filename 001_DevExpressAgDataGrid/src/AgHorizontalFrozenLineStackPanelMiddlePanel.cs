@@ -15,7 +15,7 @@ namespace DevExpress.AgDataGrid
         protected override Size MeasureOverride(Size availableSize)
         {
             Size desired = new Size();
-            foreach (var element in this.Children)
+            foreach (UIElement element in this.Children)
             {
                 if (element.Visibility == System.Windows.Visibility.Visible)
                 {
@@ -43,7 +43,7 @@ namespace DevExpress.AgDataGrid
             // Running horizontal offset: children are placed left to right by their desired
             // widths, and each is stretched to the full final height.
             double y = 0;
-            foreach (var element in this.Children)
+            foreach (UIElement element in this.Children)
             {
                 if (element.Visibility == System.Windows.Visibility.Visible)
                 {

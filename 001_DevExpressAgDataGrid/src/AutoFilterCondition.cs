@@ -8,6 +8,7 @@ namespace DevExpress.AgDataGrid
         Default,
         Like,
         Equals,
-        Contains
+        Contains,
+        Starts = Default
     }
 }

@@ -6,6 +6,7 @@ namespace DevExpress.AgDataGrid
     public enum ColumnChooserChangeType
     {
         Shown,
-        Hidden
+        Hidden,
+        Visible = Shown
     }
 }

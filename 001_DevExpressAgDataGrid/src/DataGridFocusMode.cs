@@ -6,6 +6,7 @@ namespace DevExpress.AgDataGrid {
         None,
         Row,
         RowAndCell,
-        Cell
+        Cell,
+        Default = RowAndCell
     }
 }

@@ -2,8 +2,6 @@ using System;
 using System.Text;
 using DevExpress.Data.Filtering;
 using DevExpress.AgDataGrid.Localization;
-using DevExpress.Data.Utils;
-using DevExpress.Data.Utils.ServiceModel;
 namespace DevExpress.AgDataGrid {
 	#region FilterInfo
 	public class FilterInfo {

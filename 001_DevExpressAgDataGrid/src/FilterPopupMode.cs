@@ -6,6 +6,7 @@ namespace DevExpress.AgDataGrid
     public enum FilterPopupMode
     {
         RegularList,
-        CheckedList
+        CheckedList,
+        List = RegularList
     }
 }

@@ -10,7 +10,6 @@ using DevExpress.Xpf.Editors;
 using DevExpress.AgDataGrid.Internal;
 using System.Windows.Controls.Primitives;
 using DevExpress.AgDataGrid.Localization;
-using DevExpress.Xpf.Editors.DateNavigator;
 
 namespace DevExpress.AgDataGrid {
     /// <summary>

@@ -6,6 +6,7 @@ namespace DevExpress.AgDataGrid
     public enum ImageSourceKind
     {
         Data,
-        Uri
+        Uri,
+        Binary = Data
     }
 }

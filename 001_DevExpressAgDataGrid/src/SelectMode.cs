@@ -5,6 +5,7 @@ namespace DevExpress.AgDataGrid {
     internal enum SelectMode {
         None,
         RowSelect,
-        CellSelect
+        CellSelect,
+        Default = None
     }
 }

@@ -1,6 +1,5 @@
 using DevExpress.AgDataGrid.Localization;
 using DevExpress.Utils.Commands;
-using DevExpress.Xpf.Core.Commands;
 using DevExpress.Xpf.Core;
 using System.Windows.Input;
 using System.Drawing;

@@ -7,6 +7,7 @@ namespace DevExpress.AgDataGrid.Internal {
         PropertyShowInColumnChooser,
         PropertyReadOnly,
         PropertyHeaderContent,
-        PropertyUnboundExpression
+        PropertyUnboundExpression,
+        PropertyAllowColumnMenu = PropertyShowButtonMode
     }
 }

@@ -6,7 +6,6 @@ using DevExpress.Data.Filtering;
 using System.Collections;
 using DevExpress.Xpf.Editors.Filtering.Localization;
 using DevExpress.Data.Filtering.Helpers;
-using DevExpress.Data.Browsing;
 using DevExpress.Xpf.Editors.Helpers;
 using DevExpress.Xpf.Editors.Settings;
 

@@ -9,7 +9,6 @@ namespace DevExpress.AgDataGrid.Internal {
 	using System.Windows.Controls;
 	using System.Windows.Data;
 	using System.Windows.Media;
-	using DevExpress.Xpf.Core.Editors.Internal;
 	using System.Collections.ObjectModel;
 	using System.Collections.Specialized;
 

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Collections.Generic;
 using DevExpress.Xpf.Core;
-using DevExpress.Xpf.Core.Commands;
 using DevExpress.AgDataGrid.Commands;
 using DevExpress.Xpf.Core.Native;
 using DevExpress.AgDataGrid.Internal;
@@ -257,7 +256,7 @@ namespace DevExpress.AgDataGrid.Internal {
             if(DataPanel == null) return;
             // Each element is told before it leaves the panel, so it can let go of whatever it
             // holds.
-            foreach(var child in DataPanel.Children)
+            foreach(UIElement child in DataPanel.Children)
                 RaiseBeforeRemove(child);
             DataPanel.Children.Clear();
         }

@@ -1,4 +1,4 @@
-// Stand-in for the outside core library's conversion of an optional flag to a three-state one.
+// Stand-in for the outside core library's conversions between optional flags and three-state ones.
 using DevExpress.Utils;
 
 namespace DevExpress.Core
@@ -6,5 +6,10 @@ namespace DevExpress.Core
     public static class BooleanExtensions
     {
         public static DefaultBoolean ToDefaultBoolean(this bool? value) { return value.HasValue ? (value.Value ? DefaultBoolean.True : DefaultBoolean.False) : DefaultBoolean.Default; }
+
+        /// <summary>Whether the flag is set either way (not Default).</summary>
+        public static bool HasValue(this DefaultBoolean value) { return value != DefaultBoolean.Default; }
+
+        public static bool Value(this DefaultBoolean value) { return value == DefaultBoolean.True; }
     }
 }

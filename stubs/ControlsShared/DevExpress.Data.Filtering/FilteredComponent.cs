@@ -1,9 +1,12 @@
 // Stand-in for the outside filter library's marks of a component whose rows a filter criteria
-// selects (the grid, 001); nothing calls through them.
+// selects (the grid, 001): it tells filter editors when the columns they offer change.
+using System;
+
 namespace DevExpress.Data.Filtering
 {
     public interface IFilteredComponentBase
     {
+        event EventHandler PropertiesChanged;
     }
 
     public interface IFilteredComponent : IFilteredComponentBase

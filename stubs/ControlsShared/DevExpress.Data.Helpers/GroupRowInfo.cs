@@ -1,4 +1,5 @@
-// Stand-in for the outside data library's group rows: one per run of equal values at a group level.
+// Stand-in for the outside data library's group rows (one per run of equal values at a group
+// level) and its default alignment of a column by its type.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -35,6 +36,28 @@ namespace DevExpress.Data.Helpers
         {
             int index = -controllerRowHandle - 1;
             return index >= 0 && index < Count ? this[index] : null;
+        }
+    }
+}
+
+namespace DevExpress.Data.Helpers
+{
+    public static class DefaultColumnAlignmentHelper
+    {
+        /// <summary>Numbers are right-aligned unless a column says otherwise.</summary>
+        public static bool IsColumnFarAlignedByDefault(System.Type type)
+        {
+            if (type == null) return false;
+            type = System.Nullable.GetUnderlyingType(type) ?? type;
+            switch (System.Type.GetTypeCode(type))
+            {
+                case System.TypeCode.Byte: case System.TypeCode.SByte: case System.TypeCode.Int16: case System.TypeCode.UInt16:
+                case System.TypeCode.Int32: case System.TypeCode.UInt32: case System.TypeCode.Int64: case System.TypeCode.UInt64:
+                case System.TypeCode.Single: case System.TypeCode.Double: case System.TypeCode.Decimal:
+                    return true;
+                default:
+                    return false;
+            }
         }
     }
 }

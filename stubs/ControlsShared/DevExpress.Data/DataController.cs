@@ -34,6 +34,7 @@ namespace DevExpress.Data
         readonly DataColumnSortInfoCollection sortInfo = new DataColumnSortInfoCollection();
         readonly SummaryItemCollection totalSummary = new SummaryItemCollection();
         readonly SummaryItemCollection groupSummary = new SummaryItemCollection();
+        readonly List<GroupSummarySortInfo> groupSummarySortInfo = new List<GroupSummarySortInfo>();
         readonly HashSet<string> expandedGroups = new HashSet<string>();
         readonly SelectionController selection;
         CriteriaOperator filterCriteria;
@@ -54,6 +55,9 @@ namespace DevExpress.Data
         public SummaryItemCollection TotalSummary { get { return totalSummary; } }
 
         public SummaryItemCollection GroupSummary { get { return groupSummary; } }
+
+        /// <summary>Group rows of a level ordered by one of their group summaries.</summary>
+        public List<GroupSummarySortInfo> GroupSummarySortInfo { get { return groupSummarySortInfo; } }
 
         public IList ListSource { get { return listSource; } }
 
@@ -242,8 +246,51 @@ namespace DevExpress.Data
             }
             BuildGroups();
             CalcSummaries();
+            if (SortGroupsBySummary())
+            {
+                BuildGroups();
+                CalcSummaries();
+            }
             BuildVisibleRows();
             UpdateClient();
+        }
+
+        /// <summary>Orders the rows again so that, at each level with a summary sort, sibling groups
+        /// follow their summary values; other levels keep their order. False when nothing applies.</summary>
+        bool SortGroupsBySummary()
+        {
+            List<GroupSummarySortInfo> infos = groupSummarySortInfo.Where(i => i.GroupLevel < Math.Min(sortInfo.GroupCount, sortInfo.Count) && groupSummary.Contains(i.SummaryItem)).ToList();
+            if (infos.Count == 0 || groupInfo.Count == 0) return false;
+            int levels = Math.Min(sortInfo.GroupCount, sortInfo.Count);
+            GroupRowInfo[][] rowGroups = new GroupRowInfo[rows.Count][];
+            foreach (GroupRowInfo group in groupInfo)
+                for (int r = group.ChildControllerRow; r < group.ChildControllerRow + group.ChildControllerRowCount; r++)
+                    (rowGroups[r] ?? (rowGroups[r] = new GroupRowInfo[levels]))[group.Level] = group;
+            Comparison<int> compare = (a, b) =>
+            {
+                for (int level = 0; level < levels; level++)
+                {
+                    GroupRowInfo groupA = rowGroups[a][level], groupB = rowGroups[b][level];
+                    if (groupA == groupB) continue;
+                    GroupSummarySortInfo info = infos.FirstOrDefault(i => i.GroupLevel == level);
+                    if (info != null)
+                    {
+                        object valueA, valueB;
+                        groupA.Summary.TryGetValue(info.SummaryItem, out valueA);
+                        groupB.Summary.TryGetValue(info.SummaryItem, out valueB);
+                        int result = Comparer.Default.Compare(valueA, valueB);
+                        if (info.SortOrder == ColumnSortOrder.Descending) result = -result;
+                        if (result != 0) return result;
+                    }
+                    return groupA.ChildControllerRow.CompareTo(groupB.ChildControllerRow);
+                }
+                return a.CompareTo(b);
+            };
+            List<int> order = Enumerable.Range(0, rows.Count).ToList();
+            order.Sort(compare);
+            List<int> source = rows;
+            rows = order.Select(i => source[i]).ToList();
+            return true;
         }
 
         int CompareRows(List<DataColumnSortInfo> sorts, int row1, int row2, int position1, int position2)

@@ -153,6 +153,21 @@ namespace DevExpress.Data
     {
     }
 
+    /// <summary>Orders the group rows of a group level by the value of one group summary.</summary>
+    public class GroupSummarySortInfo
+    {
+        public GroupSummarySortInfo(SummaryItem summaryItem, int groupLevel, ColumnSortOrder sortOrder)
+        {
+            SummaryItem = summaryItem;
+            GroupLevel = groupLevel;
+            SortOrder = sortOrder;
+        }
+
+        public SummaryItem SummaryItem { get; private set; }
+        public int GroupLevel { get; private set; }
+        public ColumnSortOrder SortOrder { get; private set; }
+    }
+
     public class CustomSummaryEventArgs : EventArgs
     {
         public CustomSummaryEventArgs(CustomSummaryProcess summaryProcess, SummaryItem item, int rowHandle, object fieldValue, object totalValue, int groupRowHandle, int groupLevel)
@@ -188,6 +203,8 @@ namespace DevExpress.Data
 
         public int ControllerRow { get; private set; }
     }
+
+    public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
 
     /// <summary>What the data controller asks of the control that shows its rows.</summary>
     public interface IDataControllerVisualClient

@@ -1,9 +1,11 @@
 // Stand-in for the outside core library's element helpers that the grid (001) calls: visibility as
-// a flag, tree searches, bounds, deferred actions, click tracking and the platform's key state.
+// a flag, tree searches, bounds, z-order, fonts, deferred actions, click tracking, embedded
+// resources and the platform's key state.
 using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
@@ -45,7 +47,7 @@ namespace DevExpress.Xpf.Core
         public static bool IsInVisualTree(this FrameworkElement element) { return PresentationSource.FromVisual(element) != null; }
 
         /// <summary>The element's rectangle in <paramref name="relativeTo"/>'s coordinates; null means the root.</summary>
-        public static Rect GetBounds(this FrameworkElement element, UIElement relativeTo)
+        public static Rect GetBounds(this FrameworkElement element, UIElement relativeTo = null)
         {
             Visual root = relativeTo ?? (Application.Current != null ? Application.Current.MainWindow : null);
             Rect rect = new Rect(0, 0, element.ActualWidth, element.ActualHeight);
@@ -60,19 +62,47 @@ namespace DevExpress.Xpf.Core
         {
             if (value != null) element.SetValue(property, value);
         }
+    }
 
-        /// <summary>Runs the action on the dispatcher after the current work.</summary>
-        public static void DelayedExecute(this object owner, Action action)
+    public static class FrameworkElementExtensions
+    {
+        public static void SetZIndex(this UIElement element, int zIndex) { Panel.SetZIndex(element, zIndex); }
+    }
+
+    /// <summary>Gives an element made apart from a control (a drag shape) the control's font.</summary>
+    public class FontLayoutHelper
+    {
+        readonly Control source;
+
+        public FontLayoutHelper(Control source) { this.source = source; }
+
+        public void SetFont(FrameworkElement element)
         {
-            Dispatcher.CurrentDispatcher.BeginInvoke(action, DispatcherPriority.Background);
+            TextElement.SetFontFamily(element, source.FontFamily);
+            TextElement.SetFontSize(element, source.FontSize);
+            TextElement.SetFontStyle(element, source.FontStyle);
+            TextElement.SetFontWeight(element, source.FontWeight);
+            TextElement.SetFontStretch(element, source.FontStretch);
+            TextElement.SetForeground(element, source.Foreground);
         }
+    }
 
-        /// <summary>Runs the action once after <paramref name="milliseconds"/>.</summary>
-        public static void DelayedExecute(this object owner, int milliseconds, Action action)
+    public class BoolToVisibilityConverter : System.Windows.Data.IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) { return value is bool && (bool)value ? Visibility.Visible : Visibility.Collapsed; }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) { return value is Visibility && (Visibility)value == Visibility.Visible; }
+    }
+
+    public static class AssemblyExtension
+    {
+        /// <summary>The resource of the assembly whose name ends with <paramref name="name"/> (path separators as dots, any case); null when none does.</summary>
+        public static System.IO.Stream GetEmbeddedResource(System.Reflection.Assembly assembly, string name)
         {
-            DispatcherTimer timer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(milliseconds) };
-            timer.Tick += (s, e) => { timer.Stop(); action(); };
-            timer.Start();
+            string suffix = name.Replace('/', '.').Replace('\\', '.').ToLowerInvariant();
+            foreach (string resource in assembly.GetManifestResourceNames())
+                if (resource.ToLowerInvariant().EndsWith(suffix)) return assembly.GetManifestResourceStream(resource);
+            return null;
         }
     }
 
@@ -128,6 +158,26 @@ namespace DevExpress.Xpf.Core
         public DXToolboxBrowsableAttribute() { }
 
         public DXToolboxBrowsableAttribute(bool browsable) { }
+    }
+}
+
+namespace DevExpress
+{
+    public static class DelayedExecuteExtensions
+    {
+        /// <summary>Runs the action on the dispatcher after the current work.</summary>
+        public static void DelayedExecute(this object owner, Action action)
+        {
+            Dispatcher.CurrentDispatcher.BeginInvoke(action, DispatcherPriority.Background);
+        }
+
+        /// <summary>Runs the action once after <paramref name="milliseconds"/>.</summary>
+        public static void DelayedExecute(this object owner, int milliseconds, Action action)
+        {
+            DispatcherTimer timer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(milliseconds) };
+            timer.Tick += (s, e) => { timer.Stop(); action(); };
+            timer.Start();
+        }
     }
 }
 

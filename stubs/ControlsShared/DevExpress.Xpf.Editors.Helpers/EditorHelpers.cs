@@ -1,15 +1,29 @@
 // Stand-in for the outside editors library's helpers that the grid (001) calls.
 using System.Windows.Input;
 
+namespace DevExpress.Xpf.Editors
+{
+    /// <summary>The view info an editor is created with when nothing describes its look.</summary>
+    public class EmptyDefaultEditorViewInfo : Helpers.IDefaultEditorViewInfo
+    {
+        public static readonly EmptyDefaultEditorViewInfo Instance = new EmptyDefaultEditorViewInfo();
+    }
+}
+
 namespace DevExpress.Xpf.Editors.Helpers
 {
     public interface IDefaultEditorViewInfo
     {
     }
 
-    public class EmptyDefaultEditorViewInfo : IDefaultEditorViewInfo
+    public static class KeyInfoHelper
     {
-        public static readonly EmptyDefaultEditorViewInfo Instance = new EmptyDefaultEditorViewInfo();
+        /// <summary>A letter or digit typed without Ctrl or Alt: the key that starts editing a cell.</summary>
+        public static bool IsAlphaNumericKey(KeyEventArgs e)
+        {
+            if ((Keyboard.Modifiers & (ModifierKeys.Control | ModifierKeys.Alt)) != 0) return false;
+            return e.Key >= Key.A && e.Key <= Key.Z || e.Key >= Key.D0 && e.Key <= Key.D9 || e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9;
+        }
     }
 
     public static class BaseEditHelper

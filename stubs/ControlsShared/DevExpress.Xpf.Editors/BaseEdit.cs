@@ -33,7 +33,7 @@ namespace DevExpress.Xpf.Editors
 
     public delegate void EditValueChangedEventHandler(object sender, EditValueChangedEventArgs e);
 
-    public class BaseEdit : Control
+    public class BaseEdit : Control, Internal.IInplaceEdit
     {
         public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(object), typeof(BaseEdit),
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((BaseEdit)d).OnEditValueChanged(e.OldValue, e.NewValue)));
@@ -134,7 +134,12 @@ namespace DevExpress.Xpf.Editors
 
     public class CheckEdit : BaseEdit
     {
+        public static readonly DependencyProperty IsThreeStateProperty = DependencyProperty.Register("IsThreeState", typeof(bool), typeof(CheckEdit), new PropertyMetadata(false));
+
         public bool? IsChecked { get { return EditValue as bool?; } set { EditValue = value; } }
+
+        /// <summary>Whether the box also takes the unset (null) state when clicked.</summary>
+        public bool IsThreeState { get { return (bool)GetValue(IsThreeStateProperty); } set { SetValue(IsThreeStateProperty, value); } }
 
         protected override ControlTemplate CreateDefaultTemplate()
         {
@@ -143,6 +148,7 @@ namespace DevExpress.Xpf.Editors
             check.SetValue(FrameworkElement.HorizontalAlignmentProperty, new TemplateBindingExtension(HorizontalContentAlignmentProperty));
             check.SetValue(FrameworkElement.VerticalAlignmentProperty, VerticalAlignment.Center);
             check.SetValue(UIElement.IsEnabledProperty, EditMode != EditMode.InplaceInactive);
+            check.SetValue(System.Windows.Controls.Primitives.ToggleButton.IsThreeStateProperty, new TemplateBindingExtension(IsThreeStateProperty));
             return new ControlTemplate(GetType()) { VisualTree = check };
         }
     }

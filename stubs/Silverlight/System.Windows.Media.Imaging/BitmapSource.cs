@@ -1,0 +1,22 @@
+// Stand-in for Silverlight's BitmapSource.SetSource(Stream), which WPF lacks: a bitmap image
+// decodes the stream at once (WPF sets a BitmapImage's source between BeginInit and EndInit).
+using System.IO;
+
+namespace System.Windows.Media.Imaging
+{
+    public static class SilverlightBitmapSource
+    {
+        extension(BitmapSource source)
+        {
+            public void SetSource(Stream stream)
+            {
+                BitmapImage image = source as BitmapImage;
+                if (image == null || stream == null) return;
+                image.BeginInit();
+                image.CacheOption = BitmapCacheOption.OnLoad;
+                image.StreamSource = stream;
+                image.EndInit();
+            }
+        }
+    }
+}
