@@ -35,13 +35,11 @@ namespace RiaCodeGen
                 Console.Error.WriteLine("usage: RiaCodeGen <server.dll> <output.cs>");
                 return 2;
             }
-            var tool = typeof(Program).Assembly.Location;
-            if (File.Exists(args[1]) && File.GetLastWriteTimeUtc(args[1]) > File.GetLastWriteTimeUtc(args[0]) && File.GetLastWriteTimeUtc(args[1]) > File.GetLastWriteTimeUtc(tool))
-                return 0;
             var resolver = new DefaultAssemblyResolver();
             resolver.AddSearchDirectory(Path.GetDirectoryName(Path.GetFullPath(args[0])));
             module = ModuleDefinition.ReadModule(args[0], new ReaderParameters { AssemblyResolver = resolver });
             var code = Generate();
+            if (File.Exists(args[1]) && File.ReadAllText(args[1]) == code) return 0;   // unchanged: keep the file, and the build incremental
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(args[1])));
             File.WriteAllText(args[1], code, Encoding.UTF8);
             return 0;

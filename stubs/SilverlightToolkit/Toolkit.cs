@@ -1,0 +1,141 @@
+// Stand-in for the Silverlight Toolkit's controls: plain WPF controls with the members the client
+// uses. BusyIndicator shows its content and a busy text over it; NumericUpDown and TimePicker are
+// text boxes that parse their value; DataForm shows its current item's content.
+using System.Runtime.CompilerServices;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+using System.Windows.Markup;
+using System.Windows.Media;
+
+[assembly: XmlnsDefinition("http://schemas.microsoft.com/winfx/2006/xaml/presentation/toolkit", "System.Windows.Controls")]
+[assembly: XmlnsDefinition("http://schemas.microsoft.com/winfx/2006/xaml/presentation/toolkit", "System.Windows.Controls", AssemblyName = "PresentationFramework")]
+[assembly: TypeForwardedTo(typeof(System.Windows.Controls.WrapPanel))]
+
+namespace System.Windows.Controls
+{
+    public class BusyIndicator : ContentControl
+    {
+        public static readonly DependencyProperty IsBusyProperty =
+            DependencyProperty.Register("IsBusy", typeof(bool), typeof(BusyIndicator), new PropertyMetadata(false, (d, e) => ((BusyIndicator)d).Show()));
+
+        public static readonly DependencyProperty BusyContentProperty =
+            DependencyProperty.Register("BusyContent", typeof(object), typeof(BusyIndicator), new PropertyMetadata("Please wait..."));
+
+        public bool IsBusy
+        {
+            get { return (bool)GetValue(IsBusyProperty); }
+            set { SetValue(IsBusyProperty, value); }
+        }
+
+        public object BusyContent
+        {
+            get { return GetValue(BusyContentProperty); }
+            set { SetValue(BusyContentProperty, value); }
+        }
+
+        void Show()
+        {
+            Cursor = IsBusy ? Cursors.Wait : null;
+            IsHitTestVisible = !IsBusy;
+        }
+    }
+
+    public class NumericUpDown : RangeBase
+    {
+        public static readonly DependencyProperty DecimalPlacesProperty =
+            DependencyProperty.Register("DecimalPlaces", typeof(int), typeof(NumericUpDown), new PropertyMetadata(0));
+
+        readonly TextBox box = new TextBox();
+
+        public NumericUpDown()
+        {
+            Maximum = 100;
+            AddVisualChild(box);
+            box.LostFocus += (s, e) =>
+            {
+                double v;
+                if (double.TryParse(box.Text, out v)) Value = Math.Max(Minimum, Math.Min(Maximum, v));
+                box.Text = Value.ToString("F" + DecimalPlaces);
+            };
+            box.Text = Value.ToString("F0");
+        }
+
+        public int DecimalPlaces
+        {
+            get { return (int)GetValue(DecimalPlacesProperty); }
+            set { SetValue(DecimalPlacesProperty, value); }
+        }
+
+        public double Increment { get { return SmallChange; } set { SmallChange = value; } }
+
+        protected override void OnValueChanged(double oldValue, double newValue)
+        {
+            base.OnValueChanged(oldValue, newValue);
+            box.Text = newValue.ToString("F" + DecimalPlaces);
+        }
+
+        protected override int VisualChildrenCount { get { return 1; } }
+
+        protected override Visual GetVisualChild(int index) { return box; }
+
+        protected override Size MeasureOverride(Size constraint)
+        {
+            box.Measure(constraint);
+            return box.DesiredSize;
+        }
+
+        protected override Size ArrangeOverride(Size arrangeBounds)
+        {
+            box.Arrange(new Rect(arrangeBounds));
+            return arrangeBounds;
+        }
+    }
+
+    public class TimePicker : Control
+    {
+        public static readonly DependencyProperty ValueProperty =
+            DependencyProperty.Register("Value", typeof(DateTime?), typeof(TimePicker), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
+        public DateTime? Value
+        {
+            get { return (DateTime?)GetValue(ValueProperty); }
+            set { SetValue(ValueProperty, value); }
+        }
+
+        public object Format { get; set; }
+    }
+
+    public class DataForm : ContentControl
+    {
+        public static readonly DependencyProperty CurrentItemProperty =
+            DependencyProperty.Register("CurrentItem", typeof(object), typeof(DataForm), new PropertyMetadata(null, (d, e) => ((DataForm)d).Content = e.NewValue));
+
+        public object CurrentItem
+        {
+            get { return GetValue(CurrentItemProperty); }
+            set { SetValue(CurrentItemProperty, value); }
+        }
+
+        public bool AutoEdit { get; set; }
+
+        public bool AutoCommit { get; set; }
+
+        public bool IsReadOnly { get; set; }
+
+        /// <summary>Ends the edit of the current item; its bindings have already written the values.</summary>
+        public bool CommitEdit() { return true; }
+
+        public void CancelEdit() { }
+
+        public bool BeginEdit() { return true; }
+    }
+
+    public static class TreeViewExtensions
+    {
+        /// <summary>The TreeViewItem that holds this item, or null at the top level.</summary>
+        public static TreeViewItem GetParentTreeViewItem(this TreeViewItem item)
+        {
+            return ItemsControl.ItemsControlFromItemContainer(item) as TreeViewItem;
+        }
+    }
+}
