@@ -12,7 +12,7 @@ namespace DevExpress.AgDataGrid
 		public static Point GetPosition(this UIElement obj, UIElement relativeTo)
 		{
 			// Transforms obj's origin, i.e. its top-left corner, into relativeTo's coordinates.
-			return obj.TransformToVisual(relativeTo).Transform(new Point());
+			return obj.TransformToVisual((Visual)relativeTo ?? PresentationSource.FromVisual(obj).RootVisual).Transform(new Point());
 		}
 	}
 	internal static class FrameworkElementExtension

@@ -39,7 +39,7 @@ namespace DevExpress.AgDataGrid.Internal {
         private Size MeasureTextSize(string text) {
             TextMeasurer.Text = text;
             TextMeasurer.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
-            return new Size(TextMeasurer.ActualWidth, TextMeasurer.ActualHeight);
+            return TextMeasurer.DesiredSize;
         }
         protected override Size MeasureOverride(Size availableSize) {
             // With unbounded width nothing is trimmed.

@@ -46,10 +46,12 @@ namespace DevExpress.Xpf.Core
         /// <summary>Whether the element hangs under a presentation source (a window).</summary>
         public static bool IsInVisualTree(this FrameworkElement element) { return PresentationSource.FromVisual(element) != null; }
 
-        /// <summary>The element's rectangle in <paramref name="relativeTo"/>'s coordinates; null means the root.</summary>
+        /// <summary>The element's rectangle in <paramref name="relativeTo"/>'s coordinates; null means the
+        /// root of its window (as a mouse position read relative to null).</summary>
         public static Rect GetBounds(this FrameworkElement element, UIElement relativeTo = null)
         {
-            Visual root = relativeTo ?? (Application.Current != null ? Application.Current.MainWindow : null);
+            PresentationSource source = PresentationSource.FromVisual(element);
+            Visual root = relativeTo ?? (source != null ? source.RootVisual : null);
             Rect rect = new Rect(0, 0, element.ActualWidth, element.ActualHeight);
             if (root == null || !root.IsAncestorOf(element) && root != element) return rect;
             return element.TransformToVisual(root).TransformBounds(rect);
