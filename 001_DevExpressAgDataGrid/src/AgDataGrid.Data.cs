@@ -29,12 +29,12 @@ namespace DevExpress.AgDataGrid {
 			ActivateDataSource(true);
 		}
 		/// <summary>
-		/// Hands the data source to the data controller (always when it changed), generates the
-		/// columns while AutoGenerateColumns is on and none were generated for it yet, focuses the
-		/// first row when asked to, and rebuilds the grid's elements.
+		/// Hands a changed data source to the data controller, generates the columns while
+		/// AutoGenerateColumns is on and none were generated for it yet, focuses the first row when
+		/// asked to, and rebuilds the grid's elements (again once the template is there).
 		/// </summary>
 		protected virtual void ActivateDataSource(bool dataSourceChanged) {
-			if(dataSourceChanged || DataController.DataSource != DataSource) {
+			if(dataSourceChanged) {
 				DataController.DataSource = DataSource;
 				SynchronizeDataControllerSortInfo();
 				DoDataControllerRefresh();
