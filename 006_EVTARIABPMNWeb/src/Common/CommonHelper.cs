@@ -32,7 +32,7 @@ using EVTARIA.Common;
 
 namespace EVTARIA.BPMN.Web.Common
 {
-    public partial class CommonHelper
+    public class CommonHelper
     {
         internal static void AddRange(Hashtable from, Hashtable to)
         {
@@ -133,6 +133,71 @@ namespace EVTARIA.BPMN.Web.Common
         }
         #endregion
 
+        #region 修改数据库连接字符串
+        /// <summary>
+        /// 根据公共的数据库配置信息修改connnection的数据库连接字符串
+        /// </summary>
+        /// <param name="connection"></param>
+        public static void UpdateConnectString(DbConnection connection)
+        {
+            DBEntity db = null;
+            if (HttpContext.Current == null)
+            {
+                EntityCollection<DBEntity> dbs = DBAdminMan.GetData(string.Empty, true, null);
+                if (dbs.Count > 0)
+                {
+                    db = dbs.First(); //只取第一个数据库连接配置信息
+                }
+            }
+            else
+            {
+                if (SessionHelper.CurrentDB == null)
+                {
+                    DBAdminMan.GetData(string.Empty, true, HttpContext.Current.Server.MapPath("~/Configuration/DB.qfc"));
+                }
+                db = SessionHelper.CurrentDB;
+            }
+
+            if (db != null)
+            {
+                UpdateConnectString(connection, db);
+            }
+        }
+
+        /// <summary>
+        /// 更新DB连接，注意：每次创建连接对象后，需要调用此方法更新连接
+        /// </summary>
+        /// <param name="connection"></param>
+        /// <param name="db">DB配置</param>
+        internal static void UpdateConnectString(DbConnection connection, DBEntity db)
+        {
+            connection.ConnectionString = GetConnectionString(connection.ConnectionString, db);
+        }
+
+        /// <summary>
+        /// 根据公共的数据库配置信息修改connnecionString
+        /// </summary>
+        /// <param name="oldConStr"></param>
+        /// <param name="db"></param>
+        /// <returns></returns>
+        internal static string GetConnectionString(string oldConStr, DBEntity db)
+        {
+            SqlConnectionStringBuilder sb = new SqlConnectionStringBuilder(oldConStr);
+
+            sb.IntegratedSecurity = db.VerificationMode;
+            if (!sb.IntegratedSecurity)
+            {
+                sb.UserID = db.UserName;
+                sb.Password = db.Password;
+            }
+
+            sb.DataSource = db.Server;
+            sb.InitialCatalog = db.DBName;
+
+            return sb.ConnectionString;
+        }
+        #endregion
+
         public static void DeleteExpiredFiles(string path)
         {
             DirectoryInfo di = new DirectoryInfo(path);
@@ -164,7 +229,7 @@ namespace EVTARIA.BPMN.Web.Common
                 //验证终端用户数量
                 if (maxEndPoints > 0)
                 {
-                    var logState = objContext.Sys_UserLogState.Where(u => u.State != (int)UserState.Offline && u.UserID != currentUserId);
+                    var logState = objContext.Sys_UserLogState.Where(u => u.State != (int)UserLogState.Offline && u.UserID != currentUserId);
                     int onlineUserCount = 0;
                     DateTime now = DateTime.Now;
                     foreach (var u in logState)
@@ -387,6 +452,18 @@ select COUNT(ID) as c from Sys_UserLogState where ActiveTime > @date) a", new Sq
         internal static int CalPageCount(int total, int pageSize)
         {
             return int.Parse(Math.Ceiling(Convert.ToDouble(total) / Convert.ToDouble(pageSize)).ToString());
+        }
+
+        public static string GetRootPath()
+        {
+            if (HttpContext.Current != null)
+            {
+                return HttpContext.Current.Server.MapPath("~");
+            }
+            else
+            {
+                return Assembly.GetExecutingAssembly().Location.ToLower().Replace(@"bin\qf.bpmn.web.dll", string.Empty);
+            }
         }
 
         internal static string GetDeleteSQL(string mainBizId, string relativeFieldName, string tableName)

@@ -21,7 +21,7 @@ namespace EVTARIA.BPMN.Web.Common
         /// <param name="methodName">触发事件名</param>
         /// <param name="args">调用方法的参数</param>
         /// <returns></returns>
-        public static object Execute(EntityDataModel.Entities objContext, string methodName, object[] args)
+        public static object Execute(EntityDataModel.Entities objContext, string methodName, params object[] args)
         {
             // Profiles are read only on the first call, because LoadAssemblyInfo returns at once
             // once _assemblyName is non-null, including when it was set to empty.

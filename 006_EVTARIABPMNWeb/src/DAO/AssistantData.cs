@@ -1,5 +1,6 @@
 namespace EVTARIA.BPMN.Web.DAO
 {
+    using EVTARIA.BPMN.Enum;
     using EVTARIA.BPMN.Web.Common;
     using EVTARIA.BPMN.Web.EntityDataModel;
     using System;

@@ -62,7 +62,7 @@ namespace EVTARIA.BPMN.Web.DAO
 
         private static string GetTableName(Entities objContext, string tableName)
         {
-            string name = objContext.MD_EntityColumns.Where(c => c.MD_Entity.TableName == tableName).Select(c => c.MD_Entity.TableName).FirstOrDefault();
+            string name = new EntityDesignEntities().MD_EntityColumns.Where(c => c.MD_Entity.TableName == tableName).Select(c => c.MD_Entity.TableName).FirstOrDefault();
             if (string.IsNullOrEmpty(name))
             {
                 throw new ArgumentException("Unknown table name.", "tableName");
@@ -73,7 +73,7 @@ namespace EVTARIA.BPMN.Web.DAO
         public static void InsertData(Entities objContext, BuziBaseDataEntity data)
         {
             string tableName = GetTableName(objContext, data.TableName);
-            var columns = objContext.MD_EntityColumns.Where(c => c.MD_Entity.TableName == data.TableName);
+            var columns = new EntityDesignEntities().MD_EntityColumns.Where(c => c.MD_Entity.TableName == data.TableName);
 
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat("insert into {0} (", tableName);
@@ -118,7 +118,7 @@ namespace EVTARIA.BPMN.Web.DAO
         public static void UpdateData(Entities objContext, BuziBaseDataEntity data)
         {
             string tableName = GetTableName(objContext, data.TableName);
-            var columns = objContext.MD_EntityColumns.Where(c => c.MD_Entity.TableName == data.TableName);
+            var columns = new EntityDesignEntities().MD_EntityColumns.Where(c => c.MD_Entity.TableName == data.TableName);
 
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat("update {0} set ", tableName);

@@ -195,7 +195,7 @@ CREATE TABLE [dbo].[FD_ControlColumn](
     [ControlName] nvarchar(MAX) NOT NULL,
     [ShowName] nvarchar(MAX) NULL,
     [ControlType] int NOT NULL,
-    [DataType] int NULL,
+    [DataType] int NOT NULL,
     [DataSource] int NULL,
     [ReadableBefor] bit NOT NULL,
     [AssociateWithStart] bit NOT NULL,

@@ -274,7 +274,7 @@ namespace EVTARIA.BPMN.Web.DomainService
 
         public IEnumerable<BuziBaseDataEntity> GetBaseDataEntityByID(int entityId, bool includeForbidden)
         {
-            return BuziBaseDataMan.GetBaseDataEntityByID(entityId, includeForbidden, default(int), default(string)).OrderBy(b => b.ID);
+            return BuziBaseDataMan.GetBaseDataEntityByID(entityId, includeForbidden, default(int), null).OrderBy(b => b.ID);
         }
 
         public void RemovBziData(int id, string tableName, int mcListId, int flowInstanceId)

@@ -141,9 +141,9 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
         }
         private int _ControlType;
 
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Nullable<int> DataType
+        public int DataType
         {
             get
             {
@@ -156,7 +156,7 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
                 ReportPropertyChanged("DataType");
             }
         }
-        private global::System.Nullable<int> _DataType;
+        private int _DataType;
 
         [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
@@ -269,7 +269,7 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
 
             public int ControlType { get; set; }
 
-            public int? DataType { get; set; }
+            public int DataType { get; set; }
 
             public int? DataSource { get; set; }
 

@@ -1,6 +1,7 @@
 namespace EVTARIA.BPMN.Web.UnicomSmsWebservice {
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.ServiceContractAttribute(Namespace="Sms/", ConfigurationName="UnicomSmsWebservice.SmsServiceSoap")]
     public interface SmsServiceSoap {
 
         /// <remarks/>

@@ -150,6 +150,7 @@ namespace EVTARIA.BPMN.Define.Enum
         List = 6,
         Business = BuziData,
         Option = Assistant,
+        ConstraintEnum = Assistant,
         辅助数据 = Assistant,
         Approval = Normal,
         Attchment = Attachment
