@@ -366,7 +366,7 @@ where u.Name = @name ";
                     // Replace swaps every identical occurrence of this call at once. An unknown
                     // organisation name yields "false".
                     if (parentOrg != null && childOrg != null)                    
-                        customActor = customActor.Replace(m.Value, objContext.ExecuteStoreQuery<int>(string.Format("select dbo.IsBelongToOrg({0},{1})", parentOrg.ID, childOrg.ID)).First() == 1 ? "true" : "false");
+                        customActor = customActor.Replace(m.Value, objContext.ExecuteStoreQuery<int>(string.Format("select dbo.IsBelongToOrg({0},{1})", childOrg.ID, parentOrg.ID)).First() == 1 ? "true" : "false");
                     else
                         customActor = customActor.Replace(m.Value, "false");
                 }
@@ -391,7 +391,7 @@ where u.Name = @name ";
                     var parentPos = objContext.HR_Position.FirstOrDefault(o => o.Name == p1);
                     var childPos = objContext.HR_Position.FirstOrDefault(o => o.Name == p2);
                     if (parentPos != null && childPos != null)
-                        customActor = customActor.Replace(m.Value, objContext.ExecuteStoreQuery<int>(string.Format("select dbo.IsBelongToPos({0},{1})", parentPos.ID, childPos.ID)).First() == 1 ? "true" : "false");
+                        customActor = customActor.Replace(m.Value, objContext.ExecuteStoreQuery<int>(string.Format("select dbo.IsBelongToPos({0},{1})", childPos.ID, parentPos.ID)).First() == 1 ? "true" : "false");
                     else
                         customActor = customActor.Replace(m.Value, "false");
                 }
