@@ -9,7 +9,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 using EVTARIA.BPMN.Helper;
 using EVTARIA.BPMN.Resource;
-using EVTARIA.BPMN.UserControl.FlowChart.DomainHelper;
 using EVTARIA.BPMN.Web.DomainService;
 using EVTARIA.BPMN.Web.EntityDataModel;
 

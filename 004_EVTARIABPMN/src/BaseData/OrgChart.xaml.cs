@@ -13,7 +13,6 @@ using EVTARIA.BPMN.Controls;
 using EVTARIA.BPMN.Help;
 using EVTARIA.BPMN.Helper;
 using EVTARIA.BPMN.Resource;
-using EVTARIA.BPMN.UserControl.BaseData;
 using EVTARIA.BPMN.Util;
 using EVTARIA.BPMN.Web.DomainService;
 using EVTARIA.BPMN.Web.EntityDataModel;

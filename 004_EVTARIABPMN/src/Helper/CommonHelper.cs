@@ -8,6 +8,7 @@ using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using DevExpress.AgMenu;
 using Liquid;
 
 namespace EVTARIA.BPMN.Helper
@@ -16,6 +17,10 @@ namespace EVTARIA.BPMN.Helper
     /// The client's common helpers (missing from the first commit, written from their callers):
     /// messages and dialogs, the operation-result checks, files and images, paging, the site root.
     /// The text/byte conversions, sizes and page counts work as the server's CommonHelper does.
+    /// Toolbars: a screen's items are declared in its XAML (AgMenuItem with Tag = the command its
+    /// ItemClick handler switches on), the permission check (RightHelper.DoFuncValid) enables them in
+    /// the constructor, and LoadToolbar, called once the screen has loaded, gives each item its icon
+    /// Images/Toolbar/{Tag}.png as FlowList and FlowDesign do for theirs.
     /// </summary>
     public static class CommonHelper
     {
@@ -217,6 +222,38 @@ namespace EVTARIA.BPMN.Helper
                 HorizontalAlignment = HorizontalAlignment.Center,
                 VerticalAlignment = VerticalAlignment.Center
             };
+        }
+    
+        /// <summary>Gives each tagged item without an icon the toolbar icon named after its Tag (with showIcon).</summary>
+        public static void LoadToolbar(AgMenuBase toolbar, bool showIcon)
+        {
+            if (!showIcon) return;
+            foreach (var item in toolbar.Items.OfType<AgMenuItemBase>())
+            {
+                if (item.Tag != null && item.Icon == null)
+                {
+                    item.Icon = new Image { Source = new BitmapImage(new Uri(string.Format("/EVTARIA.BPMN;component/Images/Toolbar/{0}.png", item.Tag), UriKind.Relative)) };
+                }
+            }
+        }
+
+        /// <summary>Enables or disables the toolbar's item with that Tag.</summary>
+        public static void EnableToolbar(AgMenuBase toolbar, string tag, bool enable)
+        {
+            var item = FindToolbarItem(toolbar, tag);
+            if (item != null) item.IsEnabled = enable;
+        }
+
+        /// <summary>Whether the toolbar has an enabled item with that Tag.</summary>
+        public static bool IsToolbarEnable(AgMenuBase toolbar, string tag)
+        {
+            var item = FindToolbarItem(toolbar, tag);
+            return item != null && item.IsEnabled;
+        }
+
+        static AgMenuItemBase FindToolbarItem(AgMenuBase toolbar, string tag)
+        {
+            return toolbar.Items.OfType<AgMenuItemBase>().FirstOrDefault(i => i.Tag != null && i.Tag.ToString() == tag);
         }
     }
 }

@@ -12,7 +12,6 @@ using EVTARIA.BPMN.Web.DomainService;
 using EVTARIA.BPMN.Web.EntityDataModel;
 using EVTARIA.BPMN.Web.OtherEntity;
 using EVTARIA.BPMN.Resource;
-using EVTARIA.BPMN.ChildWindow.Other;
 
 namespace EVTARIA.BPMN.Other
 {
