@@ -1,5 +1,5 @@
-// Stand-in for the Silverlight SDK's DataPager: pages a PagedCollectionView-like source; here it
-// keeps PageIndex/PageSize and raises PageIndexChanged, and the buttons move the page.
+// Stand-in for the Silverlight SDK's DataPager: keeps PageIndex/PageSize and raises PageIndexChanged,
+// and the buttons move the page; a PagedCollectionView source is moved to the pager's page.
 using System.Windows.Controls.Primitives;
 using System.Windows.Markup;
 
@@ -23,7 +23,7 @@ namespace System.Windows.Controls
             DependencyProperty.Register("PageSize", typeof(int), typeof(DataPager), new PropertyMetadata(10));
 
         public static readonly DependencyProperty SourceProperty =
-            DependencyProperty.Register("Source", typeof(System.Collections.IEnumerable), typeof(DataPager), new PropertyMetadata(null));
+            DependencyProperty.Register("Source", typeof(System.Collections.IEnumerable), typeof(DataPager), new PropertyMetadata(null, (d, e) => ((DataPager)d).OnSourceChanged()));
 
         public event EventHandler<EventArgs> PageIndexChanged;
 
@@ -43,6 +43,17 @@ namespace System.Windows.Controls
         {
             get { return (System.Collections.IEnumerable)GetValue(SourceProperty); }
             set { SetValue(SourceProperty, value); }
+        }
+
+        /// <summary>The number of pages of the source: its items (or PagedCollectionView's) over PageSize.</summary>
+        public int PageCount
+        {
+            get
+            {
+                if (Source == null) return 0;
+                int count = Source is System.Windows.Data.PagedCollectionView ? ((System.Windows.Data.PagedCollectionView)Source).ItemCount : System.Linq.Enumerable.Count(System.Linq.Enumerable.Cast<object>(Source));
+                return PageSize <= 0 ? 1 : (count + PageSize - 1) / PageSize;
+            }
         }
 
         public bool AutoEllipsis { get; set; }
@@ -66,8 +77,16 @@ namespace System.Windows.Controls
             return true;
         }
 
+        void OnSourceChanged()
+        {
+            var view = Source as System.Windows.Data.PagedCollectionView;
+            if (view != null && !view.MoveToPage(PageIndex)) PageIndex = 0;
+        }
+
         void OnPageIndexChanged()
         {
+            var view = Source as System.Windows.Data.PagedCollectionView;
+            if (view != null) view.MoveToPage(PageIndex);
             var handler = PageIndexChanged;
             if (handler != null) handler(this, EventArgs.Empty);
         }

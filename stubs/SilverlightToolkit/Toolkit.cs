@@ -122,12 +122,45 @@ namespace System.Windows.Controls
 
         public bool IsReadOnly { get; set; }
 
-        /// <summary>Ends the edit of the current item; its bindings have already written the values.</summary>
-        public bool CommitEdit() { return true; }
+        public event EventHandler<DataFormEditEndedEventArgs> EditEnded;
 
-        public void CancelEdit() { }
+        /// <summary>Ends the edit of the current item; its bindings have already written the values.</summary>
+        public bool CommitEdit() { return CommitEdit(true); }
+
+        public bool CommitEdit(bool exitEditingMode)
+        {
+            if (EditEnded != null) EditEnded(this, new DataFormEditEndedEventArgs(DataFormEditAction.Commit));
+            return true;
+        }
+
+        public void CancelEdit()
+        {
+            if (EditEnded != null) EditEnded(this, new DataFormEditEndedEventArgs(DataFormEditAction.Cancel));
+        }
+
+        /// <summary>Checks the current item against its data annotations.</summary>
+        public bool ValidateItem()
+        {
+            return CurrentItem != null && System.ComponentModel.DataAnnotations.Validator.TryValidateObject(CurrentItem, new System.ComponentModel.DataAnnotations.ValidationContext(CurrentItem, null, null), null, true);
+        }
 
         public bool BeginEdit() { return true; }
+    }
+
+    public enum DataFormEditAction
+    {
+        Commit,
+        Cancel
+    }
+
+    public class DataFormEditEndedEventArgs : EventArgs
+    {
+        public DataFormEditEndedEventArgs(DataFormEditAction editAction)
+        {
+            EditAction = editAction;
+        }
+
+        public DataFormEditAction EditAction { get; private set; }
     }
 
     public static class TreeViewExtensions

@@ -281,6 +281,22 @@ namespace System.ServiceModel.DomainServices.Client
             return Load(query, loadBehavior, callback, userState, true);
         }
 
+        /// <summary>Loads a query whose entity type is known only at run time (DomainDataSource).</summary>
+        public LoadOperation Load(EntityQuery query, LoadBehavior loadBehavior, Action<LoadOperation> callback, object userState)
+        {
+            var load = typeof(DomainContext).GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Single(m => m.Name == "Load" && m.IsGenericMethodDefinition && m.GetParameters().Length == 5)
+                .MakeGenericMethod(query.EntityType);
+            try
+            {
+                return (LoadOperation)load.Invoke(this, new object[] { query, loadBehavior, callback, userState, true });
+            }
+            catch (System.Reflection.TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
         LoadOperation<TEntity> Load<TEntity>(EntityQuery<TEntity> query, LoadBehavior loadBehavior, Action<LoadOperation<TEntity>> callback, object userState, bool throwOnError)
         {
             var op = new LoadOperation<TEntity>(query, loadBehavior, callback, userState);
