@@ -24,6 +24,7 @@ using EVTARIA.BPMN.BaseData;
 using EVTARIA.BPMN.Web.Manager;
 using EVTARIA.BPMN.FlowManager;
 using System.Windows.Markup;
+using SelectionChangedEventArgs = System.Windows.Controls.SelectionChangedEventArgs;
 
 namespace EVTARIA.BPMN.Define
 {

@@ -160,8 +160,53 @@ namespace RiaCodeGen
                               + "                if (!global::System.Object.Equals(this._" + p.Name + ", value))\n                {\n"
                               + "                    this.RaiseDataMemberChanging(\"" + p.Name + "\");\n                    this._" + p.Name + " = value;\n                    this.RaiseDataMemberChanged(\"" + p.Name + "\");\n                }\n            }\n        }\n");
             }
+            foreach (var projection in Projections(t))
+            {
+                sb.AppendLine("        private " + projection.Value + " _" + projection.Key + ";\n");
+                sb.AppendLine("        [global::System.Runtime.Serialization.DataMember]");
+                sb.AppendLine("        public " + projection.Value + " " + projection.Key + "\n        {\n            get { return this._" + projection.Key + "; }\n            set\n            {\n"
+                              + "                if (!global::System.Object.Equals(this._" + projection.Key + ", value))\n                {\n"
+                              + "                    this.RaiseDataMemberChanging(\"" + projection.Key + "\");\n                    this._" + projection.Key + " = value;\n                    this.RaiseDataMemberChanged(\"" + projection.Key + "\");\n                }\n            }\n        }\n");
+            }
             sb.AppendLine("    }\n}\n");
             return sb.ToString();
+        }
+
+        /// <summary>
+        /// The members an association projects onto its entity, [Include("Name", "OrgName")] on the
+        /// association (or on its twin in the MetadataType buddy): member name and rendered type of
+        /// the path's end, which the server sends with the entity.
+        /// </summary>
+        static IEnumerable<KeyValuePair<string, string>> Projections(TypeDefinition t)
+        {
+            var members = new List<IMemberDefinition>();
+            members.AddRange(t.Properties);
+            foreach (var meta in t.CustomAttributes.Where(a => a.AttributeType.Name == "MetadataTypeAttribute"))
+            {
+                var buddy = ((TypeReference)meta.ConstructorArguments[0].Value).Resolve();
+                members.AddRange(buddy.Properties);
+                members.AddRange(buddy.Fields);
+            }
+            var seen = new HashSet<string>();
+            foreach (var member in members)
+            {
+                foreach (var a in member.CustomAttributes.Where(a => a.AttributeType.Name == "IncludeAttribute" && a.ConstructorArguments.Count == 2))
+                {
+                    var name = (string)a.ConstructorArguments[1].Value;
+                    var association = t.Properties.FirstOrDefault(p => p.Name == member.Name);
+                    if (association == null || t.Properties.Any(p => p.Name == name) || !seen.Add(name)) continue;
+                    TypeReference type = association.PropertyType;
+                    foreach (var step in ((string)a.ConstructorArguments[0].Value).Split('.'))
+                    {
+                        PropertyDefinition found = null;
+                        for (var d = type.Resolve(); d != null && found == null; d = d.BaseType == null ? null : d.BaseType.Resolve())
+                            found = d.Properties.FirstOrDefault(p => p.Name == step);
+                        type = found == null ? null : found.PropertyType;
+                        if (type == null) break;
+                    }
+                    if (type != null) yield return new KeyValuePair<string, string>(name, Render(type));
+                }
+            }
         }
 
         static string EnumType(TypeDefinition t)

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using EVTARIA.BPMN.Resource;
 
-namespace EVTARIA.BPMN.Define.Entity
+namespace EVTARIA.BPMN.Define.Entities
 {
     public class MappingValueType
     {

@@ -63,7 +63,9 @@ namespace EVTARIA.BPMN.Define.Enum
     {
         Design,
         Runtime,
-        ForSelect
+        ForSelect,
+        // The designer's elements name the design state NewFlow ("新图").
+        NewFlow = Design
     }
 
     public enum ListFormUsageType
@@ -103,6 +105,12 @@ namespace EVTARIA.BPMN.Define.Enum
         /// MoveAny allows movement on both axes at once.
         /// </summary>
         MoveAny =5,
+
+        // The names the designer's resize handles use, after the cursor each one shows.
+        TopLeft = MoveNWSE,
+        Top = MoveNS,
+        TopRight = MoveNESW,
+        Left = MoveWE,
     }
 
     public enum OperationElement
@@ -128,7 +136,10 @@ namespace EVTARIA.BPMN.Define.Enum
         /// WaitActivity was given the next free value, 13, after Adapter so the existing numbers
         /// stay unchanged.
         /// </summary>
-        WaitActivity = 13
+        WaitActivity = 13,
+
+        // The designer's elements name the plain pointer None.
+        None = Curosr
     }
 
     public enum OperationType
