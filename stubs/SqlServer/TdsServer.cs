@@ -38,15 +38,16 @@ namespace SqlServerStandIn
     {
         const byte SqlBatch = 1, Rpc = 3, Attention = 6, TransactionManager = 14, Login7 = 16, PreLogin = 18;
         readonly TcpClient client;
-        readonly Stream stream;
+        readonly SmpStream stream;
         readonly TdsWriter w;
         readonly string pgBase;
         Session session;
+        bool mars;
 
         public TdsConnection(TcpClient c, string pg)
         {
             client = c; pgBase = pg;
-            stream = c.GetStream();
+            stream = new SmpStream(c.GetStream());
             w = new TdsWriter(stream);
         }
 
@@ -62,7 +63,7 @@ namespace SqlServerStandIn
                     if ((status & 0x08) != 0 && session != null) session.Reset((status & 0x10) == 0);
                     switch (type)
                     {
-                        case PreLogin: AnswerPreLogin(); break;
+                        case PreLogin: AnswerPreLogin(msg); break;
                         case Login7: Login(msg); break;
                         case SqlBatch: Batch(msg); break;
                         case Rpc: RpcCall(msg); break;
@@ -116,16 +117,20 @@ namespace SqlServerStandIn
             return true;
         }
 
-        void AnswerPreLogin()
+        void AnswerPreLogin(byte[] m)
         {
-            // VERSION 10.50.1600, ENCRYPTION not supported, INSTOPT, THREADID, MARS off
+            // MARS as the client asks (option 4)
+            bool mars = false;
+            for (int i = 0; i + 4 < m.Length && m[i] != 0xFF; i += 5)
+                if (m[i] == 4 && m[i + 4] > 0) mars = m[m[i + 1] << 8 | m[i + 2]] == 1;
+            // VERSION 10.50.1600, ENCRYPTION not supported, INSTOPT, THREADID, MARS
             var opts = new List<(byte, byte[])>
             {
                 (0, new byte[] { 10, 50, 0x06, 0x40, 0, 0 }),
                 (1, new byte[] { 2 }),
                 (2, new byte[] { 0 }),
                 (3, new byte[0]),
-                (4, new byte[] { 0 }),
+                (4, new byte[] { (byte)(mars ? 1 : 0) }),
             };
             int off = opts.Count * 5 + 1;
             foreach (var (tok, data) in opts)
@@ -136,6 +141,7 @@ namespace SqlServerStandIn
             w.Byte(0xFF);
             foreach (var (_, data) in opts) w.Bytes(data);
             w.Flush();
+            this.mars = mars;
         }
 
         void Login(byte[] m)
@@ -165,6 +171,7 @@ namespace SqlServerStandIn
             w.DoneToken(Done.TokDone, Done.Final, 0, 0);
             w.Flush();
             w.PacketSize = packetSize;
+            stream.On = mars;   // a MARS client speaks SMP from its first request after the login
         }
 
         // ALL_HEADERS precede the payload of batches, RPCs and transaction requests

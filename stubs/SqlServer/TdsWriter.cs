@@ -57,8 +57,10 @@ namespace SqlServerStandIn
                 hdr[2] = (byte)((len + 8) >> 8); hdr[3] = (byte)(len + 8);
                 hdr[4] = 0; hdr[5] = 51;
                 hdr[6] = (byte)id++;
-                stream.Write(hdr, 0, 8);
-                stream.Write(data, off, len);
+                var packet = new byte[len + 8];
+                hdr.CopyTo(packet, 0);
+                Array.Copy(data, off, packet, 8, len);
+                stream.Write(packet, 0, packet.Length);   // one write a packet (SmpStream wraps each)
                 off += len;
             } while (off < data.Length);
             stream.Flush();

@@ -21,8 +21,17 @@ namespace Server.Tests
     {
         private static WebSession _site;
 
-        /// <summary>Runs the public static method of the test class in a request of the site.</summary>
+        /// <summary>Runs the public static method of the test class in a request of the site, one
+        /// request at a time (the test classes run in parallel).</summary>
         internal static void Run(Type testClass, string method, bool asAdmin = true)
+        {
+            lock (typeof(WebSession))
+            {
+                RunAlone(testClass, method, asAdmin);
+            }
+        }
+
+        private static void RunAlone(Type testClass, string method, bool asAdmin)
         {
             if (_site == null)
             {

@@ -109,6 +109,33 @@ namespace SqlServer.Tests
         }
 
         [Fact]
+        public void MultipleActiveResultSetsLetCommandsRunWhileAReaderIsOpen()
+        {
+            using (var c = new SqlConnection(ConnectionString + ";MultipleActiveResultSets=True"))
+            {
+                c.Open();
+                Table(c, "T_Mars", "[N] [int] NOT NULL, [Twice] [int] NULL");
+                Exec(c, "insert into T_Mars(N) values(1) insert into T_Mars(N) values(2) insert into T_Mars(N) values(3)");
+                var tx = c.BeginTransaction();
+                using (var reader = new SqlCommand("select N from T_Mars order by N", c, tx).ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        using (var cmd = new SqlCommand("update T_Mars set Twice = @n * 2 where N = @n", c, tx))
+                        {
+                            cmd.Parameters.AddWithValue("@n", reader.GetInt32(0));
+                            Assert.Equal(1, cmd.ExecuteNonQuery());
+                        }
+                    }
+                }
+                tx.Commit();
+                // a reader left before its end is cancelled, and the connection goes on
+                using (var reader = new SqlCommand("select N from T_Mars order by N", c).ExecuteReader()) reader.Read();
+                Assert.Equal("2,4,6", string.Join(",", Array.ConvertAll(Query(c, "select Twice from T_Mars order by N").Select(), r => r[0])));
+            }
+        }
+
+        [Fact]
         public void TypedParametersRoundTrip()
         {
             using (var c = Open())

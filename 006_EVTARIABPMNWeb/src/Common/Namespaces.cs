@@ -1,4 +1,4 @@
-// Namespaces that the server code imports and takes nothing from (the classes once in them are not
+// Namespaces that the server code (and 005's rules) imports and takes nothing from (the classes once in them are not
 // used by any file here); one anchor each, so the imports resolve.
 namespace EVTARIA.BPMN.Instance { internal static class NamespaceAnchor { } }
 namespace EVTARIA.BPMN.DataAccess { internal static class NamespaceAnchor { } }
@@ -11,5 +11,6 @@ namespace EVTARIA.BPMN.Web.WSAuthService { internal static class NamespaceAnchor
 namespace EVTARIA.BPMN.Web.DAO.LCModel { internal static class NamespaceAnchor { } }
 namespace EVTARIA.BPMN.Web.Common.Log { internal static class NamespaceAnchor { } }
 namespace EVTARIA.BPMN.Web.Common.FlowEngine { internal static class NamespaceAnchor { } }
+namespace EVTARIA.BPMN.Web.DataModel { internal static class NamespaceAnchor { } }
 namespace EVTARIA.Common.ContractEntity { internal static class NamespaceAnchor { } }
 namespace EVTARIA.Common.ObjectModel { internal static class NamespaceAnchor { } }

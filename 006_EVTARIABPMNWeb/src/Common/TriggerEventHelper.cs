@@ -38,8 +38,8 @@ namespace EVTARIA.BPMN.Web.Common
                 }
 
                 // GetMethod finds only public members, and Invoke with a null target works only
-                // for static methods.
-                MethodInfo mi = _type.GetMethod(methodName);
+                // for static methods; those the class inherits (INVBusinessRule's OA rules) count.
+                MethodInfo mi = _type.GetMethod(methodName, BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance | BindingFlags.FlattenHierarchy);
                 if (mi != null)
                 {
                     try

@@ -80,7 +80,9 @@ SET IDENTITY_INSERT [dbo].[Sys_ModuleGroup] OFF
 GO
 
 -- The settings the code reads by ID (ProfileMan, EmailUtil, SMSUtil, TriggerEventHelper,
--- UserLogMan, SessionHelper, the service, 005's INV rules), with their groups.
+-- UserLogMan, SessionHelper, the service, 005's INV rules), with their groups. The trigger events
+-- (46, 47) are the rules of 005: bin/EVTARIA.BPMN.Business.dll, class INVBusinessRule, which
+-- inherits the OA rules.
 SET IDENTITY_INSERT [dbo].[Sys_ProfileGroup] ON
 INSERT [dbo].[Sys_ProfileGroup] ([ID], [Name], [ParentID]) VALUES (1, N'系统设置', NULL)
 INSERT [dbo].[Sys_ProfileGroup] ([ID], [Name], [ParentID]) VALUES (2, N'邮件设置', 1)
@@ -97,8 +99,8 @@ INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [I
 INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (6, N'密码', NULL, N'', 0, 0, 1, 2)
 INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (7, N'使用SSL', NULL, N'0', 0, 0, 1, 2)
 INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (8, N'删除邮件副本', NULL, N'0', 0, 0, 1, 2)
-INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (46, N'触发事件程序集', NULL, N'', 0, 0, 1, 4)
-INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (47, N'触发事件类名', NULL, N'', 0, 0, 1, 4)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (46, N'触发事件程序集', NULL, N'EVTARIA.BPMN.Business.dll', 0, 0, 1, 4)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (47, N'触发事件类名', NULL, N'EVTARIA.BPMN.Business.INVBusinessRule', 0, 0, 1, 4)
 INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (48, N'短信用户名', NULL, N'', 0, 0, 1, 5)
 INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (50, N'短信密码', NULL, N'', 0, 0, 1, 5)
 INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (51, N'聊天记录保留月数', NULL, N'', 0, 0, 1, 1)
