@@ -105,6 +105,17 @@ namespace System.Windows.Controls
         public object Format { get; set; }
     }
 
+    /// <summary>A time picker's display format, such as "HH:mm".</summary>
+    public class CustomTimeFormat
+    {
+        public CustomTimeFormat(string format)
+        {
+            Format = format;
+        }
+
+        public string Format { get; private set; }
+    }
+
     public class DataForm : ContentControl
     {
         public static readonly DependencyProperty CurrentItemProperty =

@@ -13,6 +13,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 using EVTARIA.BPMN.Web.Enum;
 using System.Windows.Printing;
 using Activity = EVTARIA.BPMN.Define.Controls.Activity;
+using GroupBox = EVTARIA.BPMN.Define.Controls.GroupBox;
 using System.Collections.Generic;
 using EVTARIA.BPMN.Define.Helper;
 using System.ServiceModel.DomainServices.Client;

@@ -12,6 +12,7 @@ using EVTARIA.BPMN.Helper;
 using EVTARIA.BPMN.Web.DomainService;
 using EVTARIA.BPMN.Web.EntityDataModel;
 using System.Windows.Media.Imaging;
+using EVTARIA.BPMN.Enum;
 
 namespace EVTARIA.BPMN.Define
 {

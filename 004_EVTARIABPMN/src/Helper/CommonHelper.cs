@@ -39,6 +39,11 @@ namespace EVTARIA.BPMN.Helper
             return MessageBox.Show(msg, string.Empty, MessageBoxButton.OKCancel) == MessageBoxResult.OK;
         }
 
+        public static bool Comfirm(string msg, string detail)
+        {
+            return MessageBox.Show(msg + Environment.NewLine + detail, string.Empty, MessageBoxButton.OKCancel) == MessageBoxResult.OK;
+        }
+
         public static void ShowError(string msg)
         {
             MessageBox.Show(msg, string.Empty, MessageBoxButton.OK, MessageBoxImage.Error);

@@ -352,11 +352,14 @@ namespace System.ServiceModel.DomainServices.Client
 
         public int Count { get { return items.Count; } }
 
-        /// <summary>Adds an entity; a detached one joins the parent's context as new.</summary>
+        /// <summary>Adds an entity; a detached one joins the parent's context as new. The entity's reference back to
+        /// the parent is set when it has one reference of the parent's type and it is empty.</summary>
         public void Add(TEntity entity)
         {
             if (items.Contains(entity)) return;
             items.Add(entity);
+            var back = typeof(TEntity).GetProperties().Where(p => p.PropertyType == parent.GetType() && p.CanWrite).ToList();
+            if (back.Count == 1 && back[0].GetValue(entity, null) == null) back[0].SetValue(entity, parent, null);
             if (!parent.IsLoading && entity.EntitySet == null && parent.EntitySet != null && parent.EntitySet.EntityContainer != null)
             {
                 var set = parent.EntitySet.EntityContainer.GetEntitySet(typeof(TEntity));

@@ -143,7 +143,7 @@ namespace RiaCodeGen
                     sb.AppendLine("        public " + c + " " + p.Name + "\n        {\n            get\n            {\n                if (this._" + p.Name + " == null) this._" + p.Name + " = new " + c + "(this);\n                return this._" + p.Name + ";\n            }\n        }\n");
                     continue;
                 }
-                if (IsEntity(type) && IsServerType(type))
+                if (IsEntity(type) && IsServerType(type) && p.SetMethod != null && p.SetMethod.IsPublic)
                 {
                     var r = Client + "EntityRef<" + Render(type) + ">";
                     sb.AppendLine("        private " + r + " _" + p.Name + ";\n");
