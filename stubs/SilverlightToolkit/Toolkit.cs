@@ -176,6 +176,30 @@ namespace System.Windows.Controls
 
     public static class TreeViewExtensions
     {
+        /// <summary>Expands every item of the tree (items that are TreeViewItems, as the client builds them).</summary>
+        public static void ExpandAll(this TreeView view)
+        {
+            ExpandToDepth(view, int.MaxValue);
+        }
+
+        /// <summary>Expands the items down to the given depth (0: the top level only).</summary>
+        public static void ExpandToDepth(this TreeView view, int depth)
+        {
+            Expand(view.Items, depth);
+        }
+
+        static void Expand(ItemCollection items, int depth)
+        {
+            if (depth < 0) return;
+            foreach (var item in items)
+            {
+                var tvi = item as TreeViewItem;
+                if (tvi == null) continue;
+                tvi.IsExpanded = true;
+                Expand(tvi.Items, depth - 1);
+            }
+        }
+
         /// <summary>The TreeViewItem that holds this item, or null at the top level.</summary>
         public static TreeViewItem GetParentTreeViewItem(this TreeViewItem item)
         {

@@ -1,8 +1,10 @@
 // Stand-in for Silverlight's BitmapSource.SetSource(Stream), which WPF lacks: a bitmap image
-// decodes the stream at once (WPF sets a BitmapImage's source between BeginInit and EndInit).
+// decodes the stream at once (WPF sets a BitmapImage's source between BeginInit and EndInit). In
+// namespace System, as callers name BitmapImage by its full name without importing its namespace.
 using System.IO;
+using System.Windows.Media.Imaging;
 
-namespace System.Windows.Media.Imaging
+namespace System
 {
     public static class SilverlightBitmapSource
     {
