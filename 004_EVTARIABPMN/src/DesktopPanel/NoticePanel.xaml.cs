@@ -32,7 +32,7 @@ namespace EVTARIA.BPMN.DesktopPanel
             // The link shows the entity itself, so its text comes from the entity's ToString.
             HyperlinkButton btn = new HyperlinkButton() { Content = notice, Margin=new Thickness(4,0,4,0)};
             // Any other importance keeps the default colour.
-            switch (notice.Importance)
+            switch ((NoticeImportance)notice.Importance)
             {
                 case NoticeImportance.重要:
                     btn.Foreground = new SolidColorBrush(Colors.Purple);

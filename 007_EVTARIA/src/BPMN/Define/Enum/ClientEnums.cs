@@ -179,6 +179,8 @@ namespace EVTARIA.BPMN.Define.Enum
         Func = 1,
         Flow =2,
         MyDesk = 3,
-        AutoOpen = 4
+        AutoOpen = 4,
+        /// <summary>The desktop's function panel (FuncPanel): the functions the user put on the desktop.</summary>
+        Desktop_FuncPanel = Func
     }
 }
