@@ -158,6 +158,51 @@ namespace Server.Tests
         }
 
         [Fact]
+        public void InventoryCountTurnsTheImportedSheetIntoInAndOutBillLines()
+        {
+            WebSession.Run(typeof(BusinessRuleTests), nameof(InventoryCountTurnsTheImportedSheetIntoInAndOutBillLines) + "Body");
+        }
+
+        public static void InventoryCountTurnsTheImportedSheetIntoInAndOutBillLinesBody()
+        {
+            string tag = Ids.Next(1000, int.MaxValue).ToString();
+            using (var ctx = new Entities())
+            {
+                int wh = Insert(ctx, "INV_WareHouse", "Number,Name", "CK" + tag, "仓库" + tag);
+                int bolt = Insert(ctx, "INV_Material", "AutoNum,Name,OutPrice", "L" + tag, "螺丝", 1.5m);
+                int nut = Insert(ctx, "INV_Material", "AutoNum,Name,OutPrice", "M" + tag, "螺母", 0.8m);
+
+                // The count sheet as the inventory list exports it (ten columns: warehouse, material
+                // number, ..., book quantity, counted quantity, difference), filled in by hand.
+                var book = new Aspose.Cells.Workbook();
+                var cells = book.Worksheets[0].Cells;
+                string[][] rows = {
+                    new[] { "仓库", "编号", "名称", "规格", "类别", "属性", "单位", "账面数量", "盘点数量", "差异" },
+                    new[] { "仓库" + tag, "L" + tag, "螺丝", "", "", "", "个", "10", "12", "" },
+                    new[] { "仓库" + tag, "M" + tag, "螺母", "", "", "", "个", "8", "5", "" },
+                    new[] { "别处" + tag, "L" + tag, "螺丝", "", "", "", "个", "1", "9", "" } };
+                for (int r = 0; r < rows.Length; r++)
+                    for (int c = 0; c < rows[r].Length; c++)
+                        cells["ABCDEFGHIJ"[c].ToString() + (r + 1)].PutValue(rows[r][c]);
+                System.IO.Directory.CreateDirectory(System.Web.HttpContext.Current.Server.MapPath("~/Upload"));
+                using (var service = new EntityService())
+                {
+                    // The client sends the file with one byte more, which the import drops.
+                    service.ImportInventoryAnalysisData(book.SaveToStream().ToArray().Concat(new byte[] { 0 }).ToArray(), false);
+                }
+
+                // A line for each difference: gains go to an in-bound bill, losses to an out-bound
+                // one, priced at the material's OutPrice; the row of an unknown warehouse is left out.
+                string line = "{{\"Values\":[{{\"ColName\":\"ID\",\"Value\":\"0\",\"IDValue\":\"\"}},{{\"ColName\":\"WarehouseID\",\"Value\":\"CK{0} - 仓库{0}\",\"IDValue\":\"{1}\"}},"
+                    + "{{\"ColName\":\"MaterialID\",\"Value\":\"{2} - {3}\",\"IDValue\":\"{4}\"}},{{\"ColName\":\"Price\",\"Value\":\"{5}\",\"IDValue\":\"\"}},{{\"ColName\":\"Amount\",\"Value\":\"{6}\",\"IDValue\":\"\"}}]}}";
+                Assert.Equal("{\"TableName\":\"INV_OtherInWhDetail\",\"Rows\":[" + string.Format(line, tag, wh, "L" + tag, "螺丝", bolt, "1.5000", "2") + "]}",
+                    TriggerEventHelper.Execute(ctx, "BuildInWhDetail4InventoryAnalysis", ctx));
+                Assert.Equal("{\"TableName\":\"INV_OtherOutWhDetail\",\"Rows\":[" + string.Format(line, tag, wh, "M" + tag, "螺母", nut, "0.8000", "3") + "]}",
+                    TriggerEventHelper.Execute(ctx, "BuildOutWhDetail4InventoryAnalysis", ctx));
+            }
+        }
+
+        [Fact]
         public void MeetingRoomBookingFormRefusesAnOverlap()
         {
             WebSession.Run(typeof(BusinessRuleTests), nameof(MeetingRoomBookingFormRefusesAnOverlap) + "Body");
