@@ -798,7 +798,7 @@ namespace EVTARIA.BPMN.Chat
 
             foreach (Paragraph block in rtb.Blocks)
             {
-                if (block.Inlines.Count == 0 || (block.Inlines.Count == 1 && block.Inlines[0] is Run && ((Run)block.Inlines[0]).Text == string.Empty))
+                if (block.Inlines.Count == 0 || (block.Inlines.Count == 1 && block.Inlines.FirstInline is Run && ((Run)block.Inlines.FirstInline).Text == string.Empty))
                 {
                     continue;
                 }

@@ -44,7 +44,7 @@ namespace EVTARIA.BPMN.MyCenter
         private void InitStateList()
         {
             cbState.Items.Add(" - - ");
-            foreach (InstanceStatus iStatus in Enum.GetValues(typeof(InstanceStatus)))
+            foreach (InstanceStatus iStatus in System.Enum.GetValues(typeof(InstanceStatus)).Cast<InstanceStatus>().Distinct())
             {
                 cbState.Items.Add(FlowStatusConverter.ConverterFlowStatus(iStatus));
             }

@@ -51,7 +51,7 @@ namespace EVTARIA.BPMN.Util
         private static void SaveAsPNG(SaveFileDialog sfd, UIElement elementToExport)
         {
             // An identity transform renders the element at its own origin and size.
-            WriteableBitmap wbm = new WriteableBitmap(elementToExport, new TranslateTransform());
+            WriteableBitmap wbm = WriteableBitmap.FromElement(elementToExport, new TranslateTransform());
             SaveAsPNG(sfd, wbm);
         }
 

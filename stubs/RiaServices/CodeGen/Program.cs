@@ -97,7 +97,7 @@ namespace RiaCodeGen
             var op = isVoid ? Client + "InvokeOperation" : Client + "InvokeOperation<" + Render(ret) + ">";
             var call = isVoid ? "base.InvokeOperation(\"" + m.Name + "\", typeof(void)" : "base.InvokeOperation<" + Render(ret) + ">(\"" + m.Name + "\", typeof(" + Render(ret) + ")";
             var sep = parameters.Length > 0 ? ", " : "";
-            sb.Append("        public " + op + " " + m.Name + "(" + parameters + sep + "global::System.Action<" + op + "> callback, object userState)\n        {\n" + fill);
+            sb.Append("        public " + op + " " + m.Name + "(" + parameters + sep + "global::System.Action<" + op + "> callback, object userState = null)\n        {\n" + fill);
             sb.Append("            return " + call + ", __parameters, true, callback, userState);\n        }\n\n");
             sb.Append("        public " + op + " " + m.Name + "(" + parameters + ")\n        {\n" + fill);
             sb.Append("            return " + call + ", __parameters, true, null, null);\n        }\n\n");
