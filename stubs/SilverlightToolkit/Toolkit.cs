@@ -119,7 +119,27 @@ namespace System.Windows.Controls
     public class DataForm : ContentControl
     {
         public static readonly DependencyProperty CurrentItemProperty =
-            DependencyProperty.Register("CurrentItem", typeof(object), typeof(DataForm), new PropertyMetadata(null, (d, e) => ((DataForm)d).Content = e.NewValue));
+            DependencyProperty.Register("CurrentItem", typeof(object), typeof(DataForm), new PropertyMetadata(null, (d, e) => ((DataForm)d).OnCurrentItemChanged(e.OldValue, e.NewValue)));
+
+        bool isEditing;
+
+        /// <summary>Raised when the form starts an edit: by BeginEdit, or by the first change of the current item.</summary>
+        public event EventHandler<System.ComponentModel.CancelEventArgs> BeginningEdit;
+
+        void OnCurrentItemChanged(object oldItem, object newItem)
+        {
+            var old = oldItem as System.ComponentModel.INotifyPropertyChanged;
+            if (old != null) old.PropertyChanged -= CurrentItemPropertyChanged;
+            var now = newItem as System.ComponentModel.INotifyPropertyChanged;
+            if (now != null) now.PropertyChanged += CurrentItemPropertyChanged;
+            isEditing = false;
+            Content = newItem;
+        }
+
+        void CurrentItemPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (!isEditing) BeginEdit();
+        }
 
         public object CurrentItem
         {
@@ -140,12 +160,14 @@ namespace System.Windows.Controls
 
         public bool CommitEdit(bool exitEditingMode)
         {
+            if (exitEditingMode) isEditing = false;
             if (EditEnded != null) EditEnded(this, new DataFormEditEndedEventArgs(DataFormEditAction.Commit));
             return true;
         }
 
         public void CancelEdit()
         {
+            isEditing = false;
             if (EditEnded != null) EditEnded(this, new DataFormEditEndedEventArgs(DataFormEditAction.Cancel));
         }
 
@@ -155,7 +177,14 @@ namespace System.Windows.Controls
             return CurrentItem != null && System.ComponentModel.DataAnnotations.Validator.TryValidateObject(CurrentItem, new System.ComponentModel.DataAnnotations.ValidationContext(CurrentItem, null, null), null, true);
         }
 
-        public bool BeginEdit() { return true; }
+        public bool BeginEdit()
+        {
+            if (isEditing) return true;
+            var e = new System.ComponentModel.CancelEventArgs();
+            if (BeginningEdit != null) BeginningEdit(this, e);
+            isEditing = !e.Cancel;
+            return isEditing;
+        }
     }
 
     public enum DataFormEditAction

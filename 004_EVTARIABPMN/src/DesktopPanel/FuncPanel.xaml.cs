@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using DevExpress.AgMenu;
 using EVTARIA.BPMN.BaseData;
+using EVTARIA.BPMN.Define.Enum;
 using EVTARIA.BPMN.Web.DomainService;
 using EVTARIA.BPMN.Web.EntityDataModel;
 

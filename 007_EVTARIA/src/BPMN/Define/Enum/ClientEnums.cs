@@ -90,6 +90,10 @@ namespace EVTARIA.BPMN.Define.Enum
         /// </summary>
         ForBziInfoQuery,
 
+        // The names BuziBaseDataQuery uses for a selector page: the entity's data (ForEntity), or a
+        // general one whose page condition is a where clause (Common, "isgernel=1").
+        ForEntity = ForEntityQuery,
+        Common = ForBziInfoQuery,
     }
 
     public enum MoveDirection

@@ -1,0 +1,11 @@
+namespace EVTARIA.BPMN.Web.EntityDataModel
+{
+    /// <summary>Client-only member of the generated HR_Employee: its name as its text in trees, lists and pickers.</summary>
+    public partial class HR_Employee
+    {
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+}
