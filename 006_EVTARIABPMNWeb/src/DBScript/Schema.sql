@@ -79,6 +79,31 @@ INSERT [dbo].[Sys_ModuleGroup] ([ID], [ParentID], [Name], [SubSysID], [GroupOrde
 SET IDENTITY_INSERT [dbo].[Sys_ModuleGroup] OFF
 GO
 
+-- The client's screens that its main menu opens by class name (MainPage.LoadTab creates ClassName
+-- with the tab's EntityContext), and the supply-chain module, which MainPage loads as a business
+-- module: Assembly "XAP;assembly" names its Sys_BizSys XAP and the assembly beside the client.
+SET IDENTITY_INSERT [dbo].[Sys_ModuleGroup] ON
+INSERT [dbo].[Sys_ModuleGroup] ([ID], [ParentID], [Name], [SubSysID], [GroupOrder]) VALUES (40, NULL, N'个人办公', 1, 40)
+INSERT [dbo].[Sys_ModuleGroup] ([ID], [ParentID], [Name], [SubSysID], [GroupOrder]) VALUES (41, NULL, N'供应链', 1, 41)
+SET IDENTITY_INSERT [dbo].[Sys_ModuleGroup] OFF
+SET IDENTITY_INSERT [dbo].[Sys_Module] ON
+INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ModuleOrder], [Assembly]) VALUES (401, N'我的草稿', 40, N'EVTARIA.BPMN.MyCenter.MyDrafts', 0, 1, NULL)
+INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ModuleOrder], [Assembly]) VALUES (402, N'我的已办', 40, N'EVTARIA.BPMN.MyCenter.MyHandledForms', 0, 2, NULL)
+INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ModuleOrder], [Assembly]) VALUES (403, N'流程监控', 40, N'EVTARIA.BPMN.MyCenter.MyManagedFlows', 0, 3, NULL)
+INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ModuleOrder], [Assembly]) VALUES (404, N'我的委托', 40, N'EVTARIA.BPMN.MyCenter.MyDelegates', 0, 4, NULL)
+INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ModuleOrder], [Assembly]) VALUES (405, N'委托给我的', 40, N'EVTARIA.BPMN.MyCenter.MyDelegatedList', 0, 5, NULL)
+INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ModuleOrder], [Assembly]) VALUES (406, N'文档管理', 40, N'EVTARIA.BPMN.Document.DocumentList', 0, 6, NULL)
+INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ModuleOrder], [Assembly]) VALUES (407, N'通知公告', 40, N'EVTARIA.BPMN.Document.NoticeList', 0, 7, NULL)
+INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ModuleOrder], [Assembly]) VALUES (408, N'问卷调查', 40, N'EVTARIA.BPMN.Other.QuestionnaireList', 0, 8, NULL)
+INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ModuleOrder], [Assembly]) VALUES (409, N'我的周报', 40, N'EVTARIA.BPMN.Other.WorkReportList', 0, 9, NULL)
+INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ModuleOrder], [Assembly]) VALUES (410, N'下属周报', 40, N'EVTARIA.BPMN.Other.SubWeekReportList', 0, 10, NULL)
+INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ModuleOrder], [Assembly]) VALUES (411, N'存货盘点', 41, N'EVTARIA.SCM.InventoryAnalysis', 0, 1, N'EVTARIA.SCM.xap;EVTARIA.SCM')
+SET IDENTITY_INSERT [dbo].[Sys_Module] OFF
+SET IDENTITY_INSERT [dbo].[Sys_BizSys] ON
+INSERT [dbo].[Sys_BizSys] ([ID], [XapName], [VerNon]) VALUES (1, N'EVTARIA.SCM.xap', N'1.0')
+SET IDENTITY_INSERT [dbo].[Sys_BizSys] OFF
+GO
+
 -- The settings the code reads by ID (ProfileMan, EmailUtil, SMSUtil, TriggerEventHelper,
 -- UserLogMan, SessionHelper, the service, 005's INV rules), with their groups. The trigger events
 -- (46, 47) are the rules of 005: bin/EVTARIA.BPMN.Business.dll, class INVBusinessRule, which
