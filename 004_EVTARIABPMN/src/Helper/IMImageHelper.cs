@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using EVTARIA.BPMN.Chat;
 using EVTARIA.BPMN.Define.Enum;
 
@@ -11,7 +13,7 @@ namespace EVTARIA.BPMN.Helper
     /// A picture sent in a chat and its Image in the chat window. The sender sends it in parts of
     /// at most 20,480 bytes ("SendingImage", the last "SendingImageDone"), the next one each time
     /// the receiver asks for it ("RequestImageData"); the identity follows each command. The
-    /// receiver's Image stays empty until the last part has come.
+    /// receiver shows a placeholder until the last part has come.
     /// </summary>
     public class IMImageHelper
     {
@@ -29,11 +31,12 @@ namespace EVTARIA.BPMN.Helper
             _isSend = isSend;
             Identity = identity;
             _content = content;
-            Image = new Image { Stretch = Stretch.None };
-            if (isSend)
+            Image = new Image
             {
-                Image.Source = CommonHelper.LoadImg(content.ToArray());
-            }
+                Stretch = Stretch.None,
+                Source = isSend ? (ImageSource)CommonHelper.LoadImg(content.ToArray())
+                    : new BitmapImage(new Uri("/EVTARIA.BPMN;component/Images/Chat/getimg.png", UriKind.Relative))
+            };
         }
 
         public string Identity { get; private set; }
