@@ -69,7 +69,7 @@ namespace EVTARIA.BPMN.Define.Enum
         Dialog = Activity,
         Task = Mail,
         Subflow = SubFlow,
-        Flow = SubFlow,
+        Flow = Activity,
         Integration = Adapter,
         AutoExec = Adapter,
         Plugin = Adapter
