@@ -175,6 +175,48 @@ namespace Server.Tests
         }
 
         [Fact]
+        public void SubFlowRunsAndItsEndLetsTheParentGoOn()
+        {
+            WebSession.Run(typeof(EngineTests), nameof(SubFlowRunsAndItsEndLetsTheParentGoOnBody));
+        }
+
+        public static void SubFlowRunsAndItsEndLetsTheParentGoOnBody()
+        {
+            int parentId, zhang;
+            using (var ctx = new Entities())
+            {
+                zhang = NewUser(ctx, "张会签");
+                var child = NewFlow(ctx);
+                var step = Dialog(child, "会签", ActivityEndMode.ByCount, 1, zhang);
+                Line(child, Start(child), step);
+                Line(child, step, Element(child, "结束", ActivityType.End));
+                int childId = Save(ctx, child);
+                var parent = NewFlow(ctx);
+                var sub = Element(parent, "子流程", ActivityType.SubFlow);
+                sub.SubFlowID = childId;
+                Line(parent, Start(parent), sub);
+                Line(parent, sub, Element(parent, "结束", ActivityType.End));
+                parentId = Save(ctx, parent);
+            }
+            int fiId = Start(parentId, 8);
+            int childFi;
+            using (var ctx = new Entities())
+            {
+                Assert.Equal(new[] { "子流程:Ongoing", "开始:Finished" }, Steps(ctx, fiId));
+                childFi = ctx.FM_ActivityInstance.Single(a => a.FlowInstanceID == fiId && a.SubFlowInstanceID != null).SubFlowInstanceID.Value;
+                Assert.Equal(new[] { "会签:Ongoing", "开始:Finished" }, Steps(ctx, childFi));
+            }
+            // The parent waits for its sub-flow, and goes on to its end when the sub-flow ends.
+            Run(OpenTask(childFi, zhang), zhang, ApproveOperation.Agree, null);
+            using (var ctx = new Entities())
+            {
+                Assert.Equal(InstanceStatus.Finished, ctx.FM_FlowInstance.Single(f => f.ID == childFi).InstanceStatus);
+                Assert.Equal(InstanceStatus.Finished, ctx.FM_FlowInstance.Single(f => f.ID == fiId).InstanceStatus);
+                Assert.Equal(new[] { "子流程:Finished", "开始:Finished", "结束:Finished" }, Steps(ctx, fiId));
+            }
+        }
+
+        [Fact]
         public void ManagerSuspendsResumesAndTerminatesTheFlow()
         {
             WebSession.Run(typeof(EngineTests), nameof(ManagerSuspendsResumesAndTerminatesTheFlowBody));

@@ -47,11 +47,12 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
     }
 
     /// <summary>
-    /// 活动的自动归档选项（FM_ActivityProperty.ArchiveOption）：0 不自动归档
+    /// 活动的自动归档选项（FM_ActivityProperty.ArchiveOption）, as the step's property dialog offers
+    /// them: 0 "Default" (after the flow), 1 "Archive" (after the step), 2 "Do not archive".
     /// </summary>
     public enum ActivityArchiveOption
     {
-        AfterActivity = 1,
-        AfterFlow = 2
+        AfterFlow = 0,
+        AfterActivity = 1
     }
 }
