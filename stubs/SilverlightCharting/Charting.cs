@@ -8,7 +8,7 @@ using System.Windows.Markup;
 
 [assembly: XmlnsDefinition("http://schemas.microsoft.com/winfx/2006/xaml/presentation/toolkit", "System.Windows.Controls.DataVisualization.Charting")]
 
-namespace System.Windows.Controls.DataVisualization
+namespace System.Windows.Controls.DataVisualization.Charting
 {
     public enum AnimationSequence
     {
@@ -79,7 +79,7 @@ namespace System.Windows.Controls.DataVisualization.Charting
             set { IndependentValueBinding = new Binding(value); }
         }
 
-        public DataVisualization.AnimationSequence AnimationSequence { get; set; }
+        public AnimationSequence AnimationSequence { get; set; }
     }
 
     public class PieSeries : DataPointSeries

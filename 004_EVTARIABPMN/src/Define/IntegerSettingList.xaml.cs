@@ -31,7 +31,7 @@ namespace EVTARIA.BPMN.Define
         {
             List<UIElement> elements = new List<UIElement>() { tbTools };
 
-            Helper.RightHelper.DoFuncValid(typeof(IntegerSettingList).FullName, elements);
+            BPMN.Helper.RightHelper.DoFuncValid(typeof(IntegerSettingList).FullName, elements);
         }
 
         #region 菜单操作

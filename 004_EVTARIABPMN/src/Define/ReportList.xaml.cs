@@ -47,7 +47,7 @@ namespace EVTARIA.BPMN.Define
         {
             List<UIElement> elements = new List<UIElement>() { tbTools };
 
-            Helper.RightHelper.DoFuncValid(typeof(ReportList).FullName, elements);
+            BPMN.Helper.RightHelper.DoFuncValid(typeof(ReportList).FullName, elements);
         }
 
         /// <summary>

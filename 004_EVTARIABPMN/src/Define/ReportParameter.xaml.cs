@@ -44,6 +44,9 @@ namespace EVTARIA.BPMN.Define
         public ReportParameter(EntityContext context, int reportId, IEnumerable<ReportParameterEntity> ps)
         {
             InitializeComponent();
+            // Silverlight joined the buttons' Click to these methods by name when it loaded the view.
+            OKButton.Click += OKButton_Click;
+            CancelButton.Click += CancelButton_Click;
             _context = context;
             _reportId = reportId;
             _ps = ps;

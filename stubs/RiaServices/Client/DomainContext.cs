@@ -271,6 +271,12 @@ namespace System.ServiceModel.DomainServices.Client
             return Load(query, loadBehavior, null, null, throwOnError);
         }
 
+        /// <summary>A load whose callback needs no user state, as the client's screens call it.</summary>
+        public LoadOperation<TEntity> Load<TEntity>(EntityQuery<TEntity> query, Action<LoadOperation<TEntity>> callback)
+        {
+            return Load(query, LoadBehavior.MergeIntoCurrent, callback, null, true);
+        }
+
         public LoadOperation<TEntity> Load<TEntity>(EntityQuery<TEntity> query, Action<LoadOperation<TEntity>> callback, object userState)
         {
             return Load(query, LoadBehavior.MergeIntoCurrent, callback, userState, true);

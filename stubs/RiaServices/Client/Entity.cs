@@ -403,7 +403,9 @@ namespace System.ServiceModel.DomainServices.Client
 
         public TEntity Entity { get; private set; }
 
-        /// <summary>Sets the related entity; a detached one joins the parent's context as new.</summary>
+        /// <summary>Sets the related entity; a detached one joins the parent's context as new. The parent joins the
+        /// related entity's collection of the parent's type, when it has one and both are in one context (or the
+        /// parent is detached).</summary>
         public void Set(TEntity entity)
         {
             Entity = entity;
@@ -412,6 +414,13 @@ namespace System.ServiceModel.DomainServices.Client
                 var set = parent.EntitySet.EntityContainer.GetEntitySet(typeof(TEntity));
                 if (set != null) set.Add(entity);
             }
+            if (entity == null || parent.IsLoading) return;
+            var collectionType = typeof(EntityCollection<>).MakeGenericType(parent.GetType());
+            var collections = typeof(TEntity).GetProperties().Where(p => p.PropertyType == collectionType).ToList();
+            if (collections.Count != 1) return;
+            if (parent.EntitySet != null && entity.EntitySet != null && parent.EntitySet.EntityContainer != entity.EntitySet.EntityContainer) return;
+            var collection = collections[0].GetValue(entity, null);
+            collectionType.GetMethod("Add").Invoke(collection, new object[] { parent });
         }
     }
 

@@ -15,6 +15,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Xml.Linq;
 using Mono.Cecil;
 
 namespace RiaCodeGen
@@ -99,6 +100,8 @@ namespace RiaCodeGen
             var sep = parameters.Length > 0 ? ", " : "";
             sb.Append("        public " + op + " " + m.Name + "(" + parameters + sep + "global::System.Action<" + op + "> callback, object userState = null)\n        {\n" + fill);
             sb.Append("            return " + call + ", __parameters, true, callback, userState);\n        }\n\n");
+            sb.Append("        public " + op + " " + m.Name + "(" + parameters + sep + "global::System.Action<" + op + "> callback)\n        {\n");
+            sb.Append("            return this." + m.Name + "(" + string.Concat(m.Parameters.Select(p => Name(p.Name) + ", ")) + "callback, null);\n        }\n\n");
             sb.Append("        public " + op + " " + m.Name + "(" + parameters + ")\n        {\n" + fill);
             sb.Append("            return " + call + ", __parameters, true, null, null);\n        }\n\n");
             return sb.ToString();
@@ -147,9 +150,12 @@ namespace RiaCodeGen
                 {
                     var r = Client + "EntityRef<" + Render(type) + ">";
                     sb.AppendLine("        private " + r + " _" + p.Name + ";\n");
+                    var key = ForeignKey(p);
                     sb.AppendLine("        public " + Render(type) + " " + p.Name + "\n        {\n            get { return this._" + p.Name + " == null ? null : this._" + p.Name + ".Entity; }\n            set\n            {\n"
                                   + "                if (this._" + p.Name + " == null) this._" + p.Name + " = new " + r + "(this);\n"
-                                  + "                if (this._" + p.Name + ".Entity != value)\n                {\n                    this._" + p.Name + ".Set(value);\n                    this.RaisePropertyChanged(\"" + p.Name + "\");\n                }\n            }\n        }\n");
+                                  + "                if (this._" + p.Name + ".Entity != value)\n                {\n                    this._" + p.Name + ".Set(value);\n"
+                                  + (key == null ? "" : "                    if (value != null) this." + key[0] + " = value." + key[1] + ";\n")
+                                  + "                    this.RaisePropertyChanged(\"" + p.Name + "\");\n                }\n            }\n        }\n");
                     continue;
                 }
                 if (p.SetMethod == null || !p.SetMethod.IsPublic) continue;
@@ -170,6 +176,45 @@ namespace RiaCodeGen
             }
             sb.AppendLine("    }\n}\n");
             return sb.ToString();
+        }
+
+        static Dictionary<string, string[]> constraints;
+
+        /// <summary>
+        /// The foreign key a reference sets, as RIA's association (ThisKey, OtherKey) does: the
+        /// dependent and principal properties of the referential constraint of the navigation
+        /// property's relationship in the model (the .csdl resources), when this entity is the
+        /// dependent end; null otherwise.
+        /// </summary>
+        static string[] ForeignKey(PropertyDefinition p)
+        {
+            if (constraints == null)
+            {
+                constraints = new Dictionary<string, string[]>();
+                foreach (var res in module.Resources.OfType<EmbeddedResource>().Where(r => r.Name.EndsWith(".csdl", StringComparison.Ordinal)))
+                {
+                    var doc = XDocument.Load(res.GetResourceStream());
+                    var ns = doc.Root.Attribute("Namespace").Value;
+                    foreach (var a in doc.Root.Elements().Where(e => e.Name.LocalName == "Association"))
+                    {
+                        var rc = a.Elements().FirstOrDefault(e => e.Name.LocalName == "ReferentialConstraint");
+                        if (rc == null) continue;
+                        var principal = rc.Elements().First(e => e.Name.LocalName == "Principal");
+                        var dependent = rc.Elements().First(e => e.Name.LocalName == "Dependent");
+                        var pk = principal.Elements().Select(e => e.Attribute("Name").Value).ToList();
+                        var fk = dependent.Elements().Select(e => e.Attribute("Name").Value).ToList();
+                        if (pk.Count != 1 || fk.Count != 1) continue;
+                        constraints[ns + "." + a.Attribute("Name").Value] = new[] { principal.Attribute("Role").Value, pk[0], fk[0] };
+                    }
+                }
+            }
+            var nav = p.CustomAttributes.FirstOrDefault(a => a.AttributeType.Name == "EdmRelationshipNavigationPropertyAttribute");
+            if (nav == null || nav.ConstructorArguments.Count != 3) return null;
+            string[] c;
+            if (!constraints.TryGetValue(nav.ConstructorArguments[0].Value + "." + nav.ConstructorArguments[1].Value, out c)) return null;
+            if ((string)nav.ConstructorArguments[2].Value != c[0]) return null;
+            if (!p.DeclaringType.Properties.Any(q => q.Name == c[2] && q.SetMethod != null && q.SetMethod.IsPublic)) return null;
+            return new[] { c[2], c[1] };
         }
 
         /// <summary>

@@ -15,5 +15,20 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
         public static IEnumerable<MD_Entity> MD_TreeEntities { get; set; }
 
         public static IEnumerable<NumberNameEntity> AllSingleLists { get; set; }
+
+        public IEnumerable<MD_Entity> Entities
+        {
+            get { return MD_Entities; }
+        }
+
+        public IEnumerable<MD_Entity> TreeEntities
+        {
+            get { return MD_TreeEntities; }
+        }
+
+        public IEnumerable<NumberNameEntity> SingleLists
+        {
+            get { return AllSingleLists; }
+        }
     }
 }
