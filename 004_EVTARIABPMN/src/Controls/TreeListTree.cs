@@ -118,6 +118,16 @@ namespace EVTARIA.BPMN.Controls
         /// 将选中的树型节点移动到指定的节点下
         /// </summary>
         /// <param name="newParentId">新的父节点id</param>
+        /// <summary>
+        /// Selects a node of the tree (a TreeViewItem of it), which raises the selection events.
+        /// </summary>
+        internal void SelectItem(object item)
+        {
+            var treeItem = item as TreeViewItem;
+            if (treeItem != null)
+                treeItem.IsSelected = true;
+        }
+
         internal void UpdateParent(int newParentId)
         {
             // A TreeView's SelectedItem is the TreeViewItem here because items are added directly,

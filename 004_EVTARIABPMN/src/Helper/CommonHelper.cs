@@ -44,6 +44,11 @@ namespace EVTARIA.BPMN.Helper
             return MessageBox.Show(msg + Environment.NewLine + detail, string.Empty, MessageBoxButton.OKCancel) == MessageBoxResult.OK;
         }
 
+        public static void ShowError(Exception e)
+        {
+            ShowError(e.Message);
+        }
+
         public static void ShowError(string msg)
         {
             MessageBox.Show(msg, string.Empty, MessageBoxButton.OK, MessageBoxImage.Error);
