@@ -234,18 +234,5 @@ namespace System.Windows.Controls
         {
             return ItemsControl.ItemsControlFromItemContainer(item) as TreeViewItem;
         }
-
-        /// <summary>Expands every item of the tree that is a TreeViewItem, at all levels.</summary>
-        public static void ExpandAll(this TreeView view)
-        {
-            foreach (var item in view.Items) Expand(item as TreeViewItem);
-        }
-
-        static void Expand(TreeViewItem item)
-        {
-            if (item == null) return;
-            item.IsExpanded = true;
-            foreach (var child in item.Items) Expand(child as TreeViewItem);
-        }
     }
 }

@@ -100,8 +100,6 @@ namespace RiaCodeGen
             var sep = parameters.Length > 0 ? ", " : "";
             sb.Append("        public " + op + " " + m.Name + "(" + parameters + sep + "global::System.Action<" + op + "> callback, object userState = null)\n        {\n" + fill);
             sb.Append("            return " + call + ", __parameters, true, callback, userState);\n        }\n\n");
-            sb.Append("        public " + op + " " + m.Name + "(" + parameters + sep + "global::System.Action<" + op + "> callback)\n        {\n");
-            sb.Append("            return this." + m.Name + "(" + string.Concat(m.Parameters.Select(p => Name(p.Name) + ", ")) + "callback, null);\n        }\n\n");
             sb.Append("        public " + op + " " + m.Name + "(" + parameters + ")\n        {\n" + fill);
             sb.Append("            return " + call + ", __parameters, true, null, null);\n        }\n\n");
             return sb.ToString();
