@@ -84,6 +84,45 @@ namespace Server.Tests
         }
 
         [Fact]
+        public void StepThatEndsAtOnceLetsTheFlowGoOn()
+        {
+            WebSession.Run(typeof(EngineTests), nameof(StepThatEndsAtOnceLetsTheFlowGoOnBody));
+        }
+
+        public static void StepThatEndsAtOnceLetsTheFlowGoOnBody()
+        {
+            int flowId, zhang, li;
+            using (var ctx = new Entities())
+            {
+                zhang = NewUser(ctx, "张知会");
+                li = NewUser(ctx, "李审核");
+                var flow = NewFlow(ctx);
+                var notice = Dialog(flow, "知会", ActivityEndMode.RightNow, 0, zhang);
+                var check = Dialog(flow, "审核", ActivityEndMode.ByCount, 1, li);
+                Line(flow, Start(flow), notice);
+                Line(flow, notice, check);
+                Line(flow, check, Element(flow, "结束", ActivityType.End));
+                flowId = Save(ctx, flow);
+            }
+            int fiId = Start(flowId, 4);
+            using (var ctx = new Entities())
+            {
+                Assert.Equal(new[] { "审核:Ongoing", "开始:Finished", "知会:Finished" }, Steps(ctx, fiId));
+            }
+            // Its task is still handled, for the record, and moves nothing on.
+            Run(OpenTask(fiId, zhang), zhang, ApproveOperation.Agree, "已阅");
+            using (var ctx = new Entities())
+            {
+                Assert.Equal(new[] { "审核:Ongoing", "开始:Finished", "知会:Finished" }, Steps(ctx, fiId));
+            }
+            Run(OpenTask(fiId, li), li, ApproveOperation.Agree, null);
+            using (var ctx = new Entities())
+            {
+                Assert.Equal(InstanceStatus.Finished, ctx.FM_FlowInstance.Single(f => f.ID == fiId).InstanceStatus);
+            }
+        }
+
+        [Fact]
         public void RollbackSendsTheFlowBackAndRejectStopsIt()
         {
             WebSession.Run(typeof(EngineTests), nameof(RollbackSendsTheFlowBackAndRejectStopsItBody));

@@ -72,7 +72,8 @@ namespace EVTARIA.BPMN.Engine
         /// the flow back to the step before (to activityId's step when given), or, on a task already
         /// handled, takes that handling back while nothing after it has been handled. Jump goes to
         /// activityId's step; reject rejects the flow; suspend suspends the step and the flow, and
-        /// handling a suspended step's task resumes it. A draft only keeps the comment.
+        /// handling a suspended step's task resumes it. A draft only keeps the comment, and a notice
+        /// is only read.
         /// </summary>
         public static void RunFlow(Entities objContext, int taskId, int userId, bool isDraft, string comment = null, int operation = 0, int activityId = 0, string customAction = null, string forwardTo = null)
         {
@@ -91,8 +92,9 @@ namespace EVTARIA.BPMN.Engine
                 task.Comment = comment;
             }
             task.IsReaded = true;
-            if (isDraft)
+            if (isDraft || task.Type != 1)
             {
+                // A notice (type 0: copies, mail steps) is only read.
                 return;
             }
             if (task.IsDealed)
@@ -123,40 +125,50 @@ namespace EVTARIA.BPMN.Engine
                 {
                     task.IsDealed = true;
                     task.DealedTime = DateTime.Now;
-                    switch (fi.ApproveOperation)
+                    // A step that ended without waiting for its tasks (it ends at once) only records this one.
+                    if (ai.InstanceStatus == InstanceStatus.Ongoing)
                     {
-                        case ApproveOperation.Rollback:
-                            if (activityId > 0)
-                            {
-                                ai.RollbackTo(fi, activityId, task);
-                            }
-                            else
-                            {
-                                ai.Rollback(fi, ai, task);
-                            }
-                            break;
-                        case ApproveOperation.Jump:
-                            ai.Jump(fi, activityId, task);
-                            break;
-                        case ApproveOperation.Reject:
-                            ai.Reject(fi, task);
-                            break;
-                        default:
-                            if (!string.IsNullOrWhiteSpace(forwardTo))
-                            {
-                                fi.Forward(ai, forwardTo.Split(new[] { ',', '|', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse));
-                            }
-                            ai.FM_Elements.Finish(fi, ai);
-                            break;
-                    }
-                    if (ai.InstanceStatus == InstanceStatus.Finished)
-                    {
-                        // The step is done: its tasks still open are not needed any more.
-                        fi.DeleteOpenTasks(m => m.FM_ActivityInstance == ai);
+                        Handle(fi, ai, task, activityId, forwardTo);
                     }
                 }
             }
             fi.UpdateState();
+        }
+
+        /// <summary>Carries out the handler's choice on a running step.</summary>
+        private static void Handle(FM_FlowInstance fi, FM_ActivityInstance ai, Sys_Message task, int activityId, string forwardTo)
+        {
+            switch (fi.ApproveOperation)
+            {
+                case ApproveOperation.Rollback:
+                    if (activityId > 0)
+                    {
+                        ai.RollbackTo(fi, activityId, task);
+                    }
+                    else
+                    {
+                        ai.Rollback(fi, ai, task);
+                    }
+                    break;
+                case ApproveOperation.Jump:
+                    ai.Jump(fi, activityId, task);
+                    break;
+                case ApproveOperation.Reject:
+                    ai.Reject(fi, task);
+                    break;
+                default:
+                    if (!string.IsNullOrWhiteSpace(forwardTo))
+                    {
+                        fi.Forward(ai, forwardTo.Split(new[] { ',', '|', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse));
+                    }
+                    ai.FM_Elements.Finish(fi, ai);
+                    break;
+            }
+            if (ai.InstanceStatus == InstanceStatus.Finished)
+            {
+                // The step is done: its tasks still open are not needed any more.
+                fi.DeleteOpenTasks(m => m.FM_ActivityInstance == ai);
+            }
         }
 
         /// <summary>Suspends a running flow instance and its running steps (the flow's manager or starter does this).</summary>
