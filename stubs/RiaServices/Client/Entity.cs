@@ -405,7 +405,7 @@ namespace System.ServiceModel.DomainServices.Client
 
         /// <summary>Sets the related entity; a detached one joins the parent's context as new. The parent joins the
         /// related entity's collection of the parent's type, when it has one and both are in one context (or the
-        /// parent is detached).</summary>
+        /// parent is detached), loaded entities too (a question's loaded answers are in its collection).</summary>
         public void Set(TEntity entity)
         {
             Entity = entity;
@@ -414,7 +414,7 @@ namespace System.ServiceModel.DomainServices.Client
                 var set = parent.EntitySet.EntityContainer.GetEntitySet(typeof(TEntity));
                 if (set != null) set.Add(entity);
             }
-            if (entity == null || parent.IsLoading) return;
+            if (entity == null) return;
             var collectionType = typeof(EntityCollection<>).MakeGenericType(parent.GetType());
             var collections = typeof(TEntity).GetProperties().Where(p => p.PropertyType == collectionType).ToList();
             if (collections.Count != 1) return;
