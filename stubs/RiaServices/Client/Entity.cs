@@ -129,9 +129,12 @@ namespace System.ServiceModel.DomainServices.Client
             return DataMembers(type).Where(p => p.IsDefined(typeof(KeyAttribute), true)).ToArray();
         }
 
+        /// <summary>The entity's references (settable) and collections; a read-only property of an entity type is
+        /// the client's own shortcut, not an association.</summary>
         public static PropertyInfo[] Associations(Type type)
         {
-            return type.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => IsAssociation(p.PropertyType)).ToArray();
+            return type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                .Where(p => IsAssociation(p.PropertyType) && (p.CanWrite || CollectionItemType(p.PropertyType) != null)).ToArray();
         }
 
         public static bool IsAssociation(Type type)
