@@ -169,6 +169,12 @@ namespace System.ServiceModel.DomainServices.Server
             throw new InvalidOperationException(string.Format("{0} has no {1} operation for {2}.", GetType().Name, entry.Operation, entityType.Name));
         }
 
+        /// <summary>The service's ObjectContext, for the hosting handler (null for services without one).</summary>
+        internal virtual ObjectContext ObjectContextForHosting
+        {
+            get { return null; }
+        }
+
         /// <summary>Called with each error a domain operation raises, before it is thrown on.</summary>
         protected virtual void OnError(DomainServiceErrorInfo errorInfo)
         {
@@ -202,6 +208,11 @@ namespace System.ServiceModel.DomainServices.EntityFramework
         protected virtual TContext CreateObjectContext()
         {
             return new TContext();
+        }
+
+        internal override ObjectContext ObjectContextForHosting
+        {
+            get { return ObjectContext; }
         }
 
         /// <summary>Saves what the change set's operations did to the context.</summary>

@@ -14,3 +14,11 @@ namespace EVTARIA.BPMN.Web.Common.FlowEngine { internal static class NamespaceAn
 namespace EVTARIA.BPMN.Web.DataModel { internal static class NamespaceAnchor { } }
 namespace EVTARIA.Common.ContractEntity { internal static class NamespaceAnchor { } }
 namespace EVTARIA.Common.ObjectModel { internal static class NamespaceAnchor { } }
+// Imported by the pages (FileEdit, BaseInfoForm, ListQuery) and used for nothing.
+namespace EVTARIA.BPMN.Web.BLL { internal static class NamespaceAnchor { } }
+namespace EVTARIA.Resource { internal static class NamespaceAnchor { } }
+namespace EVTARIA.BPMN.Common.Com { internal static class NamespaceAnchor { } }
+namespace EVTARIA.BPMN.BLL { internal static class NamespaceAnchor { } }
+namespace EVTARIA.Common.Web.UI { internal static class NamespaceAnchor { } }
+namespace EVTARIA.Common.Utility { internal static class NamespaceAnchor { } }
+namespace EVTARIA.Common.Data { internal static class NamespaceAnchor { } }

@@ -536,7 +536,7 @@ namespace EVTARIA.BPMN.Web.FormDesign
                     entity = entityConnect.MD_Entity.Where(e => e.TableName == tableName).FirstOrDefault();
                     if (entity == null) continue;
 
-                    if (entity.Type == (int)EntityType.HumanEntityType)
+                    if (entity.Type == EntityType.HumanEntityType)
                     {
                         sqlStr = string.Format("select * from {0} where InstanceID = {1}", tableName, FlowInstanceID);
                     }
@@ -544,7 +544,7 @@ namespace EVTARIA.BPMN.Web.FormDesign
                     {
                         if (BizID == 0) continue;
 
-                        if (entity.Type == (int)EntityType.AttachmentEntityType)
+                        if (entity.Type == EntityType.AttachmentEntityType)
                         {
                             FormLoadUtil.AppendAttachmentOptions(js, entity, BizID, MainEntityID, objContext);
                         }
@@ -739,7 +739,7 @@ namespace EVTARIA.BPMN.Web.FormDesign
             if (ai.EntityID > 0)
             {
                 MD_Entity entity = entityConnect.MD_Entity.Where(e => e.ID == ai.EntityID).FirstOrDefault();
-                if (entity != null && entity.Type == (int)EntityType.HumanEntityType)
+                if (entity != null && entity.Type == EntityType.HumanEntityType)
                 {
                     int count = entityConnect.ExecuteStoreQuery<object>(string.Format(
                         "SELECT ID from {0} WHERE EmpID = {1} and InstanceID = {2}",

@@ -153,7 +153,11 @@ namespace EVTARIA.BPMN.Define.Enum
         ConstraintEnum = Assistant,
         辅助数据 = Assistant,
         Approval = Normal,
-        Attchment = Attachment
+        Attchment = Attachment,
+        HumanEntityType = UserRelated,
+        AttachmentEntityType = Attachment,
+        OperatingEntityType = Assistant,
+        FixedValueEntityType = Assistant
     }
 
     /// <summary>
