@@ -40,11 +40,12 @@ namespace WebHost
 
         /// <summary>
         /// Test-only entry: runs a public static method (of an assembly given by its path) inside the
-        /// site's application domain, e.g. to register the test database as DB.qfc would.
+        /// site's application domain, e.g. to register the test database as DB.qfc would; returns
+        /// what the method returns (a serializable value).
         /// </summary>
-        public void RunInSite(string assemblyPath, string typeName, string methodName)
+        public object RunInSite(string assemblyPath, string typeName, string methodName)
         {
-            Call(site => { site.Invoke(assemblyPath, typeName, methodName); return 0; });
+            return Call(site => site.Invoke(assemblyPath, typeName, methodName));
         }
 
         /// <summary>

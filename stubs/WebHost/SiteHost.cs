@@ -33,6 +33,19 @@ namespace WebHost
 
     public sealed class SiteHost : MarshalByRefObject
     {
+        /// <summary>
+        /// Test-only: when a test (through Server.RunInSite) sets it, it is called for each request
+        /// once the request's session is there, before the page or handler runs.
+        /// </summary>
+        public static Action<HttpContext> RequestHook;
+
+        private static readonly Dictionary<string, Assembly> Loaded = new Dictionary<string, Assembly>();
+
+        public SiteHost()
+        {
+            HttpApplication.RegisterModule(typeof(HookModule));
+        }
+
         public Response Process(Request request)
         {
             var worker = new WorkerRequest(request);
@@ -42,11 +55,20 @@ namespace WebHost
             return worker.Reply;
         }
 
-        public void Invoke(string assemblyPath, string typeName, string methodName)
+        public object Invoke(string assemblyPath, string typeName, string methodName)
         {
             try
             {
-                Assembly.LoadFrom(assemblyPath).GetType(typeName, true).GetMethod(methodName).Invoke(null, null);
+                // Loaded from its bytes (once), so that what it uses binds to the site's own copies in bin/.
+                Assembly assembly;
+                lock (Loaded)
+                {
+                    if (!Loaded.TryGetValue(assemblyPath, out assembly))
+                    {
+                        Loaded[assemblyPath] = assembly = Assembly.Load(File.ReadAllBytes(assemblyPath));
+                    }
+                }
+                return assembly.GetType(typeName, true).GetMethod(methodName).Invoke(null, null);
             }
             catch (TargetInvocationException ex)
             {
@@ -62,6 +84,22 @@ namespace WebHost
         public override object InitializeLifetimeService()
         {
             return null;
+        }
+    }
+
+    public sealed class HookModule : IHttpModule
+    {
+        public void Init(HttpApplication application)
+        {
+            application.PostAcquireRequestState += (sender, e) =>
+            {
+                Action<HttpContext> hook = SiteHost.RequestHook;
+                if (hook != null) hook(((HttpApplication)sender).Context);
+            };
+        }
+
+        public void Dispose()
+        {
         }
     }
 

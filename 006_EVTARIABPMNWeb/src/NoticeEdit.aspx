@@ -1,0 +1,71 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="NoticeEdit.aspx.cs" Inherits="EVTARIA.BPMN.Web.NoticeEdit" ValidateRequest="false" %>
+<%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="ajaxToolkit" %>
+
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title>公告</title>
+    <script type="text/javascript">
+        function CloseWindow() {
+            window.close();
+        }
+        function Error1(message, stackTrace) {
+            alert(message);
+        }
+        // 保存前把正文放进隐藏字段
+        function BeforeSave() {
+            document.getElementById('<%= hfBody.ClientID %>').value = document.getElementById('noticeBody').value;
+            return true;
+        }
+    </script>
+</head>
+<body>
+    <form id="form1" runat="server">
+    <asp:ScriptManager ID="ScriptManager1" runat="server" />
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server">
+        <ContentTemplate>
+            <asp:HiddenField ID="hfBody" runat="server" />
+            <asp:HiddenField ID="hfFiles" runat="server" />
+            <asp:HiddenField ID="hfAttachments" runat="server" />
+            <asp:HiddenField ID="hfSubFolder" runat="server" />
+            <asp:HiddenField ID="hfOrgs" runat="server" />
+            <table>
+                <tr>
+                    <td>标题：</td>
+                    <td colspan="3"><asp:TextBox ID="tbTitle" runat="server" Width="400" /></td>
+                    <td><asp:Button ID="btnSave" runat="server" OnClick="btnSave_Click" OnClientClick="return BeforeSave();" /></td>
+                </tr>
+                <tr>
+                    <td>重要程度：</td>
+                    <td><asp:DropDownList ID="ddlImportance" runat="server" /></td>
+                    <td>生效日期：</td>
+                    <td>
+                        <asp:TextBox ID="tbBegin" runat="server" />
+                        <ajaxToolkit:CalendarExtender ID="CalendarExtender1" runat="server" TargetControlID="tbBegin" Format="yyyy-MM-dd" />
+                    </td>
+                </tr>
+                <tr>
+                    <td><asp:CheckBox ID="chkRelease" runat="server" /></td>
+                    <td></td>
+                    <td>截止日期：</td>
+                    <td>
+                        <asp:TextBox ID="tbEnd" runat="server" />
+                        <ajaxToolkit:CalendarExtender ID="CalendarExtender2" runat="server" TargetControlID="tbEnd" Format="yyyy-MM-dd" />
+                    </td>
+                </tr>
+                <tr>
+                    <td>发布范围：</td>
+                    <td colspan="3"><asp:TextBox ID="tbOrgs" runat="server" Width="400" ReadOnly="true" /></td>
+                </tr>
+                <tr>
+                    <td>附件：</td>
+                    <td colspan="3"><asp:TextBox ID="tbFiles" runat="server" Width="400" ReadOnly="true" /><div><%= Attachments %></div></td>
+                </tr>
+            </table>
+        </ContentTemplate>
+    </asp:UpdatePanel>
+    <textarea id="noticeBody" rows="20" cols="100"><%= Server.HtmlEncode(Body) %></textarea>
+    <iframe src="AttachFile.aspx?uu=<%= UploadPageURL %>" width="100%" height="150" frameborder="0"></iframe>
+    </form>
+</body>
+</html>

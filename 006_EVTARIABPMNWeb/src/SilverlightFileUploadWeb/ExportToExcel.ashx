@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="ExportToExcel.ashx.cs" Class="SilverlightFileUploadWeb.ExportToExcel" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="silverlight_upload.ashx.cs" Class="SilverlightFileUploadWeb.FileUpload" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="ReadServerData.ashx.cs" Class="EVTARIA.BPMN.Web.WebService.ReadServerData" %>

@@ -1,0 +1,69 @@
+using System;
+using System.Linq;
+using System.Text;
+using EVTARIA.BPMN.Web.Common;
+using EVTARIA.BPMN.Web.EntityDataModel;
+
+namespace Web.Tests
+{
+    /// <summary>
+    /// Runs inside the site's application domain (WebHost's test-only Server.RunInSite): registers
+    /// the local database as DB.qfc would, signs in as the administrator the requests that ask for
+    /// it (header X-Test-User), and writes the rows the pages show.
+    /// </summary>
+    public static class InSite
+    {
+        public static object UseStandIn()
+        {
+            SessionHelper.CurrentDB = new DBEntity
+            {
+                ID = 1, Name = "test", Server = Environment.GetEnvironmentVariable("EVTARIA_SQLSERVER") ?? "127.0.0.1,14330",
+                DBName = Environment.GetEnvironmentVariable("EVTARIA_DB") ?? "EVTARIA", VerificationMode = false, UserName = "sa", Password = "sa"
+            };
+            WebHost.SiteHost.RequestHook = context =>
+            {
+                if (context.Session != null && context.Request.Headers["X-Test-User"] != null && SessionHelper.CurrentUser == null)
+                {
+                    using (var db = new Entities())
+                    {
+                        SessionHelper.CurrentUser = db.Sys_User.Single(u => u.ID == 1);
+                    }
+                }
+            };
+            return null;
+        }
+
+        private static string _tag;
+
+        /// <summary>A file type, a notice and a report; answers "tag|report id|notice id".</summary>
+        public static object Seed()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            var report = new RM_Report
+            {
+                Content = Encoding.UTF8.GetBytes("<Report><DataSource Name=\"ds\"><Parameter Name=\"@CurrentUserID\" Type=\"8\" /><Parameter Name=\"@Year\" Type=\"8\" /></DataSource></Report>"),
+                UserID = 1, CreateDate = DateTime.Today, Description = tag
+            };
+            var notice = new DM_Notice { Title = "公告" + tag, Body = "<p>正文</p>", BeginDate = DateTime.Today, UserID = 1, CreateTime = DateTime.Now, IsReleased = true, ReleaseTime = DateTime.Now, Importance = 1 };
+            using (var db = new Entities())
+            {
+                db.AD_FileType.AddObject(new AD_FileType { Name = "类型" + tag });
+                db.RM_Report.AddObject(report);
+                db.DM_Notice.AddObject(notice);
+                db.SaveChanges();
+            }
+            _tag = tag;
+            return string.Join("|", tag, report.ID, notice.ID);
+        }
+
+        /// <summary>A row in the table of the entity the test designed (T_tag).</summary>
+        public static object AddRow()
+        {
+            using (var db = new Entities())
+            {
+                db.ExecuteStoreCommand("insert into T_" + _tag + "(Name) values({0})", "客户" + _tag);
+            }
+            return null;
+        }
+    }
+}
