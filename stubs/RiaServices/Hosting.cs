@@ -6,7 +6,7 @@
 // answers {"RootResults":[...],"TotalCount":n} with the [Include] associations the query loaded
 // nested under their names, an invoke {"ReturnValue":v}, SubmitChanges runs the change set through
 // DomainService.Submit and answers the entities' values after the save; a failure answers
-// {"Error":"message"} with status 500. An operation is a query or an invoke by the same rule as
+// {"Error":"message"} with status 500. Projections ([Include(path, member)]) travel as data members. An operation is a query or an invoke by the same rule as
 // the client code generator (CodeGen/Program.cs).
 using System.Collections;
 using System.Collections.Generic;
@@ -220,12 +220,48 @@ namespace System.ServiceModel.DomainServices.Hosting
                     object v = p.GetValue(value, null);
                     json[p.Name] = v == null ? JValue.CreateNull() : JToken.FromObject(v, Serializer);
                 }
+                foreach (KeyValuePair<string, object> projection in Projections(value))
+                {
+                    json[projection.Key] = projection.Value == null ? JValue.CreateNull() : JToken.FromObject(projection.Value, Serializer);
+                }
             }
             finally
             {
                 path.Remove(value);
             }
             return json;
+        }
+
+        /// <summary>
+        /// The members its associations project onto an entity ([Include("Name", "OrgName")] on the
+        /// association or its metadata twin): OrgName = the association's Name, as far as it is loaded.
+        /// </summary>
+        private static IEnumerable<KeyValuePair<string, object>> Projections(object entity)
+        {
+            Type type = entity.GetType();
+            const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+            var members = new List<MemberInfo>(type.GetProperties());
+            foreach (MetadataTypeAttribute meta in type.GetCustomAttributes(typeof(MetadataTypeAttribute), true))
+            {
+                members.AddRange(meta.MetadataClassType.GetProperties(all));
+                members.AddRange(meta.MetadataClassType.GetFields(all));
+            }
+            var seen = new HashSet<string>();
+            foreach (MemberInfo member in members)
+            {
+                foreach (IncludeAttribute include in member.GetCustomAttributes(typeof(IncludeAttribute), true).Cast<IncludeAttribute>().Where(a => a.Path != null))
+                {
+                    PropertyInfo association = type.GetProperty(member.Name);
+                    if (association == null || type.GetProperty(include.MemberName) != null || !seen.Add(include.MemberName)) continue;
+                    object v = association.GetValue(entity, null);
+                    foreach (string step in include.Path.Split('.'))
+                    {
+                        PropertyInfo next = v == null ? null : v.GetType().GetProperty(step);
+                        v = next == null ? null : next.GetValue(v, null);
+                    }
+                    yield return new KeyValuePair<string, object>(include.MemberName, v);
+                }
+            }
         }
 
         /// <summary>A value from JSON; an entity of the server assembly is built from its data members.</summary>
