@@ -33,7 +33,6 @@ namespace Web.Tests
             return null;
         }
 
-        private static string _tag;
 
         /// <summary>A file type, a notice and a report; answers "tag|report id|notice id".</summary>
         public static object Seed()
@@ -52,16 +51,23 @@ namespace Web.Tests
                 db.DM_Notice.AddObject(notice);
                 db.SaveChanges();
             }
-            _tag = tag;
             return string.Join("|", tag, report.ID, notice.ID);
         }
 
-        /// <summary>A row in the table of the entity the test designed (T_tag).</summary>
+        /// <summary>The tag of the entity the test designs next (its table is T_tag).</summary>
+        private static string EntityTag;
+
+        public static object NewEntityTag()
+        {
+            return EntityTag = Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        /// <summary>A row in the table of the entity the test designed.</summary>
         public static object AddRow()
         {
             using (var db = new Entities())
             {
-                db.ExecuteStoreCommand("insert into T_" + _tag + "(Name) values({0})", "客户" + _tag);
+                db.ExecuteStoreCommand("insert into T_" + EntityTag + "(Name) values({0})", "客户" + EntityTag);
             }
             return null;
         }

@@ -15,8 +15,10 @@ namespace Web.Tests
     public sealed class SiteFixture : IDisposable
     {
         public readonly WebHost.Server Server;
-        public readonly string Tag;
-        public readonly int ReportId, NoticeId, EntityId;
+        public readonly string SeedTag;
+        public string Tag { get; private set; }
+        public readonly int ReportId, NoticeId;
+        public int EntityId { get; private set; }
 
         public SiteFixture()
         {
@@ -29,10 +31,22 @@ namespace Web.Tests
             string self = typeof(InSite).Assembly.Location;
             Server.RunInSite(self, typeof(InSite).FullName, nameof(InSite.UseStandIn));
             string[] seed = ((string)Server.RunInSite(self, typeof(InSite).FullName, nameof(InSite.Seed))).Split('|');
-            Tag = seed[0];
+            SeedTag = seed[0];
             ReportId = int.Parse(seed[1]);
             NoticeId = int.Parse(seed[2]);
-            // An entity designed as the client designs it (EntityDesignService creates its table), with one row.
+            // An entity designed as the client designs it (EntityDesignService creates its table), with
+            // one row. The autocomplete takes entity IDs 1-3 for the employee, organization and position
+            // entities, so a fresh database designs until the ID is above them.
+            do
+            {
+                Tag = (string)Server.RunInSite(self, typeof(InSite).FullName, nameof(InSite.NewEntityTag));
+                EntityId = DesignEntity();
+            } while (EntityId <= 3);
+            Server.RunInSite(self, typeof(InSite).FullName, nameof(InSite.AddRow));
+        }
+
+        private int DesignEntity()
+        {
             var design = new Browser(this, true).Call("EntityDesignService", "SubmitChanges", new
             {
                 ChangeSet = new object[]
@@ -47,8 +61,7 @@ namespace Web.Tests
                 }
             });
             if (design["Error"] != null) throw new Exception((string)design["Error"]);
-            EntityId = (int)design["ChangeSet"].Single(e => (int)e["Id"] == 1)["Entity"]["ID"];
-            Server.RunInSite(self, typeof(InSite).FullName, nameof(InSite.AddRow));
+            return (int)design["ChangeSet"].Single(e => (int)e["Id"] == 1)["Entity"]["ID"];
         }
 
         public void Dispose()
@@ -219,8 +232,8 @@ namespace Web.Tests
                 { "FileSelector.aspx", "target=FolderFile" },
                 { "ListQuery.aspx", "target=ListQuery" },
                 { "AttachFile.aspx?eid=5&uu=up&img=true", "UploadPage=up,EntityID=5,Filter=Image Files" },
-                { "FileEdit.aspx?ID=0&FolderID=1", "类型" + _site.Tag },
-                { "NoticeEdit.aspx?ID=" + _site.NoticeId, "公告" + _site.Tag },
+                { "FileEdit.aspx?ID=0&FolderID=1", "类型" + _site.SeedTag },
+                { "NoticeEdit.aspx?ID=" + _site.NoticeId, "公告" + _site.SeedTag },
                 { "NoticeView.aspx?ID=" + _site.NoticeId, "发布者：系统管理员" },
                 { "Dialog/ImageViewer.aspx?title=t&src=a.png", "src=\"a.png\"" },
                 { "OfficeX/OfficeForm.aspx?type=doc&id=3&tn=T&cn=C", "OpenDoc.aspx?id=3&amp;tn=T&amp;cn=C&amp;type=doc" },
