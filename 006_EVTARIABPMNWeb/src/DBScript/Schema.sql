@@ -129,6 +129,7 @@ INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPerm
 INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ReportID], [ModuleOrder], [Icon], [Assembly], [ListID]) VALUES (24, N'计划设置', 3, N'EVTARIA.BPMN.Define.ScheduleSettingList', 1, NULL, 24, NULL, NULL, NULL)
 INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ReportID], [ModuleOrder], [Icon], [Assembly], [ListID]) VALUES (25, N'计划任务', 3, N'EVTARIA.BPMN.Define.ScheduleTaskList', 1, NULL, 25, NULL, NULL, NULL)
 INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ReportID], [ModuleOrder], [Icon], [Assembly], [ListID]) VALUES (26, N'集成设置', 3, N'EVTARIA.BPMN.Define.IntegerSettingList', 1, NULL, 26, NULL, NULL, NULL)
+INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ReportID], [ModuleOrder], [Icon], [Assembly], [ListID]) VALUES (27, N'业务字典', 2, N'EVTARIA.BPMN.BaseData.BuziBaseDataList', 1, NULL, 27, NULL, NULL, NULL)
 SET IDENTITY_INSERT [dbo].[Sys_Module] OFF
 SET IDENTITY_INSERT [dbo].[Sys_ModuleFunc] ON
 INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (1, N'查询', 10, N'允许查询', N'ViewList')
@@ -204,6 +205,18 @@ INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [Control
 INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (71, N'新建', 26, N'允许新建', N'New')
 INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (72, N'编辑', 26, N'允许编辑', N'Edit')
 INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (73, N'删除', 26, N'允许删除', N'Delete')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (74, N'新建', 20, N'允许新建', N'New')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (75, N'保存', 20, N'允许保存', N'Save')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (76, N'删除', 20, N'允许删除', N'Delete')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (77, N'发布', 20, N'允许发布', N'ReleaseFlow')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (78, N'历史版本', 20, N'允许历史版本', N'FlowHistory')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (79, N'导出', 20, N'允许导出', N'CopyTo')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (80, N'导入', 20, N'允许导入', N'Import')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (81, N'新建', 24, N'允许新建', N'New')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (82, N'编辑', 24, N'允许编辑', N'Edit')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (83, N'删除', 24, N'允许删除', N'Delete')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (84, N'查询', 27, N'允许查询', N'ViewList')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (85, N'编辑', 27, N'允许编辑', N'Edit')
 SET IDENTITY_INSERT [dbo].[Sys_ModuleFunc] OFF
 SET IDENTITY_INSERT [dbo].[Sys_BizSys] ON
 INSERT [dbo].[Sys_BizSys] ([ID], [XapName], [VerNon]) VALUES (1, N'EVTARIA.SCM.xap', N'1.0')
