@@ -90,6 +90,10 @@ namespace EVTARIA.BPMN.Define.Enum
         /// </summary>
         ForBziInfoQuery,
 
+        // A list shown as part of a business module's screen (011's InventoryAnalysis): its rows are
+        // those of the module's fixed condition, with the list's own toolbar and filters.
+        PART,
+
         // The names BuziBaseDataQuery uses for a selector page: the entity's data (ForEntity), or a
         // general one whose page condition is a where clause (Common, "isgernel=1").
         ForEntity = ForEntityQuery,
