@@ -137,6 +137,18 @@ namespace System.ServiceModel.DomainServices.Client
                 .Where(p => IsAssociation(p.PropertyType) && (p.CanWrite || CollectionItemType(p.PropertyType) != null)).ToArray();
         }
 
+        /// <summary>The other end, on the related type, of an association of the given type: the property with the
+        /// same [Association] name (a collection or a reference as asked); without a name, the only such property of
+        /// the type. Null when there is none or it is not clear which.</summary>
+        public static PropertyInfo Inverse(Type related, Type type, string association, bool collection)
+        {
+            var wanted = collection ? typeof(EntityCollection<>).MakeGenericType(type) : type;
+            var ends = related.GetProperties().Where(p => p.PropertyType == wanted && (collection || p.CanWrite)).ToList();
+            if (association != null)
+                ends = ends.Where(p => p.GetCustomAttributes(typeof(AssociationAttribute), true).Cast<AssociationAttribute>().Any(a => a.Name == association)).ToList();
+            return ends.Count == 1 ? ends[0] : null;
+        }
+
         public static bool IsAssociation(Type type)
         {
             return typeof(Entity).IsAssignableFrom(type) || CollectionItemType(type) != null;
@@ -346,9 +358,18 @@ namespace System.ServiceModel.DomainServices.Client
         readonly Entity parent;
         readonly List<TEntity> items = new List<TEntity>();
 
-        public EntityCollection(Entity parent)
+        readonly string association;
+
+        public EntityCollection(Entity parent) : this(parent, null)
+        {
+        }
+
+        /// <summary>A collection of the named association ([Association] on both ends), which pairs it with the
+        /// reference on the other side.</summary>
+        public EntityCollection(Entity parent, string association)
         {
             this.parent = parent;
+            this.association = association;
         }
 
         public event NotifyCollectionChangedEventHandler CollectionChanged;
@@ -356,13 +377,13 @@ namespace System.ServiceModel.DomainServices.Client
         public int Count { get { return items.Count; } }
 
         /// <summary>Adds an entity; a detached one joins the parent's context as new. The entity's reference back to
-        /// the parent is set when it has one reference of the parent's type and it is empty.</summary>
+        /// the parent (the other end of the association) is set when it is empty.</summary>
         public void Add(TEntity entity)
         {
             if (items.Contains(entity)) return;
             items.Add(entity);
-            var back = typeof(TEntity).GetProperties().Where(p => p.PropertyType == parent.GetType() && p.CanWrite).ToList();
-            if (back.Count == 1 && back[0].GetValue(entity, null) == null) back[0].SetValue(entity, parent, null);
+            var back = EntityType.Inverse(typeof(TEntity), parent.GetType(), association, false);
+            if (back != null && back.GetValue(entity, null) == null) back.SetValue(entity, parent, null);
             if (!parent.IsLoading && entity.EntitySet == null && parent.EntitySet != null && parent.EntitySet.EntityContainer != null)
             {
                 var set = parent.EntitySet.EntityContainer.GetEntitySet(typeof(TEntity));
@@ -399,15 +420,24 @@ namespace System.ServiceModel.DomainServices.Client
     {
         readonly Entity parent;
 
-        public EntityRef(Entity parent)
+        readonly string association;
+
+        public EntityRef(Entity parent) : this(parent, null)
+        {
+        }
+
+        /// <summary>A reference of the named association ([Association] on both ends), which pairs it with the
+        /// collection on the other side.</summary>
+        public EntityRef(Entity parent, string association)
         {
             this.parent = parent;
+            this.association = association;
         }
 
         public TEntity Entity { get; private set; }
 
         /// <summary>Sets the related entity; a detached one joins the parent's context as new. The parent joins the
-        /// related entity's collection of the parent's type, when it has one and both are in one context (or the
+        /// related entity's collection on the association's other end, when both are in one context (or the
         /// parent is detached), loaded entities too (a question's loaded answers are in its collection).</summary>
         public void Set(TEntity entity)
         {
@@ -418,12 +448,11 @@ namespace System.ServiceModel.DomainServices.Client
                 if (set != null) set.Add(entity);
             }
             if (entity == null) return;
-            var collectionType = typeof(EntityCollection<>).MakeGenericType(parent.GetType());
-            var collections = typeof(TEntity).GetProperties().Where(p => p.PropertyType == collectionType).ToList();
-            if (collections.Count != 1) return;
+            var inverse = EntityType.Inverse(typeof(TEntity), parent.GetType(), association, true);
+            if (inverse == null) return;
             if (parent.EntitySet != null && entity.EntitySet != null && parent.EntitySet.EntityContainer != entity.EntitySet.EntityContainer) return;
-            var collection = collections[0].GetValue(entity, null);
-            collectionType.GetMethod("Add").Invoke(collection, new object[] { parent });
+            var collection = inverse.GetValue(entity, null);
+            inverse.PropertyType.GetMethod("Add").Invoke(collection, new object[] { parent });
         }
     }
 

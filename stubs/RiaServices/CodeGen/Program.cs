@@ -141,7 +141,8 @@ namespace RiaCodeGen
                 {
                     var c = Client + "EntityCollection<" + Render(element) + ">";
                     sb.AppendLine("        private " + c + " _" + p.Name + ";\n");
-                    sb.AppendLine("        public " + c + " " + p.Name + "\n        {\n            get\n            {\n                if (this._" + p.Name + " == null) this._" + p.Name + " = new " + c + "(this);\n                return this._" + p.Name + ";\n            }\n        }\n");
+                    sb.Append(AssociationAttribute(p));
+                    sb.AppendLine("        public " + c + " " + p.Name + "\n        {\n            get\n            {\n                if (this._" + p.Name + " == null) this._" + p.Name + " = new " + c + "(this" + AssociationName(p) + ");\n                return this._" + p.Name + ";\n            }\n        }\n");
                     continue;
                 }
                 if (IsEntity(type) && IsServerType(type) && p.SetMethod != null && p.SetMethod.IsPublic)
@@ -149,8 +150,9 @@ namespace RiaCodeGen
                     var r = Client + "EntityRef<" + Render(type) + ">";
                     sb.AppendLine("        private " + r + " _" + p.Name + ";\n");
                     var key = ForeignKey(p);
+                    sb.Append(AssociationAttribute(p));
                     sb.AppendLine("        public " + Render(type) + " " + p.Name + "\n        {\n            get { return this._" + p.Name + " == null ? null : this._" + p.Name + ".Entity; }\n            set\n            {\n"
-                                  + "                if (this._" + p.Name + " == null) this._" + p.Name + " = new " + r + "(this);\n"
+                                  + "                if (this._" + p.Name + " == null) this._" + p.Name + " = new " + r + "(this" + AssociationName(p) + ");\n"
                                   + "                if (this._" + p.Name + ".Entity != value)\n                {\n                    this._" + p.Name + ".Set(value);\n"
                                   + (key == null ? "" : "                    if (value != null) this." + key[0] + " = value." + key[1] + ";\n")
                                   + "                    this.RaisePropertyChanged(\"" + p.Name + "\");\n                }\n            }\n        }\n");
@@ -174,6 +176,29 @@ namespace RiaCodeGen
             }
             sb.AppendLine("    }\n}\n");
             return sb.ToString();
+        }
+
+        /// <summary>
+        /// RIA's [Association] on a reference or collection, named by the model's relationship, so
+        /// the client pairs each reference with the collection on the other side.
+        /// </summary>
+        static string AssociationAttribute(PropertyDefinition p)
+        {
+            var name = Relationship(p);
+            return name == null ? string.Empty : "        [global::System.ComponentModel.DataAnnotations.Association(\"" + name + "\", \"\", \"\")]\n";
+        }
+
+        /// <summary>The relationship's name as the reference or collection's constructor argument.</summary>
+        static string AssociationName(PropertyDefinition p)
+        {
+            var name = Relationship(p);
+            return name == null ? string.Empty : ", \"" + name + "\"";
+        }
+
+        static string Relationship(PropertyDefinition p)
+        {
+            var nav = p.CustomAttributes.FirstOrDefault(a => a.AttributeType.Name == "EdmRelationshipNavigationPropertyAttribute");
+            return nav == null || nav.ConstructorArguments.Count != 3 ? null : (string)nav.ConstructorArguments[1].Value;
         }
 
         static Dictionary<string, string[]> constraints;
