@@ -34,7 +34,7 @@ namespace Web.Tests
         }
 
 
-        /// <summary>A file type, a notice and a report; answers "tag|report id|notice id".</summary>
+        /// <summary>A file type, a folder, a notice and a report; answers "tag|report id|notice id|file type id|folder id".</summary>
         public static object Seed()
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -44,14 +44,17 @@ namespace Web.Tests
                 UserID = 1, CreateDate = DateTime.Today, Description = tag
             };
             var notice = new DM_Notice { Title = "公告" + tag, Body = "<p>正文</p>", BeginDate = DateTime.Today, UserID = 1, CreateTime = DateTime.Now, IsReleased = true, ReleaseTime = DateTime.Now, Importance = 1 };
+            var fileType = new AD_FileType { Name = "类型" + tag };
+            var folder = new DM_Folder { Name = "文件夹" + tag, CreateTime = DateTime.Now, Creator = 1 };
             using (var db = new Entities())
             {
-                db.AD_FileType.AddObject(new AD_FileType { Name = "类型" + tag });
+                db.AD_FileType.AddObject(fileType);
+                db.DM_Folder.AddObject(folder);
                 db.RM_Report.AddObject(report);
                 db.DM_Notice.AddObject(notice);
                 db.SaveChanges();
             }
-            return string.Join("|", tag, report.ID, notice.ID);
+            return string.Join("|", tag, report.ID, notice.ID, fileType.ID, folder.ID);
         }
 
         /// <summary>The tag of the entity the test designs next (its table is T_tag).</summary>
@@ -62,14 +65,22 @@ namespace Web.Tests
             return EntityTag = Guid.NewGuid().ToString("N").Substring(0, 8);
         }
 
-        /// <summary>A row in the table of the entity the test designed.</summary>
-        public static object AddRow()
+        /// <summary>A row in the table of the entity the test designed, and a form on that entity; answers the form's ID.</summary>
+        public static object AddRowAndForm()
         {
+            int entityId;
+            using (var design = new EntityDesignEntities())
+            {
+                entityId = design.MD_Entity.Single(e => e.TableName == "T_" + EntityTag).ID;
+            }
             using (var db = new Entities())
             {
                 db.ExecuteStoreCommand("insert into T_" + EntityTag + "(Name) values({0})", "客户" + EntityTag);
+                var form = new FD_Forms { Name = "表单" + EntityTag, Content = "<table id=\"bill" + EntityTag + "\"><tr><td><input id=\"Name\" /></td></tr></table>", Creator = 1, CreateDate = DateTime.Now, EntityID = entityId, Width = 640, Height = 480 };
+                db.FD_Forms.AddObject(form);
+                db.SaveChanges();
+                return form.ID;
             }
-            return null;
         }
     }
 }

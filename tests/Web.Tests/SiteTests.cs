@@ -17,8 +17,9 @@ namespace Web.Tests
         public readonly WebHost.Server Server;
         public readonly string SeedTag;
         public string Tag { get; private set; }
-        public readonly int ReportId, NoticeId;
+        public readonly int ReportId, NoticeId, FileTypeId, FolderId;
         public int EntityId { get; private set; }
+        public readonly int FormId;
 
         public SiteFixture()
         {
@@ -34,6 +35,8 @@ namespace Web.Tests
             SeedTag = seed[0];
             ReportId = int.Parse(seed[1]);
             NoticeId = int.Parse(seed[2]);
+            FileTypeId = int.Parse(seed[3]);
+            FolderId = int.Parse(seed[4]);
             // An entity designed as the client designs it (EntityDesignService creates its table), with
             // one row. The autocomplete takes entity IDs 1-3 for the employee, organization and position
             // entities, so a fresh database designs until the ID is above them.
@@ -42,7 +45,7 @@ namespace Web.Tests
                 Tag = (string)Server.RunInSite(self, typeof(InSite).FullName, nameof(InSite.NewEntityTag));
                 EntityId = DesignEntity();
             } while (EntityId <= 3);
-            Server.RunInSite(self, typeof(InSite).FullName, nameof(InSite.AddRow));
+            FormId = (int)Server.RunInSite(self, typeof(InSite).FullName, nameof(InSite.AddRowAndForm));
         }
 
         private int DesignEntity()
@@ -218,6 +221,64 @@ namespace Web.Tests
         }
 
         [Fact]
+        public void FormPagesShowTheFormWithItsToolbarOrTheCodesError()
+        {
+            var browser = new Browser(_site, true);
+            string bill = browser.Get("FormDesign/BillForm.aspx?flowId=0&formId=" + _site.FormId + "&bizId=0");
+            Assert.Contains("<title>\n\t表单" + _site.Tag, bill.Replace("\r", ""));
+            Assert.Contains("onclick=\"SubmitBill(", bill);
+            Assert.Contains("ErrMsg: ''", bill);
+            string baseInfo = browser.Get("FormDesign/BaseInfoForm.aspx?formId=" + _site.FormId + "&bizId=0");
+            Assert.Contains("onclick=\"Save()\"", baseInfo);
+            Assert.Contains("onclick=\"SaveAndNew()\"", baseInfo);
+
+            // A form that does not exist: the page shows the code's message in place of the form.
+            Assert.Contains("ErrMsg: '未找到ID为0的表单'", browser.Get("FormDesign/BillForm.aspx?flowId=0&formId=0&bizId=0"));
+        }
+
+        [Fact]
+        public void NoticeEditSavesTheNoticeInItsTransaction()
+        {
+            var browser = new Browser(_site, true);
+            string page = browser.Get("NoticeEdit.aspx?ID=0");
+            string title = "新公告" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string saved = browser.PostBack("NoticeEdit.aspx?ID=0", page, new Dictionary<string, string>
+            {
+                { "tbTitle", title }, { "hfBody", "<p>内容</p>" }, { "tbBegin", "2026-01-01" }, { "tbEnd", "" },
+                { "ddlImportance", "普通" }, { "chkRelease", "on" }, { "hfOrgs", ";" }, { "btnSave", "保存" }
+            });
+            Assert.Contains("CloseWindow()", saved);
+            var notices = browser.Call("EntityService", "GetDM_Notice", new { });
+            var notice = notices["RootResults"].Single(n => (string)n["Title"] == title);
+            Assert.Equal("<p>内容</p>", (string)notice["Body"]);
+            Assert.True((bool)notice["IsReleased"]);
+        }
+
+        [Fact]
+        public void DocumentIsUploadedSavedWithItsAttachmentAndDownloaded()
+        {
+            var browser = new Browser(_site, true);
+            string page = browser.Get("FileEdit.aspx?ID=0&FolderID=" + _site.FolderId);
+            string subFolder = System.Text.RegularExpressions.Regex.Match(page, "PageMethods.Save\\(0, attachmentChanged, '([0-9a-f-]+)'").Groups[1].Value;
+            Assert.NotEmpty(subFolder);
+
+            byte[] content = Encoding.UTF8.GetBytes("合同正文 " + _site.Tag);
+            browser.Send("FileUpload/FileUpload.ashx?guid=" + subFolder + "&filename=" + HttpUtility.UrlEncode("合同.txt"), "POST", Encoding.UTF8.GetString(content), "application/octet-stream");
+            Assert.Equal(200, browser.Status);
+            browser.Send("FileEdit.aspx/Save", "POST", JObject.FromObject(new
+            {
+                bizId = 0, attachmentChanged = true, subFolder, attachments = "合同.txt", folderID = _site.FolderId, typeId = _site.FileTypeId, description = "说明"
+            }).ToString(), "application/json; charset=utf-8");
+            Assert.Equal(200, browser.Status);
+
+            var file = browser.Call("EntityService", "GetFolderFiles", new { folderId = _site.FolderId })["RootResults"].Single();
+            Assert.Equal("合同.txt", (string)file["Name"]);
+            Assert.Equal(content, browser.Send("FileUpload/FileDownload.ashx?id=" + (int)file["AttachmentID"]));
+            browser.Send("FileUpload/FileDownload.ashx?id=0");
+            Assert.Equal(404, browser.Status);
+        }
+
+        [Fact]
         public void EveryPageRenders()
         {
             var browser = new Browser(_site, true);
@@ -240,8 +301,8 @@ namespace Web.Tests
                 { "Report/ReportDesigner.aspx?p=" + _site.ReportId + "|18|r|d", "&lt;Parameter Name=&quot;@Year&quot;" },
                 { "Report/ReportViewer.aspx?id=" + _site.ReportId + "&param=@Year:2024", "@Year = 2024" },
                 { "Script/JSResource.aspx", "Culture: 'zh-Hans'" },
-                { "FormDesign/BillForm.aspx?flowId=0&formId=0&bizId=0", "ErrMsg: '" },
-                { "FormDesign/BaseInfoForm.aspx?formId=0&bizId=0", "ErrMsg: '" },
+                { "FormDesign/BillForm.aspx?flowId=0&formId=" + _site.FormId + "&bizId=0", "<table id=\"bill" + _site.Tag + "\">" },
+                { "FormDesign/BaseInfoForm.aspx?formId=" + _site.FormId + "&bizId=0", "<table id=\"bill" + _site.Tag + "\">" },
                 { "Mobile/Default.aspx", "系统管理员，您好。欢迎使用" },
                 { "Mobile/TaskList.aspx", "待处理任务 (0):" },
                 { "Mobile/ApplicationList.aspx", "我的申请" },

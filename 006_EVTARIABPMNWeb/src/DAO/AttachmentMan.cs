@@ -253,10 +253,8 @@ namespace EVTARIA.BPMN.Web.DAO
 
                     foreach (string f in fArray)
                     {
-                        // Strips "<folder>\" from the full path to get the bare name. This relies
-                        // on Directory.GetFiles returning paths built from subFolderPath exactly
-                        // as given.
-                        string fileName = f.Replace(subFolderPath + "\\", string.Empty);
+                        // The bare name of the uploaded file.
+                        string fileName = Path.GetFileName(f);
 
                         if (aArray.Contains(fileName))
                         {

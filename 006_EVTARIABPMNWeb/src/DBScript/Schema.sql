@@ -232,6 +232,7 @@ INSERT [dbo].[Sys_ProfileGroup] ([ID], [Name], [ParentID]) VALUES (1, N'系统�
 INSERT [dbo].[Sys_ProfileGroup] ([ID], [Name], [ParentID]) VALUES (2, N'邮件设置', 1)
 INSERT [dbo].[Sys_ProfileGroup] ([ID], [Name], [ParentID]) VALUES (4, N'触发事件', 1)
 INSERT [dbo].[Sys_ProfileGroup] ([ID], [Name], [ParentID]) VALUES (5, N'短信设置', 1)
+INSERT [dbo].[Sys_ProfileGroup] ([ID], [Name], [ParentID]) VALUES (7, N'附件设置', 1)
 INSERT [dbo].[Sys_ProfileGroup] ([ID], [Name], [ParentID]) VALUES (10, N'域用户同步', 1)
 INSERT [dbo].[Sys_ProfileGroup] ([ID], [Name], [ParentID]) VALUES (300000, N'进销存', NULL)
 SET IDENTITY_INSERT [dbo].[Sys_ProfileGroup] OFF
@@ -248,8 +249,8 @@ INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [I
 INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (48, N'短信用户名', NULL, N'', 0, 0, 1, 5)
 INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (50, N'短信密码', NULL, N'', 0, 0, 1, 5)
 INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (51, N'聊天记录保留月数', NULL, N'', 0, 0, 1, 1)
-INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (52, N'附件存入文件夹', NULL, N'0', 0, 0, 1, 1)
-INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (53, N'附件文件夹', NULL, N'', 0, 0, 1, 1)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (52, N'附件存入数据库', NULL, N'1', 0, 0, 1, 7)
+INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (53, N'附件文件夹', NULL, N'', 0, 0, 1, 7)
 INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (56, N'登录日志保留月数', NULL, N'', 0, 0, 1, 1)
 INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (57, N'记录登录日志', NULL, N'1', 0, 0, 1, 1)
 INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (1001, N'自动同步域用户', NULL, N'0', 0, 0, 1, 10)

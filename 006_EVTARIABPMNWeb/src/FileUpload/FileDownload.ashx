@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="FileDownload.ashx.cs" Class="EVTARIA.BPMN.Web.FileUpload.FileDownload" %>
