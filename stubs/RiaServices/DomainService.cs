@@ -79,6 +79,26 @@ namespace System.ServiceModel.DomainServices.Server
         }
     }
 
+    /// <summary>The kind of operation a host initializes a domain service for.</summary>
+    public enum DomainOperationType
+    {
+        Query = 0,
+        Submit = 1,
+        Invoke = 2,
+        Metadata = 3
+    }
+
+    /// <summary>What the host tells a domain service before it runs an operation.</summary>
+    public class DomainServiceContext
+    {
+        public DomainServiceContext(IServiceProvider serviceProvider, DomainOperationType operationType)
+        {
+            OperationType = operationType;
+        }
+
+        public DomainOperationType OperationType { get; private set; }
+    }
+
     /// <summary>An error raised by a domain operation, handed to DomainService.OnError.</summary>
     public sealed class DomainServiceErrorInfo
     {
@@ -169,10 +189,9 @@ namespace System.ServiceModel.DomainServices.Server
             throw new InvalidOperationException(string.Format("{0} has no {1} operation for {2}.", GetType().Name, entry.Operation, entityType.Name));
         }
 
-        /// <summary>The service's ObjectContext, for the hosting handler (null for services without one).</summary>
-        internal virtual ObjectContext ObjectContextForHosting
+        /// <summary>Called by the host before each operation, with the kind of operation.</summary>
+        public virtual void Initialize(DomainServiceContext context)
         {
-            get { return null; }
         }
 
         /// <summary>Called with each error a domain operation raises, before it is thrown on.</summary>
@@ -210,9 +229,13 @@ namespace System.ServiceModel.DomainServices.EntityFramework
             return new TContext();
         }
 
-        internal override ObjectContext ObjectContextForHosting
+        /// <summary>A query runs without lazy loading: it answers what it loaded, and its [Include]d associations.</summary>
+        public override void Initialize(DomainServiceContext context)
         {
-            get { return ObjectContext; }
+            if (context.OperationType == DomainOperationType.Query)
+            {
+                ObjectContext.ContextOptions.LazyLoadingEnabled = false;
+            }
         }
 
         /// <summary>Saves what the change set's operations did to the context.</summary>

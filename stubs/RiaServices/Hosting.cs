@@ -11,7 +11,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using System.Data.Objects;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -114,16 +113,14 @@ namespace System.ServiceModel.DomainServices.Hosting
                 if (token == null) return p.IsOptional ? p.DefaultValue : (p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null);
                 return FromJson(token, p.ParameterType, serverAssembly);
             }).ToArray();
-            object result = method.Invoke(service, args);
-
             Type element = ElementOf(method.ReturnType);
-            if ((element != null && IsEntity(element)) || (IsEntity(method.ReturnType) && method.ReturnType.Assembly == serverAssembly))
+            bool query = (element != null && IsEntity(element)) || (IsEntity(method.ReturnType) && method.ReturnType.Assembly == serverAssembly);
+            service.Initialize(new DomainServiceContext(null, query ? DomainOperationType.Query : DomainOperationType.Invoke));
+            object result = method.Invoke(service, args);
+            if (query)
             {
                 List<object> rows = result == null ? new List<object>()
                     : element != null ? ((IEnumerable)result).Cast<object>().ToList() : new List<object> { result };
-                // The rows are read; what they hold now is what the query loaded (no more lazy loads).
-                ObjectContext context = service.ObjectContextForHosting;
-                if (context != null) context.ContextOptions.LazyLoadingEnabled = false;
                 var path = new HashSet<object>();
                 return new JObject
                 {

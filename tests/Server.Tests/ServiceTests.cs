@@ -16,12 +16,12 @@ namespace Server.Tests
     /// </summary>
     public class ServiceTests
     {
-        private static string NewTag()
+        internal static string NewTag()
         {
             return Guid.NewGuid().ToString("N").Substring(0, 8);
         }
 
-        private static bool Submit(System.ServiceModel.DomainServices.Server.DomainService service, params object[] entitiesToInsert)
+        internal static bool Submit(System.ServiceModel.DomainServices.Server.DomainService service, params object[] entitiesToInsert)
         {
             int id = 0;
             return service.Submit(new ChangeSet(entitiesToInsert.Select(e => new ChangeSetEntry(id++, e, null, DomainOperation.Insert))));
