@@ -56,6 +56,45 @@ BEGIN
 END
 GO
 
+-- The organization whose holiday calendar (Sys_Calendar rows) applies to organization @OrgID:
+-- itself or the nearest above it that has one; 0 when none has (the rows without an organization
+-- apply then). UserMan.GetCalendarSettingOrgID (the service's task timeouts) asks for both.
+CREATE FUNCTION [dbo].[CalendarOrg](@OrgID int)
+RETURNS int
+AS
+BEGIN
+    RETURN (CASE WHEN @OrgID IS NULL THEN 0
+                WHEN EXISTS (SELECT [ID] FROM [dbo].[Sys_Calendar] WHERE [OrgID] = @OrgID) THEN @OrgID
+                ELSE dbo.CalendarOrg((SELECT [ParentID] FROM [dbo].[HR_Organization] WHERE [ID] = @OrgID)) END)
+END
+GO
+
+-- The same for the working hours (Sys_WorkTime rows).
+CREATE FUNCTION [dbo].[WorkTimeSettingOrg](@OrgID int)
+RETURNS int
+AS
+BEGIN
+    RETURN (CASE WHEN @OrgID IS NULL THEN 0
+                WHEN EXISTS (SELECT [ID] FROM [dbo].[Sys_WorkTime] WHERE [OrgID] = @OrgID) THEN @OrgID
+                ELSE dbo.WorkTimeSettingOrg((SELECT [ParentID] FROM [dbo].[HR_Organization] WHERE [ID] = @OrgID)) END)
+END
+GO
+
+-- The organization types and employee types the domain sync (the service's AutoSychnDomain)
+-- gives: 集团 1, 分公司 2, 部门 3, 公司 4 by the OU's name; 正式 (EmployeeType.Formal) and 离职
+-- (EmployeeType.Dismission, 4, which the employee lists leave out).
+SET IDENTITY_INSERT [dbo].[AD_OrganizationType] ON
+INSERT [dbo].[AD_OrganizationType] ([ID], [Name], [Description], [Forbidden]) VALUES (1, N'集团', NULL, 0)
+INSERT [dbo].[AD_OrganizationType] ([ID], [Name], [Description], [Forbidden]) VALUES (2, N'分公司', NULL, 0)
+INSERT [dbo].[AD_OrganizationType] ([ID], [Name], [Description], [Forbidden]) VALUES (3, N'部门', NULL, 0)
+INSERT [dbo].[AD_OrganizationType] ([ID], [Name], [Description], [Forbidden]) VALUES (4, N'公司', NULL, 0)
+SET IDENTITY_INSERT [dbo].[AD_OrganizationType] OFF
+SET IDENTITY_INSERT [dbo].[AD_EmpType] ON
+INSERT [dbo].[AD_EmpType] ([ID], [Name], [Description], [Forbidden]) VALUES (1, N'正式', NULL, 0)
+INSERT [dbo].[AD_EmpType] ([ID], [Name], [Description], [Forbidden]) VALUES (4, N'离职', NULL, 0)
+SET IDENTITY_INSERT [dbo].[AD_EmpType] OFF
+GO
+
 -- The administrator (user 1; the code treats user IDs above 1 as ordinary users) in the default
 -- user group 1 (the service puts users it creates from the domain there). The password is empty:
 -- SecurityHelper.EncryptString("").

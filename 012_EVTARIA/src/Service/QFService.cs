@@ -19,6 +19,7 @@ using System.Data.Common;
 using EVTARIA.BPMN.Web.DAO;
 using System.IO;
 using System.Net;
+using IMService = EVTARIA.Service.SocketChat.IMService;
 
 namespace EVTARIA.Service
 {

@@ -188,7 +188,7 @@ namespace EVTARIA.Service
 
         private static void TimeoutHandle(Entities objContext, Sys_Message task, TimeSpan ts, FM_TaskTimeout tm, int index)
         {
-            double timeout = (index == 0 ? tm.TimeOut : tm.TimeOut2.Value) * 60;    // 单位：分钟
+            double timeout = (double)(index == 0 ? tm.TimeOut : tm.TimeOut2.Value) * 60;    // 单位：分钟
             if (Math.Abs(ts.TotalMinutes - timeout) <= Settings.Default.Interval)
             {
                 switch (index == 0 ? tm.HandleType : tm.HandleType2.Value)
