@@ -229,5 +229,200 @@ namespace Server.Tests
                 Assert.False(ctx.Sys_ModuleFunc.Any(f => f.ModuleID == module.ID));
             }
         }
+
+        [Fact]
+        public void BaseDataIsKeptImportedAndNumbered()
+        {
+            WebSession.Run(typeof(JobTests), nameof(BaseDataIsKeptImportedAndNumberedBody));
+        }
+
+        public static void BaseDataIsKeptImportedAndNumberedBody()
+        {
+            string tag = NewTag();
+            // Assistant data: department types (system assistant entity 16) added, changed and removed.
+            var company = new AssistantDataEntity { TableName = "AD_OrganizationType", Name = "公司" + tag };
+            var office = new AssistantDataEntity { TableName = "AD_OrganizationType", Name = "处室" + tag };
+            using (var service = new EntityService())
+            {
+                Assert.True(Submit(service, company, office));
+            }
+            List<AssistantDataEntity> types;
+            using (var service = Query(new EntityService()))
+            {
+                types = service.GetAssistantDataEntityByID(16).Where(t => t.Name.EndsWith(tag)).OrderBy(t => t.ID).ToList();
+                Assert.Equal(new[] { "公司" + tag, "处室" + tag }, types.Select(t => t.Name));
+                Assert.All(types, t => Assert.Equal("AD_OrganizationType", t.TableName));
+            }
+            types[0].Description = "法人";
+            using (var service = new EntityService())
+            {
+                Assert.True(service.Submit(new ChangeSet(new[]
+                {
+                    new ChangeSetEntry(0, types[0], null, DomainOperation.Update),
+                    new ChangeSetEntry(1, types[1], null, DomainOperation.Delete)
+                })));
+            }
+            using (var service = Query(new EntityService()))
+            {
+                Assert.Equal("公司" + tag + ":法人", service.GetAssistantDataEntityByID(16).Where(t => t.Name.EndsWith(tag)).Select(t => t.Name + ":" + t.Description).Single());
+            }
+
+            // A base data entity (customers) as entity design makes it, its rows imported from a text file.
+            string table = "C_" + tag;
+            var entity = new MD_Entity { Name = "客户" + tag, TableName = table, EntityType = 2 };
+            string[][] fields = { new[] { "ID", "0" }, new[] { "Number", "2" }, new[] { "Name", "2" }, new[] { "Forbidden", "6" }, new[] { "Phone", "2" }, new[] { "AutoNum", "2" } };
+            using (var service = new EntityDesignService())
+            {
+                Assert.True(Submit(service, new object[] { entity }.Concat(fields.Select((f, i) => (object)new MD_EntityColumns
+                {
+                    MD_Entity = entity, Name = f[0], FieldName = f[0], DataType = int.Parse(f[1]), FieldLength = 50, FieldOrder = i, AllowNull = f[0] == "Phone" || f[0] == "AutoNum"
+                })).ToArray()));
+            }
+            // The import screen's column map: field, type, source column (1001: the value given), value, null allowed, name.
+            string info = "Number\f2\f编号\f\f0\f编号\vName\f2\f名称\f\f0\f名称\vPhone\f2\f电话\f\f1\f电话\vAutoNum\f2\f单号\f\f1\f单号\vForbidden\f6\f1001\f0\f0\f禁用\v";
+            Func<string, byte[]> file = text => Encoding.UTF8.GetBytes(text).Concat(new byte[] { 0 }).ToArray();
+            using (var service = new EntityService())
+            {
+                Assert.Equal("导入完成，本次新增了2条数据，更新了0条数据\f", service.ImportData(file("编号,名称,电话,单号\nA1,甲,111,OLD-1\nA2,乙,222,OLD-2\n"), info, new[] { "Number" }, table, 0));
+            }
+            using (var service = new EntityService())
+            {
+                Assert.Equal("导入完成，本次新增了0条数据，更新了1条数据\f", service.ImportData(file("编号|名称|电话|单号\nA1|甲|333|OLD-1\n"), info, new[] { "Number" }, table, 1));
+            }
+            using (var service = Query(new EntityService()))
+            {
+                Assert.Equal(new[] { "A1 甲 333 OLD-1", "A2 乙 222 OLD-2" }, service.GetBaseDataEntityByID(entity.ID, false).Select(b => string.Join(" ", b.Number, b.Name, b.V1, b.V2)));
+            }
+
+            // Numbering: the entity's rule (entity design made it) given a prefix of the year, restarted
+            // when the table's last number has another prefix.
+            Sys_AutoNo rule;
+            using (var service = Query(new EntityService()))
+            {
+                rule = service.GetSys_AutoNo().ToList().Single(a => a.EntityID == entity.ID);
+                Assert.Equal("客户" + tag, rule.EntityName);
+            }
+            var changed = WebSession.Copy(rule);
+            changed.Prefix = "KH<YYYY>";
+            changed.NoLength = 4;
+            changed.ChangeRule = 1;
+            using (var service = new EntityService())
+            {
+                Assert.True(service.Submit(new ChangeSet(new[] { new ChangeSetEntry(0, changed, WebSession.Copy(rule), DomainOperation.Update) })));
+            }
+            string year = DateTime.Now.ToString("yyyy");
+            Assert.Equal("KH" + year + "0001", EVTARIA.BPMN.Web.DAO.AutoNumMan.GetNumber(entity.ID, table));
+            using (var ctx = new Entities())
+            {
+                ctx.ExecuteStoreCommand(string.Format("insert into {0} (Number, Name, Forbidden, AutoNum) values ('A3', '丙', 0, 'KH{1}0001')", table, year));
+            }
+            Assert.Equal("KH" + year + "0002", EVTARIA.BPMN.Web.DAO.AutoNumMan.GetNumber(entity.ID, table));
+
+            // Departments imported from a workbook, a child before its parent, by the type's name.
+            var book = new Aspose.Cells.Workbook();
+            string[][] rows = {
+                new[] { "编码", "名称", "组织机构类型", "上级组织机构编码", "禁用", "备注" },
+                new[] { "D2" + tag, "销售部", "公司" + tag, "D1" + tag, "0", "" },
+                new[] { "D1" + tag, "总公司", "公司" + tag, "", "0", "总部" },
+                new[] { "D3" + tag, "无类型", "未知" + tag, "", "0", "" } };
+            for (int r = 0; r < rows.Length; r++)
+                for (int c = 0; c < rows[r].Length; c++)
+                    book.Worksheets[0].Cells["ABCDEF"[c].ToString() + (r + 1)].PutValue(rows[r][c]);
+            System.IO.Directory.CreateDirectory(System.Web.HttpContext.Current.Server.MapPath("~/Upload"));
+            using (var service = new EntityService())
+            {
+                Assert.Equal("导入完成：成功2条，失败1条。", service.ImportExcel(book.SaveToStream().ToArray().Concat(new byte[] { 0 }).ToArray(), EVTARIA.BPMN.Define.Enum.ExcelDataType.ORG, false));
+            }
+            using (var ctx = new Entities())
+            {
+                var sales = ctx.HR_Organization.Include("HR_Organization2").Single(o => o.Number == "D2" + tag);
+                Assert.Equal("总公司", sales.HR_Organization2.Name);
+                Assert.Equal(types[0].ID, sales.OrgTypeID);
+                Assert.False(ctx.HR_Organization.Any(o => o.Number == "D3" + tag));
+            }
+        }
+
+        [Fact]
+        public void OrganizationTreeWithPositionsAndEmployeesIsKeptAndCounted()
+        {
+            WebSession.Run(typeof(JobTests), nameof(OrganizationTreeWithPositionsAndEmployeesIsKeptAndCountedBody));
+        }
+
+        public static void OrganizationTreeWithPositionsAndEmployeesIsKeptAndCountedBody()
+        {
+            string tag = NewTag();
+            AD_OrganizationType type; AD_EmpType regular; AD_Gender male; AD_Education college;
+            using (var ctx = new Entities())
+            {
+                ctx.AD_OrganizationType.AddObject(type = new AD_OrganizationType { Name = "部门" + tag });
+                ctx.AD_EmpType.AddObject(regular = new AD_EmpType { Name = "正式" + tag });
+                ctx.AD_Gender.AddObject(male = new AD_Gender { Name = "男" + tag });
+                ctx.AD_Education.AddObject(college = new AD_Education { Name = "本科" + tag });
+                ctx.SaveChanges();
+            }
+
+            // The organisation screens: a company with a department, the department's head and a clerk under him, a job level.
+            var company = new HR_Organization { Number = "O1" + tag, Name = "公司" + tag, OrgTypeID = type.ID };
+            var sales = new HR_Organization { Number = "O2" + tag, Name = "销售部", OrgTypeID = type.ID, HR_Organization2 = company };
+            var head = new HR_Position { Name = "经理", HR_Organization = sales, OrgOwner = true };
+            var clerk = new HR_Position { Name = "业务员", HR_Organization = sales, HR_Position2 = head };
+            var level = new HR_JobLevel { Number = "L" + tag, Name = "高级" };
+            using (var service = new EntityService())
+            {
+                Assert.True(Submit(service, company, sales, head, clerk, level));
+            }
+
+            // The employee card: an employee with his education, contract, training and work history; one who has left.
+            var wang = new HR_Employee { Number = "E1" + tag, Name = "王五", EngName = "wang", Organization = sales.ID, Position = head.ID, EmpType = regular.ID,
+                Gender = male.ID, Education = college.ID, Birthday = DateTime.Today.AddYears(-30), LevelID = level.ID };
+            var zhao = new HR_Employee { Number = "E2" + tag, Name = "赵六", EngName = "zhao", Organization = sales.ID, Position = clerk.ID, EmpType = 4 };
+            using (var service = new EntityService())
+            {
+                Assert.True(Submit(service, wang, zhao,
+                    new HR_EmpEdu { HR_Employee = wang, BeginYear = 2000, BeginMonth = 9, EndYear = 2004, EndMonth = 7, School = "大学", Edu = college.ID, Major = "会计" },
+                    new HR_EmpContract { HR_Employee = wang, ContractID = "HT" + tag, BeginDate = DateTime.Today },
+                    new HR_EmpTrains { HR_Employee = wang, BeginYear = 2020, BeginMonth = 1, EndYear = 2020, EndMonth = 2, TrainName = "销售", ClassName = "一班" },
+                    new HR_EmpWorks { HR_Employee = wang, BeginYear = 2004, BeginMonth = 8, Position = "会计", Company = "某厂" },
+                    new HR_EmpPos { HR_Employee = wang, PositionID = clerk.ID }));
+            }
+
+            using (var service = Query(new EntityService()))
+            {
+                Assert.Equal(new[] { "销售部" }, service.GetHR_OrganizationByParentID(company.ID).Select(o => o.Name));
+                Assert.Contains(service.GetHR_OrganizationByParentID(null).ToList(), o => o.ID == company.ID);
+            }
+            using (var service = Query(new EntityService()))
+            {
+                Assert.Equal(new[] { "业务员", "经理" }, service.GetHR_PositionByOrgID(company.ID, true).Select(p => p.Name).OrderBy(n => n, StringComparer.Ordinal));
+                Assert.Empty(service.GetHR_PositionByOrgID(company.ID, false));
+                Assert.Equal(new[] { "业务员" }, service.GetHR_PositionByParentID(head.ID).Select(p => p.Name));
+            }
+            using (var service = Query(new EntityService()))
+            {
+                // The department's list: those who left only when asked for.
+                Assert.Equal(1, service.ReadHR_EmployeeByOrgIDCount(company.ID, true, false, 10));
+                Assert.Equal(new[] { "王五" }, service.GetHR_EmployeeByOrgID(company.ID, true, false, 0, 10).Select(e => e.Name));
+                Assert.Equal(new[] { "王五", "赵六" }, service.GetHR_EmployeeByOrgID(sales.ID, false, true, -1, 10).Select(e => e.Name).OrderBy(n => n, StringComparer.Ordinal));
+                Assert.Equal("高级", service.GetHR_EmployeeByOrgID(sales.ID, false, false, 0, 10).Single().HR_JobLevel.Name);
+            }
+            using (var service = Query(new EntityService()))
+            {
+                Assert.Equal("大学", service.GetHR_EmpEduByEmpID(wang.ID).Single().School);
+                Assert.Equal("HT" + tag, service.GetHR_EmpContractByEmpID(wang.ID).Single().ContractID);
+                Assert.Equal("销售", service.GetHR_EmpTrainsByEmpID(wang.ID).Single().TrainName);
+                Assert.Equal("某厂", service.GetHR_EmpWorksByEmpID(wang.ID).Single().Company);
+                Assert.Equal("销售部", service.GetHR_EmpPosByEmpID(wang.ID).Single().HR_Position.HR_Organization.Name);
+                Assert.Contains(service.GetHR_JobLevel().ToList(), l => l.Number == "L" + tag);
+            }
+
+            // The department's statistics: its head, and the company's people by gender, education and age.
+            using (var service = Query(new EntityService()))
+            {
+                Assert.Equal("E1" + tag + " - 王五 经理", service.GetOrganizationStatictis(sales.ID).Select(s => s.Person + " " + s.Position).Single());
+                Assert.Equal(new[] { "40000:1:其他", (40000 + male.ID) + ":1:男" + tag }, service.GetOrgGenders(company.ID, true).Select(s => s.ID + ":" + s.HeadCount + ":" + s.Name).OrderBy(n => n, StringComparer.Ordinal));
+                Assert.Equal(new[] { "10000:1:其他", (10000 + college.ID) + ":1:本科" + tag }, service.GetOrgEdu(sales.ID, false).Select(s => s.ID + ":" + s.HeadCount + ":" + s.Name).OrderBy(n => n, StringComparer.Ordinal));
+                Assert.Equal(new[] { 0, 0, 1, 0, 0, 0, 1 }, service.GetOrgAges(company.ID, true).Select(s => s.HeadCount));
+            }
+        }
     }
 }

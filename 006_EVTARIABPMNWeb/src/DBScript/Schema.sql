@@ -308,3 +308,21 @@ INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [I
 INSERT [dbo].[Sys_Profile] ([ID], [Name], [Description], [Value], [DataType], [IsReadOnly], [IsVisible], [GroupID]) VALUES (300001, N'已启用', NULL, N'0', 0, 0, 1, 300000)
 SET IDENTITY_INSERT [dbo].[Sys_Profile] OFF
 GO
+
+-- The system's assistant data (AssistantData: department types and the like), kept on the
+-- assistant data screen: the lookup tables of HR and documents, registered as system assistant
+-- entities (EntityType 1) in one group.
+SET IDENTITY_INSERT [dbo].[AD_Group] ON
+INSERT [dbo].[AD_Group] ([ID], [Name], [ParentID]) VALUES (1, N'系统资料', NULL)
+SET IDENTITY_INSERT [dbo].[AD_Group] OFF
+SET IDENTITY_INSERT [dbo].[MD_Entity] ON
+INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType], [ADGroupID]) VALUES (11, N'学历', 1, N'AD_Education', 1, 1)
+INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType], [ADGroupID]) VALUES (12, N'员工类型', 1, N'AD_EmpType', 1, 1)
+INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType], [ADGroupID]) VALUES (13, N'性别', 1, N'AD_Gender', 1, 1)
+INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType], [ADGroupID]) VALUES (14, N'职务', 1, N'AD_Job', 1, 1)
+INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType], [ADGroupID]) VALUES (15, N'婚姻状况', 1, N'AD_Married', 1, 1)
+INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType], [ADGroupID]) VALUES (16, N'部门类型', 1, N'AD_OrganizationType', 1, 1)
+INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType], [ADGroupID]) VALUES (17, N'文件类型', 1, N'AD_FileType', 1, 1)
+INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType], [ADGroupID]) VALUES (18, N'会审意见', 1, N'AD_JointHearingOperation', 1, 1)
+SET IDENTITY_INSERT [dbo].[MD_Entity] OFF
+GO

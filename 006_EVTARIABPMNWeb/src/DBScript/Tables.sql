@@ -15,6 +15,7 @@ CREATE TABLE [dbo].[AD_EmpType](
     [Name] nvarchar(MAX) NOT NULL,
     [Description] nvarchar(MAX) NULL,
     [Forbidden] bit NOT NULL,
+    [ParentID] int NULL,
     CONSTRAINT [PK_AD_EmpType] PRIMARY KEY CLUSTERED ([ID])
 )
 GO
@@ -34,6 +35,7 @@ CREATE TABLE [dbo].[AD_Gender](
     [Name] nvarchar(MAX) NOT NULL,
     [Description] nvarchar(MAX) NULL,
     [Forbidden] bit NOT NULL,
+    [ParentID] int NULL,
     CONSTRAINT [PK_AD_Gender] PRIMARY KEY CLUSTERED ([ID])
 )
 GO
@@ -51,6 +53,7 @@ CREATE TABLE [dbo].[AD_Job](
     [Name] nvarchar(MAX) NOT NULL,
     [Description] nvarchar(MAX) NULL,
     [Forbidden] bit NOT NULL,
+    [ParentID] int NULL,
     CONSTRAINT [PK_AD_Job] PRIMARY KEY CLUSTERED ([ID])
 )
 GO
@@ -70,6 +73,7 @@ CREATE TABLE [dbo].[AD_Married](
     [Name] nvarchar(MAX) NOT NULL,
     [Description] nvarchar(MAX) NULL,
     [Forbidden] bit NOT NULL,
+    [ParentID] int NULL,
     CONSTRAINT [PK_AD_Married] PRIMARY KEY CLUSTERED ([ID])
 )
 GO
@@ -79,6 +83,7 @@ CREATE TABLE [dbo].[AD_OrganizationType](
     [Name] nvarchar(MAX) NOT NULL,
     [Description] nvarchar(MAX) NULL,
     [Forbidden] bit NOT NULL,
+    [ParentID] int NULL,
     CONSTRAINT [PK_AD_OrganizationType] PRIMARY KEY CLUSTERED ([ID])
 )
 GO

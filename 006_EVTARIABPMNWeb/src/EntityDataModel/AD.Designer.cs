@@ -101,6 +101,24 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
         }
         private bool _Forbidden;
 
+        /// <summary>The parent entry, as AssistantData reads and writes it for every assistant data table.</summary>
+        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Runtime.Serialization.DataMemberAttribute()]
+        public global::System.Nullable<int> ParentID
+        {
+            get
+            {
+                return _ParentID;
+            }
+            set
+            {
+                ReportPropertyChanging("ParentID");
+                _ParentID = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                ReportPropertyChanged("ParentID");
+            }
+        }
+        private global::System.Nullable<int> _ParentID;
+
         #endregion
 
         #region 导航属性
@@ -248,6 +266,24 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
             }
         }
         private bool _Forbidden;
+
+        /// <summary>The parent entry, as AssistantData reads and writes it for every assistant data table.</summary>
+        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Runtime.Serialization.DataMemberAttribute()]
+        public global::System.Nullable<int> ParentID
+        {
+            get
+            {
+                return _ParentID;
+            }
+            set
+            {
+                ReportPropertyChanging("ParentID");
+                _ParentID = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                ReportPropertyChanged("ParentID");
+            }
+        }
+        private global::System.Nullable<int> _ParentID;
 
         #endregion
 
@@ -397,6 +433,24 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
         }
         private bool _Forbidden;
 
+        /// <summary>The parent entry, as AssistantData reads and writes it for every assistant data table.</summary>
+        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Runtime.Serialization.DataMemberAttribute()]
+        public global::System.Nullable<int> ParentID
+        {
+            get
+            {
+                return _ParentID;
+            }
+            set
+            {
+                ReportPropertyChanging("ParentID");
+                _ParentID = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                ReportPropertyChanged("ParentID");
+            }
+        }
+        private global::System.Nullable<int> _ParentID;
+
         #endregion
 
         #region 导航属性
@@ -545,6 +599,24 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
         }
         private bool _Forbidden;
 
+        /// <summary>The parent entry, as AssistantData reads and writes it for every assistant data table.</summary>
+        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Runtime.Serialization.DataMemberAttribute()]
+        public global::System.Nullable<int> ParentID
+        {
+            get
+            {
+                return _ParentID;
+            }
+            set
+            {
+                ReportPropertyChanging("ParentID");
+                _ParentID = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                ReportPropertyChanged("ParentID");
+            }
+        }
+        private global::System.Nullable<int> _ParentID;
+
         #endregion
 
         #region 导航属性
@@ -692,6 +764,24 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
             }
         }
         private bool _Forbidden;
+
+        /// <summary>The parent entry, as AssistantData reads and writes it for every assistant data table.</summary>
+        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Runtime.Serialization.DataMemberAttribute()]
+        public global::System.Nullable<int> ParentID
+        {
+            get
+            {
+                return _ParentID;
+            }
+            set
+            {
+                ReportPropertyChanging("ParentID");
+                _ParentID = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                ReportPropertyChanged("ParentID");
+            }
+        }
+        private global::System.Nullable<int> _ParentID;
 
         #endregion
 
