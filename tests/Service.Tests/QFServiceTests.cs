@@ -109,7 +109,7 @@ namespace Service.Tests
         [Fact]
         public void TimerPassHandlesOverdueTasksWaitingStepsAndStaleLogins()
         {
-            int zhang, li, wang, autoFlow, reassignFlow, waitFlow;
+            int zhang, li, wang, autoFlow, reassignFlow, sharedFlow, waitFlow;
             using (var ctx = new Entities())
             {
                 zhang = NewUser(ctx, "张超时");
@@ -129,6 +129,13 @@ namespace Service.Tests
                 Line(flow, Start(flow), step);
                 Line(flow, step, Element(flow, "结束", ActivityType.End));
                 reassignFlow = Save(ctx, flow);
+                // Handled an hour after it was sent: one of its two tasks ends the step.
+                flow = NewFlow(ctx);
+                step = Dialog(flow, "会签", li, wang);
+                Timeout(step, 1, 1, 8, 0);
+                Line(flow, Start(flow), step);
+                Line(flow, step, Element(flow, "结束", ActivityType.End));
+                sharedFlow = Save(ctx, flow);
                 // Waits after its step while the step's custom action is set.
                 flow = NewFlow(ctx);
                 step = Dialog(flow, "申请", zhang);
@@ -139,11 +146,18 @@ namespace Service.Tests
                 Line(flow, wait, Element(flow, "结束", ActivityType.End));
                 waitFlow = Save(ctx, flow);
             }
-            int autoTask, reassignTask, waitInstance;
+            int autoTask, reassignTask, sharedInstance, waitInstance;
             using (var ctx = new Entities())
             {
                 autoTask = OpenTask(ctx, FlowUtil.StartFlow(ctx, autoFlow, 0, 1, 1), 61);
                 reassignTask = OpenTask(ctx, FlowUtil.StartFlow(ctx, reassignFlow, 0, 2, 1), 121);
+                FM_FlowInstance shared = FlowUtil.StartFlow(ctx, sharedFlow, 0, 4, 1);
+                ctx.SaveChanges();
+                sharedInstance = shared.ID;
+                foreach (Sys_Message m in ctx.Sys_Message.Where(m => m.FlowInstanceID == sharedInstance).ToList())
+                {
+                    m.SendTime = DateTime.Now.AddMinutes(-61);
+                }
                 FM_FlowInstance fi = FlowUtil.StartFlow(ctx, waitFlow, 0, 3, 1);
                 ctx.SaveChanges();
                 FlowUtil.RunFlow(ctx, OpenTask(ctx, fi, 0), zhang, false, null, (int)ApproveOperation.Agree, 0, "加急");
@@ -165,6 +179,8 @@ namespace Service.Tests
                 task = ctx.Sys_Message.Single(m => m.ID == reassignTask);
                 Assert.Equal(new object[] { wang, false }, new object[] { task.Receiver, task.IsDealed });
                 Assert.Equal(InstanceStatus.Finished, ctx.FM_FlowInstance.Single(f => f.ID == waitInstance).InstanceStatus);
+                Assert.Equal(InstanceStatus.Finished, ctx.FM_FlowInstance.Single(f => f.ID == sharedInstance).InstanceStatus);
+                Assert.Equal(new[] { true }, ctx.Sys_Message.Where(m => m.FlowInstanceID == sharedInstance).Select(m => m.IsDealed));
                 Assert.Equal(UserLogState.Offline, ctx.Sys_UserLogState.Single(s => s.UserID == zhang).UserLogState);
                 Assert.Equal(UserLogState.Busy, ctx.Sys_UserLogState.Single(s => s.UserID == li).UserLogState);
             }
@@ -284,8 +300,8 @@ namespace Service.Tests
             return flow.FM_Elements.Single(e => e.ElementType == (int)ActivityType.Start);
         }
 
-        /// <summary>A step whose one actor's agreement ends it.</summary>
-        private static FM_Elements Dialog(FM_Flow flow, string name, int actor)
+        /// <summary>A step that the first of its actors to agree ends.</summary>
+        private static FM_Elements Dialog(FM_Flow flow, string name, params int[] actors)
         {
             var element = Element(flow, name, ActivityType.Activity);
             var property = new FM_ActivityProperty
@@ -295,7 +311,10 @@ namespace Service.Tests
             };
             new FM_ActivityPeople { IsActor = false, FM_ActivityProperty = property };
             var people = new FM_ActivityPeople { IsActor = true, FM_ActivityProperty = property };
-            people.FM_ActivityPeopleDetail.Add(new FM_ActivityPeopleDetail { UserID = actor });
+            foreach (int actor in actors)
+            {
+                people.FM_ActivityPeopleDetail.Add(new FM_ActivityPeopleDetail { UserID = actor });
+            }
             return element;
         }
 

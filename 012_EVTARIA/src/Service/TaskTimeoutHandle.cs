@@ -30,6 +30,7 @@ namespace EVTARIA.Service
                 DateTime now = DateTime.Now;
                 foreach (var task in tasks)
                 {
+                    if (task.EntityState == EntityState.Deleted) continue;   // withdrawn when an earlier task ended its step
                     UpdatePassedTime(task, objContext, now);
                     int activityInstanceId = task.ActivityInstanceID.Value;
                     var activityInstances = objContext.FM_ActivityInstance.Where(a => a.ID == activityInstanceId);
