@@ -110,6 +110,13 @@ namespace ModelGen
             { "FK_Sys_User_Sys_UserGroup", "GroupID" },
         };
 
+        // Foreign keys whose rows go with their principal's: the code deletes the principal by SQL
+        // and leaves these rows to the database (AttachmentMan, DeleteFile and DeleteDM_Notice).
+        static readonly HashSet<string> CascadeDeletes = new HashSet<string>
+        {
+            "FK_AM_AttachmentContent_AM_Attachment", "FK_DM_NoticeScope_DM_Notice"
+        };
+
         static readonly XNamespace Edm = "http://schemas.microsoft.com/ado/2008/09/edm";
         static readonly XNamespace SsdlNs = "http://schemas.microsoft.com/ado/2009/02/edm/ssdl";
         static readonly XNamespace Store = "http://schemas.microsoft.com/ado/2007/12/edm/EntityStoreSchemaGenerator";
@@ -402,8 +409,8 @@ namespace ModelGen
             }
             foreach (var a in associations)
             {
-                sql.AppendFormat("ALTER TABLE [dbo].[{0}] WITH CHECK ADD CONSTRAINT [{1}] FOREIGN KEY([{2}]) REFERENCES [dbo].[{3}] ([ID])\nGO\n",
-                    a.Dependent.Type.Name, a.Name, a.ForeignKey, a.Principal.Type.Name);
+                sql.AppendFormat("ALTER TABLE [dbo].[{0}] WITH CHECK ADD CONSTRAINT [{1}] FOREIGN KEY([{2}]) REFERENCES [dbo].[{3}] ([ID]){4}\nGO\n",
+                    a.Dependent.Type.Name, a.Name, a.ForeignKey, a.Principal.Type.Name, CascadeDeletes.Contains(a.Name) ? " ON DELETE CASCADE" : string.Empty);
             }
         }
 

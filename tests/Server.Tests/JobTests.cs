@@ -424,5 +424,297 @@ namespace Server.Tests
                 Assert.Equal(new[] { 0, 0, 1, 0, 0, 0, 1 }, service.GetOrgAges(company.ID, true).Select(s => s.HeadCount));
             }
         }
+
+        /// <summary>Runs the calls as another signed-in user.</summary>
+        private static void AsUser(int userId, Action calls)
+        {
+            Sys_User me = SessionHelper.CurrentUser;
+            using (var ctx = new Entities())
+            {
+                SessionHelper.CurrentUser = ctx.Sys_User.Single(u => u.ID == userId);
+            }
+            try
+            {
+                calls();
+            }
+            finally
+            {
+                SessionHelper.CurrentUser = me;
+            }
+        }
+
+        /// <summary>A setting changed on the settings screen (the profile sent back with its new value).</summary>
+        private static void SetProfile(int id, string value)
+        {
+            Sys_Profile profile;
+            using (var service = Query(new EntityService()))
+            {
+                profile = service.GetSys_Profiles(id, id).Single();
+            }
+            var changed = WebSession.Copy(profile);
+            changed.Value = value;
+            using (var service = new EntityService())
+            {
+                Assert.True(service.Submit(new ChangeSet(new[] { new ChangeSetEntry(0, changed, WebSession.Copy(profile), DomainOperation.Update) })));
+            }
+        }
+
+        [Fact]
+        public void AttachmentsFoldersAndNoticesKeepTheirContentPermissionsAndScope()
+        {
+            WebSession.Run(typeof(JobTests), nameof(AttachmentsFoldersAndNoticesKeepTheirContentPermissionsAndScopeBody));
+        }
+
+        public static void AttachmentsFoldersAndNoticesKeepTheirContentPermissionsAndScopeBody()
+        {
+            string tag = NewTag();
+            // A folder open to all for viewing, to the signed-in user for adding, to another user for editing.
+            int other, type;
+            using (var ctx = new Entities())
+            {
+                var user = new Sys_User { Number = "U" + tag, Name = "孙七", Password = SecurityHelper.EncryptString("1"), GroupID = 1 };
+                var fileType = new AD_FileType { Name = "制度" + tag };
+                ctx.Sys_User.AddObject(user);
+                ctx.AD_FileType.AddObject(fileType);
+                ctx.SaveChanges();
+                other = user.ID;
+                type = fileType.ID;
+            }
+            var folder = new DM_Folder { Name = "制度" + tag, CreateTime = DateTime.Now, Creator = 1 };
+            using (var service = new EntityService())
+            {
+                Assert.True(Submit(service, folder,
+                    new DM_FolderPermission { DM_Folder = folder, Type = 0, OwnerID = 0, Viewable = true },
+                    new DM_FolderPermission { DM_Folder = folder, Type = 1, OwnerID = 1, Newable = true },
+                    new DM_FolderPermission { DM_Folder = folder, Type = 1, OwnerID = other, Editable = true }));
+            }
+            using (var service = Query(new EntityService()))
+            {
+                Assert.Equal(new[] { "孙七", "所有人", "系统管理员" }, service.GetDM_FolderPermission(folder.ID).ToList().Select(p => p.OwnerName).OrderBy(n => n, StringComparer.Ordinal));
+                Assert.Equal("11000", service.VerifyUserFolderPermission(folder.ID));
+            }
+
+            // A document in it whose attachment is kept in a store folder (the settings screen's
+            // choice): saved, its attachment replaced, then deleted.
+            string store = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "evtaria-store-" + tag);
+            System.IO.Directory.CreateDirectory(store);
+            SetProfile(52, "0");
+            SetProfile(53, store);
+            try
+            {
+                string upload = System.Web.HttpContext.Current.Server.MapPath("~/Upload/" + tag);
+                System.IO.Directory.CreateDirectory(upload);
+                System.IO.File.WriteAllText(System.IO.Path.Combine(upload, "第一版.txt"), "一");
+                EVTARIA.BPMN.Web.FileEdit.Save(0, true, tag, "第一版.txt", folder.ID, type, "规章");
+                FileEntity file;
+                using (var service = Query(new EntityService()))
+                {
+                    file = service.GetLatesFiles().ToList().Single(f => f.FolderID == folder.ID);
+                    Assert.Equal("第一版.txt 制度" + tag + " 系统管理员 规章", string.Join(" ", file.Name, file.TypeName, file.Uploader, file.Description));
+                }
+                Assert.Equal("一", System.IO.File.ReadAllText(System.IO.Directory.GetFiles(store).Single()));
+
+                System.IO.File.WriteAllText(System.IO.Path.Combine(upload, "第二版.txt"), "二");
+                EVTARIA.BPMN.Web.FileEdit.Save(file.ID, true, tag, "第二版.txt", folder.ID, type, "规章");
+                using (var service = Query(new EntityService()))
+                {
+                    Assert.Equal("第二版.txt", service.GetFolderFiles(folder.ID).Single().Name);
+                }
+                Assert.Equal("二", System.IO.File.ReadAllText(System.IO.Directory.GetFiles(store).Single()));
+
+                using (var service = new EntityService())
+                {
+                    Assert.True(service.Submit(new ChangeSet(new[] { new ChangeSetEntry(0, file, null, DomainOperation.Delete) })));
+                }
+                using (var ctx = new Entities())
+                {
+                    Assert.False(ctx.DM_File.Any(f => f.ID == file.ID));
+                    Assert.False(ctx.AM_Attachment.Any(a => a.BizID == file.ID && a.EntityID == 89));
+                }
+            }
+            finally
+            {
+                SetProfile(52, "1");
+                SetProfile(53, string.Empty);
+            }
+
+            // A notice for a company reaches a user of a department under it, and no one else.
+            int typeId;
+            using (var ctx = new Entities())
+            {
+                typeId = ctx.AD_OrganizationType.First().ID;
+            }
+            var company = new HR_Organization { Number = "N1" + tag, Name = "公司" + tag, OrgTypeID = typeId };
+            var dept = new HR_Organization { Number = "N2" + tag, Name = "部门" + tag, OrgTypeID = typeId, HR_Organization2 = company };
+            var elsewhere = new HR_Organization { Number = "N3" + tag, Name = "别处" + tag, OrgTypeID = typeId };
+            var pos = new HR_Position { Name = "职员", HR_Organization = dept };
+            using (var service = new EntityService())
+            {
+                Assert.True(Submit(service, company, dept, elsewhere, pos));
+            }
+            using (var ctx = new Entities())
+            {
+                ctx.HR_Employee.AddObject(new HR_Employee { Number = "E" + tag, Name = "孙七", EngName = "sun", Organization = dept.ID, Position = pos.ID, EmpType = 1, User = other });
+                ctx.SaveChanges();
+            }
+            var notice = new DM_Notice { Title = "通知" + tag, Body = "<p>放假</p>", BeginDate = DateTime.Today.AddDays(-1), UserID = 1, CreateTime = DateTime.Now, IsReleased = true, ReleaseTime = DateTime.Now };
+            var hidden = new DM_Notice { Title = "别处" + tag, Body = "-", BeginDate = DateTime.Today.AddDays(-1), UserID = 1, CreateTime = DateTime.Now, IsReleased = true, ReleaseTime = DateTime.Now };
+            using (var service = new EntityService())
+            {
+                Assert.True(Submit(service, notice, hidden, new DM_NoticeScope { DM_Notice = notice, OrgID = company.ID }, new DM_NoticeScope { DM_Notice = hidden, OrgID = elsewhere.ID }));
+            }
+            using (var service = Query(new EntityService()))
+            {
+                Assert.Equal("公司" + tag, service.GetDM_Notice().ToList().Single(n => n.ID == notice.ID).DM_NoticeScope.Single().HR_Organization.Name);
+            }
+            AsUser(other, () =>
+            {
+                using (var service = Query(new EntityService()))
+                {
+                    Assert.Equal(new[] { "通知" + tag }, service.GetUserDM_Notice().Select(n => n.Title).Where(t => t.EndsWith(tag)));
+                }
+            });
+
+            // Deleted, the notice goes with its scope.
+            using (var service = new EntityService())
+            {
+                Assert.True(service.Submit(new ChangeSet(new[] { new ChangeSetEntry(0, WebSession.Copy(notice), null, DomainOperation.Delete) })));
+            }
+            using (var ctx = new Entities())
+            {
+                Assert.False(ctx.DM_Notice.Any(n => n.ID == notice.ID));
+            }
+        }
+
+        [Fact]
+        public void ReportsQuestionnairesChatsAndSettingsReachTheirPeople()
+        {
+            WebSession.Run(typeof(JobTests), nameof(ReportsQuestionnairesChatsAndSettingsReachTheirPeopleBody));
+        }
+
+        public static void ReportsQuestionnairesChatsAndSettingsReachTheirPeopleBody()
+        {
+            string tag = NewTag();
+            // A manager in a department and his clerk in the office under it, each with a user.
+            int boss, staff;
+            HR_Organization dept;
+            using (var ctx = new Entities())
+            {
+                int type = ctx.AD_OrganizationType.First().ID;
+                dept = new HR_Organization { Number = "Q1" + tag, Name = "部门" + tag, OrgTypeID = type };
+                var office = new HR_Organization { Number = "Q2" + tag, Name = "科室" + tag, OrgTypeID = type, HR_Organization2 = dept };
+                var head = new HR_Position { Name = "经理", HR_Organization = dept };
+                var clerk = new HR_Position { Name = "科员", HR_Organization = office, HR_Position2 = head };
+                var bossUser = new Sys_User { Number = "B" + tag, Name = "周经理", Password = SecurityHelper.EncryptString("1"), GroupID = 1 };
+                var staffUser = new Sys_User { Number = "S" + tag, Name = "吴科员", Password = SecurityHelper.EncryptString("1"), GroupID = 1 };
+                ctx.HR_Employee.AddObject(new HR_Employee { Number = "EB" + tag, Name = "周经理", EngName = "zhou", HR_Organization = dept, HR_Position = head, EmpType = 1, Sys_User = bossUser });
+                ctx.HR_Employee.AddObject(new HR_Employee { Number = "ES" + tag, Name = "吴科员", EngName = "wu", HR_Organization = office, HR_Position = clerk, EmpType = 1, Sys_User = staffUser });
+                ctx.SaveChanges();
+                boss = bossUser.ID;
+                staff = staffUser.ID;
+            }
+
+            // The clerk's weekly report with its daily items; his manager finds it, and sends it back.
+            var week = new OT_WorkReport { BeginDate = new DateTime(2020, 1, 6), Status = 1, Report = "本周小结", UserID = staff };
+            AsUser(staff, () =>
+            {
+                using (var service = new EntityService())
+                {
+                    Assert.True(Submit(service, week, new OT_DailyReport { OT_WorkReport = week, DayWeek = 1, Item = "拜访客户", Cost = 20m },
+                        new OT_DailyReport { OT_WorkReport = week, DayWeek = 2, Item = "整理合同" }));
+                }
+                using (var service = Query(new EntityService()))
+                {
+                    Assert.Equal(new[] { "拜访客户", "整理合同" }, service.GetOT_WorkReport().Single().OT_DailyReport.OrderBy(d => d.DayWeek).Select(d => d.Item));
+                }
+            });
+            using (var service = Query(new EntityService()))
+            {
+                var found = service.GetSubordinateWeekReport(boss, "吴", "2020-01-06").Single();
+                Assert.Equal(week.ID, found.ID);
+                Assert.Equal("2020-01-06 -- 2020-01-12", found.Number);
+                Assert.Equal("ES" + tag + " - 吴科员", found.Name);
+            }
+            using (var service = new EntityService())
+            {
+                service.RollbackWorkReport(week.ID);
+            }
+            using (var service = Query(new EntityService()))
+            {
+                Assert.Equal(2, service.GetOT_WorkReportById(week.ID).Single().Status);
+                Assert.Empty(service.GetSubordinateWeekReport(boss, string.Empty, "2020-01-06"));
+            }
+
+            // A questionnaire sent to the department (its office too) and one more person, answered and counted.
+            var poll = new OT_Questionnaire { Creator = 1, Title = "满意度" + tag };
+            var question = new OT_QuestionnaireItem { OT_Questionnaire = poll, Question = "食堂如何", Type = 0, Options = "好|差", SerialNo = 1 };
+            using (var service = new EntityService())
+            {
+                Assert.True(Submit(service, poll, question));
+            }
+            using (var service = new EntityService())
+            {
+                Assert.Equal(-1001, service.SendQuestionnaire(poll.ID, new int[0], new int[0], DateTime.Today.AddDays(7), false));
+                Assert.Equal(0, service.SendQuestionnaire(poll.ID, new[] { dept.ID }, new[] { 1 }, DateTime.Today.AddDays(7), false));
+            }
+            foreach (var answer in new[] { Tuple.Create(boss, "好"), Tuple.Create(staff, "好"), Tuple.Create(1, "ques_opton_oter太咸") })
+            {
+                AsUser(answer.Item1, () =>
+                {
+                    using (var service = Query(new EntityService()))
+                    {
+                        Assert.Equal("系统管理员", service.GetOT_QuestionnairePeoples().Single(p => p.QID == poll.ID).OT_Questionnaire.Sys_User.Name);
+                    }
+                    using (var service = new EntityService())
+                    {
+                        Assert.True(Submit(service, new OT_QuestionnaireResult { QuestionID = question.ID, Result = answer.Item2, Submiter = answer.Item1 }));
+                    }
+                });
+            }
+            using (var service = Query(new EntityService()))
+            {
+                Assert.Equal(3, service.GetOT_Questionnaire().Single(q => q.ID == poll.ID).HeadCount);
+                Assert.Equal("食堂如何", service.GetOT_QuestionnaireResult(poll.ID, staff).Single().OT_QuestionnaireItem.Question);
+                Assert.Equal(new[] { "其他:1", "好:2" }, service.GetStatisticQuestionResult(question.ID, 1).Select(r => r.Name + ":" + r.HeadCount).OrderBy(n => n, StringComparer.Ordinal));
+            }
+
+            // Chat: what the manager sent the clerk, unread, by day, and about a form's record.
+            using (var service = new EntityService())
+            {
+                Assert.True(Submit(service,
+                    new Sys_ChatRecord { Sender = boss, Receiver = staff, Content = "在吗", SendTime = DateTime.Now.AddMinutes(-1) },
+                    new Sys_ChatRecord { Sender = boss, Receiver = staff, Content = "请看单据", SendTime = DateTime.Now, FormID = 3, BizID = 9, FormName = "请假单" }));
+            }
+            AsUser(staff, () =>
+            {
+                using (var service = Query(new EntityService()))
+                {
+                    Assert.Equal(new[] { "在吗", "请看单据" }, service.GetUserUnreadChatRecord().Select(c => c.Content));
+                }
+            });
+            using (var service = Query(new EntityService()))
+            {
+                Assert.Equal(new[] { "在吗", "请看单据" }, service.GetChatRecord(staff, boss, DateTime.Today).Select(c => c.Content));
+                Assert.Equal("周经理", service.GetFormChatRecord(3, 9).ToList().Single(c => c.Sender == boss).Sys_User.Name);
+            }
+
+            // A user's own settings (the desktop's chosen flows) kept and removed.
+            AsUser(staff, () =>
+            {
+                using (var service = new EntityService())
+                {
+                    Assert.True(Submit(service, new US_Settings { Type = 1, UserID = staff, Setting = "12" }));
+                }
+                using (var service = Query(new EntityService()))
+                {
+                    Assert.Equal("12", service.GetUserSetting(1).Single().Setting);
+                    service.RemovUS_Settings("12", 1);
+                }
+                using (var service = Query(new EntityService()))
+                {
+                    Assert.Empty(service.GetUserSetting(1));
+                }
+            });
+        }
     }
 }

@@ -1275,7 +1275,7 @@ CREATE TABLE [dbo].[US_Settings](
 GO
 ALTER TABLE [dbo].[AD_Group] WITH CHECK ADD CONSTRAINT [FK_AD_Group_AD_Group] FOREIGN KEY([ParentID]) REFERENCES [dbo].[AD_Group] ([ID])
 GO
-ALTER TABLE [dbo].[AM_AttachmentContent] WITH CHECK ADD CONSTRAINT [FK_AM_AttachmentContent_AM_Attachment] FOREIGN KEY([AttachmentID]) REFERENCES [dbo].[AM_Attachment] ([ID])
+ALTER TABLE [dbo].[AM_AttachmentContent] WITH CHECK ADD CONSTRAINT [FK_AM_AttachmentContent_AM_Attachment] FOREIGN KEY([AttachmentID]) REFERENCES [dbo].[AM_Attachment] ([ID]) ON DELETE CASCADE
 GO
 ALTER TABLE [dbo].[AM_AttachmentContent] WITH CHECK ADD CONSTRAINT [FK_AM_AttachmentContent_Sys_User] FOREIGN KEY([UserID]) REFERENCES [dbo].[Sys_User] ([ID])
 GO
@@ -1291,7 +1291,7 @@ ALTER TABLE [dbo].[DM_Folder] WITH CHECK ADD CONSTRAINT [FK_DM_Folder_DM_Folder]
 GO
 ALTER TABLE [dbo].[DM_Folder] WITH CHECK ADD CONSTRAINT [FK_DM_Folder_Sys_User] FOREIGN KEY([Creator]) REFERENCES [dbo].[Sys_User] ([ID])
 GO
-ALTER TABLE [dbo].[DM_NoticeScope] WITH CHECK ADD CONSTRAINT [FK_DM_NoticeScope_DM_Notice] FOREIGN KEY([NoticeID]) REFERENCES [dbo].[DM_Notice] ([ID])
+ALTER TABLE [dbo].[DM_NoticeScope] WITH CHECK ADD CONSTRAINT [FK_DM_NoticeScope_DM_Notice] FOREIGN KEY([NoticeID]) REFERENCES [dbo].[DM_Notice] ([ID]) ON DELETE CASCADE
 GO
 ALTER TABLE [dbo].[DM_NoticeScope] WITH CHECK ADD CONSTRAINT [FK_DM_NoticeScope_HR_Organization] FOREIGN KEY([OrgID]) REFERENCES [dbo].[HR_Organization] ([ID])
 GO
