@@ -716,5 +716,169 @@ namespace Server.Tests
                 }
             });
         }
+
+        [Fact]
+        public void SettingsAndSchedulesAreKeptAndTheGatewaysAnswerTheirTests()
+        {
+            WebSession.Run(typeof(JobTests), nameof(SettingsAndSchedulesAreKeptAndTheGatewaysAnswerTheirTestsBody));
+        }
+
+        public static void SettingsAndSchedulesAreKeptAndTheGatewaysAnswerTheirTestsBody()
+        {
+            string tag = NewTag();
+            using (var service = Query(new EntityService()))
+            {
+                Assert.Equal(new[] { "短信设置:1", "邮件设置:1" }, service.GetSys_ProfileGroup().Where(g => g.ID == 2 || g.ID == 5).AsEnumerable().Select(g => g.Name + ":" + g.ParentID).OrderBy(n => n, StringComparer.Ordinal));
+                Assert.Equal(new[] { 1, 2, 4, 5, 6, 7, 8 }, service.GetSys_ProfileByGroupID(2).Select(p => p.ID).OrderBy(i => i));
+            }
+
+            // A schedule and a task that starts a flow on it for a role and a user.
+            int flowId;
+            using (var ctx = new Entities())
+            {
+                var form = new FD_Forms { Name = "表单" + tag, Creator = 1, CreateDate = DateTime.Now, EntityID = 1, GroupID = 1 };
+                var flow = new FM_Flow { Number = "F" + tag, Name = "巡检" + tag, FD_Forms = form, Creator = 1, CreateDate = DateTime.Now, GroupID = 1, IsDefine = true };
+                ctx.FM_Flow.AddObject(flow);
+                ctx.Sys_Role.AddObject(new Sys_Role { Name = "巡检员" + tag, Sys_RoleGroup = new Sys_RoleGroup { Name = "角色组" + tag } });
+                ctx.SaveChanges();
+                flowId = flow.ID;
+            }
+            var schedule = new Sys_ScheduleSetting { ExeTime = "08:30", Type = 1, InnerType = 0, Frequence = "1,3,5", Detail = "每周一三五" };
+            var task = new Sys_ScheduleTask { Name = "巡检" + tag, WorkflowID = flowId, FromDate = DateTime.Today, Sys_ScheduleSetting = schedule };
+            using (var service = new EntityService())
+            {
+                int roleId = new Entities().Sys_Role.Single(r => r.Name == "巡检员" + tag).ID;
+                Assert.True(Submit(service, schedule, task, new Sys_ScheduleTaskOwner { Sys_ScheduleTask = task, RoleID = roleId }, new Sys_ScheduleTaskOwner { Sys_ScheduleTask = task, UserID = 1 }));
+            }
+            Sys_ScheduleTask saved;
+            using (var service = Query(new EntityService()))
+            {
+                saved = service.GetSys_ScheduleTask().ToList().Single(t => t.ID == task.ID);
+                Assert.Equal(new[] { "巡检员" + tag, "系统管理员" }, saved.Sys_ScheduleTaskOwner.Select(o => o.Sys_Role != null ? o.Sys_Role.Name : o.Sys_User.Name).OrderBy(n => n, StringComparer.Ordinal));
+                Assert.Equal("每周一三五", service.GetSys_ScheduleSetting().Single(g => g.ID == schedule.ID).Detail);
+            }
+            var stopped = WebSession.Copy(saved);
+            stopped.Forbidden = true;
+            using (var service = new EntityService())
+            {
+                Assert.True(service.Submit(new ChangeSet(new[] { new ChangeSetEntry(0, stopped, WebSession.Copy(saved), DomainOperation.Update) })));
+            }
+            using (var ctx = new Entities())
+            {
+                Assert.True(ctx.Sys_ScheduleTask.Single(t => t.ID == task.ID).Forbidden);
+            }
+
+            // The mail and SMS settings as the settings screen saves them, tested against a mail server
+            // on this machine (port 25) and the SMS gateway's SOAP service (Web.config: 127.0.0.1:8090).
+            var smtp = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 25);
+            var gateway = new System.Net.HttpListener();
+            gateway.Prefixes.Add("http://127.0.0.1:8090/");
+            smtp.Start();
+            gateway.Start();
+            try
+            {
+                foreach (var setting in new[] { Tuple.Create(1, "办公系统"), Tuple.Create(2, "oa@test.local"), Tuple.Create(4, "127.0.0.1"), Tuple.Create(5, "oa"),
+                    Tuple.Create(48, "sms" + tag), Tuple.Create(50, "secret"), Tuple.Create(1007, "3"), Tuple.Create(1010, "1"), Tuple.Create(1011, "某公司") })
+                {
+                    SetProfile(setting.Item1, setting.Item2);
+                }
+                var mail = System.Threading.Tasks.Task.Run(() => Smtp(smtp));
+                using (var service = new EntityService())
+                {
+                    service.TestEmailSetting("boss@test.local");
+                }
+                Assert.True(mail.Wait(10000));
+                Assert.Contains("RCPT TO:<boss@test.local>", mail.Result);
+                Assert.Contains("Subject: Test", mail.Result);
+
+                var sms = System.Threading.Tasks.Task.Run(() =>
+                {
+                    var call = gateway.GetContext();
+                    string request = new System.IO.StreamReader(call.Request.InputStream).ReadToEnd();
+                    byte[] reply = Encoding.UTF8.GetBytes("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><SendExResponse xmlns=\"http://tempuri.org/\"><SendExResult><Result>0</Result></SendExResult></SendExResponse></s:Body></s:Envelope>");
+                    call.Response.ContentType = "text/xml; charset=utf-8";
+                    call.Response.OutputStream.Write(reply, 0, reply.Length);
+                    call.Response.Close();
+                    return call.Request.Headers["SOAPAction"] + request;
+                });
+                using (var service = new EntityService())
+                {
+                    service.TestSMSSetting("13800000000");
+                }
+                Assert.True(sms.Wait(10000));
+                var sent = System.Xml.Linq.XElement.Parse(sms.Result.Substring(sms.Result.IndexOf('<'))).Descendants().Single(e => e.Name.LocalName == "SendEx");
+                Assert.StartsWith("\"http://tempuri.org/SendEx\"", sms.Result);
+                Assert.Equal(new[] { "sms" + tag, "3", "13800000000", "短信网关设置Ok。【某公司】" },
+                    new[] { "LoginName", "SmsKind", "SendSim", "MsgContext" }.Select(n => sent.Elements().Single(e => e.Name.LocalName == n).Value));
+                Assert.NotEqual("secret", sent.Elements().Single(e => e.Name.LocalName == "Password").Value);
+            }
+            finally
+            {
+                SetProfile(4, string.Empty);
+                SetProfile(1010, string.Empty);
+                smtp.Stop();
+                gateway.Close();
+            }
+        }
+
+        /// <summary>A mail server's side of one SMTP session: accepts the mail and answers what the client said.</summary>
+        private static string Smtp(System.Net.Sockets.TcpListener listener)
+        {
+            using (var client = listener.AcceptTcpClient())
+            using (var stream = client.GetStream())
+            {
+                var reader = new System.IO.StreamReader(stream, Encoding.ASCII);
+                var writer = new System.IO.StreamWriter(stream, Encoding.ASCII) { AutoFlush = true, NewLine = "\r\n" };
+                var said = new StringBuilder();
+                writer.WriteLine("220 localhost");
+                bool data = false;
+                for (string line; (line = reader.ReadLine()) != null; )
+                {
+                    said.AppendLine(line);
+                    if (data)
+                    {
+                        if (line == ".") { data = false; writer.WriteLine("250 OK"); }
+                    }
+                    else if (line.StartsWith("DATA")) { data = true; writer.WriteLine("354 go on"); }
+                    else if (line.StartsWith("QUIT")) { writer.WriteLine("221 bye"); break; }
+                    else writer.WriteLine("250 OK");
+                }
+                return said.ToString();
+            }
+        }
+
+        [Fact]
+        public void DatabaseAdministrationReadsItsSettingsAndRefusesTheEncryptedRegistry()
+        {
+            WebSession.Run(typeof(JobTests), nameof(DatabaseAdministrationReadsItsSettingsAndRefusesTheEncryptedRegistryBody));
+        }
+
+        public static void DatabaseAdministrationReadsItsSettingsAndRefusesTheEncryptedRegistryBody()
+        {
+            using (var service = new DBAdminService())
+            {
+                Assert.Equal("EVTARIA\fhttp://localhost/\fEVTARIA 协同办公平台\f流程驱动管理\f标准版\fEVTARIA 软件有限公司\f4530\f0", service.ReadGeneralSetting());
+                Assert.Equal("EVTARIA 协同办公平台|Q5#", service.ReadDBSetting());
+
+                // The database in use is the one registered for this session (DB.qfc's default entry).
+                Assert.Equal("127.0.0.1", service.GetDBEntity(string.Empty, true, "zh-CN").Single().Server.Split(',')[0]);
+
+                // No dongle and no licence file (~/license.qfl): nothing to show.
+                Assert.Null(service.GetLicense());
+            }
+
+            // The registry itself (~/Configuration/DB.qfc) is encrypted; a new one is written with the
+            // public key, and its private key is a placeholder, so reading it back is refused.
+            string registry = System.IO.Path.Combine(CommonHelper.GetRootPath(), "Configuration", "DB.qfc");
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(registry));
+            System.IO.File.Delete(registry);
+            using (var service = new DBAdminService())
+            {
+                Assert.ThrowsAny<System.Security.Cryptography.CryptographicException>(() => service.GetDBEntity(string.Empty, false, null));
+                Assert.True(System.IO.File.Exists(registry));
+                Assert.ThrowsAny<System.Security.Cryptography.CryptographicException>(() => service.EditPwd(string.Empty, "new"));
+                Assert.ThrowsAny<System.Security.Cryptography.CryptographicException>(() => Submit(service, new DBEntity { Name = "备用", Server = "127.0.0.1", DBName = "B", UserName = "sa", Password = "sa" }));
+            }
+        }
     }
 }

@@ -216,7 +216,9 @@ namespace EVTARIA.BPMN.Web.Common
         internal static void UpdateSetting(Sys_Profile eo)
         {
             // IDs with no case here, such as 3, are ignored. A flag counts as true only when its
-            // value is exactly "1".
+            // value is exactly "1". Before the first load there is nothing to update: the load
+            // reads the saved settings.
+            if (_emailSetting == null) return;
             switch (eo.ID)
             {
                 case 1:
