@@ -5,6 +5,7 @@
 <head id="Head1" runat="server">
     <title></title>
     <style type="text/css">html, body, form { height: 100%; margin: 0; overflow: hidden; }</style>
+    <script type="text/javascript" src="Script/Host.js"></script>
 </head>
 <body>
     <form id="form1" runat="server" style="height: 100%">

@@ -5,12 +5,7 @@
 <head id="Head1" runat="server">
     <title></title>
     <style type="text/css">html, body, form { height: 100%; margin: 0; overflow: hidden; }</style>
-    <script type="text/javascript">
-        // 列表导出到 Excel（客户端 ListQuery 调用）
-        function ExportToExcel(listId, condition) {
-            window.open('SilverlightFileUploadWeb/ExportToExcel.ashx?type=' + listId + '&c=' + encodeURIComponent(condition));
-        }
-    </script>
+    <script type="text/javascript" src="Script/Host.js"></script>
 </head>
 <body>
     <form id="form1" runat="server" style="height: 100%">

@@ -279,6 +279,20 @@ namespace Web.Tests
         }
 
         [Fact]
+        public void HostPagesScriptHasEveryFunctionTheClientCalls()
+        {
+            var browser = new Browser(_site, false);
+            Assert.Contains("<script type=\"text/javascript\" src=\"Script/Host.js\"></script>", browser.Get("Default.aspx"));
+            string script = browser.Get("Script/Host.js");
+            foreach (string name in ("ViewForm RunFlow StartFlow EditFile EditNotice ViewNotice DownloadAFile OpenUrl OpenImage ExportToExcel SelectData SelectFields " +
+                "SelectFiles SelectFolder SelectFolder2 SelectActivity EditBizInfo ShowQueryList OpenReportViewerFromMenu OpenReportdesginWindow EvalExpress " +
+                "CheckSysProfile logoff ClosWindow Reload Alert BeforeAdd BeforeEdit BeforeDelete AfterDelete OnDialogFocus WindowLostFocus").Split(' '))
+            {
+                Assert.Contains("function " + name + "(", script);
+            }
+        }
+
+        [Fact]
         public void EveryPageRenders()
         {
             var browser = new Browser(_site, true);
