@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using System.Windows.Browser;
 using EVTARIA.BPMN.Controls;
 using EVTARIA.BPMN.Web.DomainService;
 using EVTARIA.BPMN.Web.EntityDataModel;
@@ -7,10 +8,8 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 namespace EVTARIA.BPMN.Define
 {
     /// <summary>
-    /// Names a report of a module group, or renames one. A new report gets its menu module
-    /// (ClassName "ReportViewer", which the main page opens with the report's parameters, and the
-    /// "ViewList" function its permission checks), as a new list gets its module; the report
-    /// list reloads once saved.
+    /// Names a report of a module group and opens the report designer for it, or changes a
+    /// report's description; the report list reloads once saved.
     /// </summary>
     public partial class ReportProperty : ChildWindowEx
     {
@@ -43,24 +42,12 @@ namespace EVTARIA.BPMN.Define
             RM_Report report = _report;
             if (report == null)
             {
-                report = new RM_Report
-                {
-                    UserID = ((App)Application.Current).CurrentUser.ID,
-                    CreateDate = DateTime.Now,
-                    ModuleGroupID = _group.ID
-                };
-                _context.RM_Reports.Add(report);
-                var module = new Sys_Module
-                {
-                    RM_Report = report,
-                    ModuleGroupID = _group.ID,
-                    Name = tbName.Text,
-                    NeedPermission = true,
-                    ClassName = "ReportViewer",
-                    ModuleOrder = 100
-                };
-                new Sys_ModuleFunc { ControlID = "ViewList", Description = "允许查询一览表", Name = "查询", Sys_Module = module };
-                _context.Sys_Modules.Add(module);
+                // A new report is made by the report designer page when it is first saved:
+                // "|groupId|name|description" (ReportDesigner.aspx.cs) adds the report with its
+                // menu module and function.
+                HtmlPage.Window.Invoke("OpenReportdesginWindow", "|" + _group.ID + "|" + tbName.Text + "|" + tbDescription.Text);
+                DialogResult = true;
+                return;
             }
             report.Name = tbName.Text;
             report.Description = tbDescription.Text;

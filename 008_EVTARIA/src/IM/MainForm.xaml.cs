@@ -267,7 +267,7 @@ namespace EVTARIA.IM
         /// <param name="e"></param>
         void btnNotice_Click(object sender, RoutedEventArgs e)
         {
-            Process.Start("iexplore.exe", string.Format("{0}/Dialog/NoticeView.aspx?ID={1}&token={2}",
+            Process.Start("iexplore.exe", string.Format("{0}/NoticeView.aspx?ID={1}&token={2}",
                 InstanceManager.Q5Site, ((Button)sender).Tag, InstanceManager.Token));
         }
 
