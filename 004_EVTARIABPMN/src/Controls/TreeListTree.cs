@@ -115,10 +115,6 @@ namespace EVTARIA.BPMN.Controls
         }
 
         /// <summary>
-        /// 将选中的树型节点移动到指定的节点下
-        /// </summary>
-        /// <param name="newParentId">新的父节点id</param>
-        /// <summary>
         /// Selects a node of the tree (a TreeViewItem of it), which raises the selection events.
         /// </summary>
         internal void SelectItem(object item)
@@ -128,6 +124,10 @@ namespace EVTARIA.BPMN.Controls
                 treeItem.IsSelected = true;
         }
 
+        /// <summary>
+        /// 将选中的树型节点移动到指定的节点下
+        /// </summary>
+        /// <param name="newParentId">新的父节点id</param>
         internal void UpdateParent(int newParentId)
         {
             // A TreeView's SelectedItem is the TreeViewItem here because items are added directly,
