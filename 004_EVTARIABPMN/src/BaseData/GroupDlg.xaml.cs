@@ -8,9 +8,10 @@ namespace EVTARIA.BPMN.BaseData
 {
     /// <summary>
     /// The name dialog of a tree group (written for the group dialogs the screens open and the first
-    /// commit lacks: UserGroup of SysUser, RoleGroup of SysRole, ADGroup of AssistantData). A new group
-    /// goes under the parent the screen passes (0: at the top); OK names the group, adds a new one to
-    /// the context and saves it, then the screen's UpdateGroup shows it. Cancel undoes the changes.
+    /// commit lacks: UserGroup of SysUser, RoleGroup of SysRole, ADGroup of AssistantData, ReportGroup
+    /// of ListDesign and ReportList). A new group goes under the parent the screen passes (0: at the
+    /// top); OK names the group, adds a new one to the context and saves it, then the screen's
+    /// UpdateGroup shows it. Cancel undoes the changes.
     /// </summary>
     public partial class GroupDlg : ChildWindowEx
     {
