@@ -1,5 +1,6 @@
 // Stand-in for the Silverlight SDK's DataPager: keeps PageIndex/PageSize and raises PageIndexChanged,
-// and the buttons move the page; a PagedCollectionView source is moved to the pager's page.
+// and MoveToNextPage/MoveToPreviousPage move the page (it draws no buttons); a PagedCollectionView
+// source is moved to the pager's page.
 using System.Windows.Controls.Primitives;
 using System.Windows.Markup;
 

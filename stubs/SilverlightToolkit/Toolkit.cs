@@ -1,6 +1,7 @@
 // Stand-in for the Silverlight Toolkit's controls: plain WPF controls with the members the client
-// uses. BusyIndicator shows its content and a busy text over it; NumericUpDown and TimePicker are
-// text boxes that parse their value; DataForm shows its current item's content.
+// uses. BusyIndicator shows its content and, while busy, a wait cursor and takes no input (BusyContent
+// is kept, not drawn); NumericUpDown is a text box that parses its value, TimePicker holds its Value;
+// DataForm shows its current item's content.
 using System.Runtime.CompilerServices;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
