@@ -13,7 +13,6 @@ namespace System.Windows.Browser
     {
         static readonly HtmlWindow window = new HtmlWindow();
         static readonly HtmlDocument document = new HtmlDocument();
-        static readonly Dictionary<string, object> scriptableObjects = new Dictionary<string, object>();
 
         public static HtmlWindow Window { get { return window; } }
 
@@ -21,10 +20,12 @@ namespace System.Windows.Browser
 
         public static bool IsEnabled { get { return true; } }
 
-        /// <summary>Makes an object's [ScriptableMember] members callable from the page's script under a name.</summary>
+        /// <summary>
+        /// Silverlight made the object's [ScriptableMember] members callable from the page's script
+        /// under the name; there is no page script here to call them, so nothing is kept.
+        /// </summary>
         public static void RegisterScriptableObject(string scriptKey, object instance)
         {
-            scriptableObjects[scriptKey] = instance;
         }
     }
 
