@@ -81,9 +81,9 @@ namespace Client.Tests
                 Assert.True(loaded.TryTake(out flow, Wait));
 
                 var released = new BlockingCollection<FlowReleaseEventArgs>();
+                Action<object, FlowReleaseEventArgs> onReleased = (s, e) => released.Add(e);
                 var afterReleased = Delegate.CreateDelegate(typeof(FM_Flow).Assembly.GetType("EVTARIA.BPMN.Web.EntityDataModel.AfterReleased"),
-                    new Action<object, FlowReleaseEventArgs>((s, e) => released.Add(e)).Target,
-                    new Action<object, FlowReleaseEventArgs>((s, e) => released.Add(e)).Method);
+                    onReleased.Target, onReleased.Method);
                 typeof(FM_Flow).GetMethod("Release", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(flow, new object[] { context, afterReleased });
 
                 JObject changes;
