@@ -31,11 +31,7 @@ namespace IM.Tests
         [Fact]
         public void IMAndWebClientsChatThroughTheServiceUntilSignedOnElsewhere()
         {
-            SessionHelper.CurrentDB = new DBEntity
-            {
-                ID = 1, Name = "test", Server = Environment.GetEnvironmentVariable("EVTARIA_SQLSERVER") ?? "127.0.0.1,14330",
-                DBName = Environment.GetEnvironmentVariable("EVTARIA_DB") ?? "EVTARIA", VerificationMode = false, UserName = "sa", Password = "sa"
-            };
+            TestDatabase.Register();
             int port = FreePort();
             Settings.Default["SocketPort"] = port;
             Settings.Default["Server"] = "127.0.0.1";

@@ -51,11 +51,7 @@ namespace Server.Tests
 
         public void Invoke(string testClass, string method, bool asAdmin)
         {
-            SessionHelper.CurrentDB = new DBEntity
-            {
-                ID = 1, Name = "test", Server = Environment.GetEnvironmentVariable("EVTARIA_SQLSERVER") ?? "127.0.0.1,14330",
-                DBName = Environment.GetEnvironmentVariable("EVTARIA_DB") ?? "EVTARIA", VerificationMode = false, UserName = "sa", Password = "sa"
-            };
+            TestDatabase.Register();
             var context = new HttpContext(new SimpleWorkerRequest("Default.aspx", string.Empty, new StringWriter()));
             SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test", new SessionStateItemCollection(),
                 new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));

@@ -29,11 +29,7 @@ namespace Service.Tests
         {
             // The service's log (Log/QFService.log beside the tests), as the service configures it.
             log4net.Config.XmlConfigurator.Configure();
-            SessionHelper.CurrentDB = new DBEntity
-            {
-                ID = 1, Name = "test", Server = Environment.GetEnvironmentVariable("EVTARIA_SQLSERVER") ?? "127.0.0.1,14330",
-                DBName = Environment.GetEnvironmentVariable("EVTARIA_DB") ?? "EVTARIA", VerificationMode = false, UserName = "sa", Password = "sa"
-            };
+            TestDatabase.Register();
         }
 
         private class StartedService : QFService

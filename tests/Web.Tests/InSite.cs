@@ -15,11 +15,7 @@ namespace Web.Tests
     {
         public static object UseStandIn()
         {
-            SessionHelper.CurrentDB = new DBEntity
-            {
-                ID = 1, Name = "test", Server = Environment.GetEnvironmentVariable("EVTARIA_SQLSERVER") ?? "127.0.0.1,14330",
-                DBName = Environment.GetEnvironmentVariable("EVTARIA_DB") ?? "EVTARIA", VerificationMode = false, UserName = "sa", Password = "sa"
-            };
+            TestDatabase.Register();
             WebHost.SiteHost.RequestHook = context =>
             {
                 if (context.Session != null && context.Request.Headers["X-Test-User"] != null && SessionHelper.CurrentUser == null)
