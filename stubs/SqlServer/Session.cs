@@ -233,13 +233,7 @@ namespace SqlServerStandIn
             {
                 int at = t.FindIndex(1, x => !x.IsName && !x.IsOp("."));
                 if (at < 0 || !t[at - 1].Lower.Equals("sp_executesql")) throw new TSqlException(2812, $"Could not find stored procedure '{t[at < 0 ? t.Count - 1 : at - 1].Text}'.");
-                var args = new List<List<Tok>>();
-                int depth = 0, from = at;
-                for (int i = at; i <= t.Count; i++)
-                {
-                    if (i == t.Count || depth == 0 && t[i].IsOp(",")) { args.Add(t.GetRange(from, i - from)); from = i + 1; continue; }
-                    if (t[i].IsOp("(")) depth++; else if (t[i].IsOp(")")) depth--;
-                }
+                var args = TSqlBatch.SplitCommas(t, at, t.Count);
                 foreach (var a in args)
                     if (a.Count > 2 && a[0].Kind == TokKind.Var && a[1].IsOp("=")) { var name = a[0]; a.RemoveRange(0, 2); a.Insert(0, name); }
                 text = args[0][0].Kind == TokKind.Var && args[0].Count > 1 ? args[0].GetRange(1, args[0].Count - 1) : args[0];

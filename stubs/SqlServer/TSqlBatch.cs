@@ -83,7 +83,7 @@ namespace SqlServerStandIn
                 int s = pos + 1, e = End(pos, "declare");
                 pos = e;
                 var node = new DeclareNode();
-                foreach (var item in SplitCommas(s, e))
+                foreach (var item in SplitCommas(t, s, e))
                 {
                     int k = item[1].Is("as") ? 2 : 1;
                     int eq = item.FindIndex(x => x.IsOp("="));
@@ -122,7 +122,8 @@ namespace SqlServerStandIn
 
         static string TypeText(List<Tok> type) => string.Concat(type.Select(x => x.Kind == TokKind.Op ? x.Text : x.Lower));
 
-        List<List<Tok>> SplitCommas(int s, int e)
+        /// <summary>The lists of tokens between the commas at depth 0 of t[s..e).</summary>
+        public static List<List<Tok>> SplitCommas(List<Tok> t, int s, int e)
         {
             var list = new List<List<Tok>>();
             int depth = 0, from = s;
