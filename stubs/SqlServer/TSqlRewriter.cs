@@ -170,14 +170,21 @@ namespace SqlServerStandIn
         /// parenthesis around it, a UNION/EXCEPT/INTERSECT, or the end of the statement.</summary>
         int QueryEnd(int s, out bool bySetOp)
         {
+            int e = ListEnd(s + 1, SetOps);
+            bySetOp = e < t.Count && t[e].Kind == TokKind.Word;
+            return e;
+        }
+
+        /// <summary>The end (exclusive) of the clause that starts at s: the closing parenthesis
+        /// around it, a ';', or one of the words ends at depth 0.</summary>
+        int ListEnd(int s, HashSet<string> ends)
+        {
             int depth = 0;
-            bySetOp = false;
-            for (int i = s + 1; i < t.Count; i++)
+            for (int e = s; e < t.Count; e++)
             {
-                if (t[i].IsOp("(")) depth++;
-                else if (t[i].IsOp(")")) { if (depth-- == 0) return i; }
-                else if (depth == 0 && t[i].Kind == TokKind.Word && SetOps.Contains(t[i].Lower)) { bySetOp = true; return i; }
-                else if (depth == 0 && t[i].IsOp(";")) return i;
+                if (t[e].IsOp("(")) depth++;
+                else if (t[e].IsOp(")")) { if (depth-- == 0) return e; }
+                else if (depth == 0 && (t[e].IsOp(";") || t[e].Kind == TokKind.Word && ends.Contains(t[e].Lower))) return e;
             }
             return t.Count;
         }
@@ -217,13 +224,7 @@ namespace SqlServerStandIn
             for (int i = 0; i < t.Count; i++)
             {
                 if (!Kw(i, "select")) continue;
-                int s = Kw(i + 1, "distinct", "all") ? i + 2 : i + 1, depth = 0, e = s;
-                for (; e < t.Count; e++)
-                {
-                    if (t[e].IsOp("(")) depth++;
-                    else if (t[e].IsOp(")")) { if (depth-- == 0) break; }
-                    else if (depth == 0 && (t[e].IsOp(";") || t[e].Kind == TokKind.Word && ListEnds.Contains(t[e].Lower))) break;
-                }
+                int s = Kw(i + 1, "distinct", "all") ? i + 2 : i + 1, e = ListEnd(s, ListEnds);
                 var items = Split(s, e);
                 for (int n = items.Count - 1; n >= 0; n--)
                 {
@@ -372,19 +373,15 @@ namespace SqlServerStandIn
             }
         }
 
+        static readonly HashSet<string> OrderByEnds = new HashSet<string> { "limit", "offset", "union", "except", "intersect", "for", "option", "rows", "range" };
+
         /// <summary>SQL Server sorts NULL first in ascending order, PostgreSQL last: say so.</summary>
         void OrderByNulls()
         {
             for (int i = 0; i + 1 < t.Count; i++)
             {
                 if (!Kw(i, "order") || !Kw(i + 1, "by")) continue;
-                int s = i + 2, depth = 0, e = s;
-                for (; e < t.Count; e++)
-                {
-                    if (t[e].IsOp("(")) depth++;
-                    else if (t[e].IsOp(")")) { if (depth-- == 0) break; }
-                    else if (depth == 0 && (t[e].IsOp(";") || Kw(e, "limit", "offset", "union", "except", "intersect", "for", "option", "rows", "range"))) break;
-                }
+                int s = i + 2, e = ListEnd(s, OrderByEnds);
                 var items = Split(s, e);
                 for (int n = items.Count - 1; n >= 0; n--)
                 {
