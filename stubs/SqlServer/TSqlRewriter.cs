@@ -301,7 +301,7 @@ namespace SqlServerStandIn
                     case "count_big": t[i].Text = "count"; break;
                     case "len": case "charindex": case "getdate": case "getutcdate": case "sysdatetime": case "newid":
                     case "dateadd": case "datediff": case "datepart": case "datename": case "day": case "month": case "year":
-                    case "scope_identity": case "object_id": case "datalength": case "replicate": case "space": case "str":
+                    case "scope_identity": case "object_id": case "replicate": case "space":
                         if (t[i].Lower.StartsWith("date") && args.Count > 0 && t[args[0].s].Kind == TokKind.Word)
                             t[args[0].s] = new Tok(TokKind.String, t[args[0].s].Lower, t[args[0].s].Space);
                         t[i].Text = "tsql." + t[i].Lower;
