@@ -31,10 +31,10 @@ namespace SqlServerStandIn
             while (dataPos == data.Length)
             {
                 var hdr = new byte[16];
-                if (!ReadFull(hdr)) return 0;
+                if (!ReadFull(net, hdr)) return 0;
                 sid = BitConverter.ToUInt16(hdr, 2);
                 var body = new byte[BitConverter.ToInt32(hdr, 4) - 16];
-                if (!ReadFull(body)) return 0;
+                if (!ReadFull(net, body)) return 0;
                 if (!sessions.TryGetValue(sid, out uint[] counts)) sessions[sid] = counts = new uint[2];
                 if (hdr[1] == Fin) sessions.Remove(sid);
                 if (hdr[1] != Data) continue;
@@ -49,11 +49,12 @@ namespace SqlServerStandIn
             return n;
         }
 
-        bool ReadFull(byte[] b)
+        /// <summary>Fills b from s; false if the stream ends first.</summary>
+        public static bool ReadFull(Stream s, byte[] b)
         {
             for (int off = 0; off < b.Length;)
             {
-                int r = net.Read(b, off, b.Length - off);
+                int r = s.Read(b, off, b.Length - off);
                 if (r <= 0) return false;
                 off += r;
             }

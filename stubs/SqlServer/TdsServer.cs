@@ -93,28 +93,17 @@ namespace SqlServerStandIn
             byte first = 0;
             while (true)
             {
-                if (!ReadFull(hdr, 8)) return null;
+                if (!SmpStream.ReadFull(stream, hdr)) return null;
                 type = hdr[0]; status = hdr[1];
                 if (ms.Length == 0) first = status;
                 int len = (hdr[2] << 8 | hdr[3]) - 8;
                 var body = new byte[len];
-                if (!ReadFull(body, len)) return null;
+                if (!SmpStream.ReadFull(stream, body)) return null;
                 ms.Write(body, 0, len);
                 if ((status & 1) != 0) break;
             }
             status = first;
             return ms.ToArray();
-        }
-
-        bool ReadFull(byte[] b, int n)
-        {
-            for (int off = 0; off < n;)
-            {
-                int r = stream.Read(b, off, n - off);
-                if (r <= 0) return false;
-                off += r;
-            }
-            return true;
         }
 
         void AnswerPreLogin(byte[] m)
