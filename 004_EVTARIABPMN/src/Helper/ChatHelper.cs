@@ -31,8 +31,6 @@ namespace EVTARIA.BPMN.Helper
     /// </summary>
     public class ChatHelper
     {
-        private const byte FrameEnd = 0x0C;
-
         public delegate void ShowReceivedMessageHandler(object sender, ChatMessage data);
 
         private static readonly ChatHelper _instance = new ChatHelper();
@@ -149,28 +147,22 @@ namespace EVTARIA.BPMN.Helper
 
         private void Receive(Socket socket)
         {
-            List<byte> frame = new List<byte>();
+            List<byte> pending = new List<byte>();
             byte[] buffer = new byte[8192];
             try
             {
                 int count;
                 while ((count = socket.Receive(buffer)) > 0)
                 {
-                    int start = 0;
-                    int end;
-                    while ((end = Array.IndexOf(buffer, FrameEnd, start, count - start)) >= 0)
+                    foreach (byte[] frame in ChatFrame.Split(pending, buffer, count))
                     {
-                        frame.AddRange(new ArraySegment<byte>(buffer, start, end - start));
-                        ChatMessage message = ChatMessage.Deserialize(frame.ToArray());
-                        frame.Clear();
-                        start = end + 1;
+                        ChatMessage message = ChatMessage.Deserialize(frame);
                         ShowReceivedMessageHandler handler = OnMessageReceived;
                         if (message != null && handler != null)
                         {
                             handler(this, message);
                         }
                     }
-                    frame.AddRange(new ArraySegment<byte>(buffer, start, count - start));
                 }
             }
             catch (Exception)

@@ -20,7 +20,6 @@ namespace SocketService
     /// </summary>
     public class ChatSocketServer
     {
-        private const byte FrameEnd = 0x0C;
         private static readonly ILog _log = LogManager.GetLogger(typeof(ChatSocketServer));
         private readonly Dictionary<int, ClientSocketPacket> _clients = new Dictionary<int, ClientSocketPacket>();
         private Socket _listener;
@@ -105,18 +104,9 @@ namespace SocketService
                 Remove(packet);
                 return false;
             }
-            for (int i = 0; i < e.BytesTransferred; i++)
+            foreach (byte[] frame in ChatFrame.Split(packet.Datas, packet.DataBuffer, e.BytesTransferred))
             {
-                if (packet.DataBuffer[i] == FrameEnd)
-                {
-                    byte[] frame = packet.Datas.ToArray();
-                    packet.Datas.Clear();
-                    Handle(packet, frame);
-                }
-                else
-                {
-                    packet.Datas.Add(packet.DataBuffer[i]);
-                }
+                Handle(packet, frame);
             }
             return true;
         }

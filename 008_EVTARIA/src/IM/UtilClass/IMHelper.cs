@@ -17,8 +17,6 @@ namespace EVTARIA.IM.UtilClass
     /// </summary>
     public class IMHelper
     {
-        private const byte FrameEnd = 0x0C;
-
         public delegate void ShowReceivedMessageHandler(object sender, ChatMessage data);
 
         /// <summary>A frame arrived; raised on the socket's reading thread.</summary>
@@ -108,29 +106,22 @@ namespace EVTARIA.IM.UtilClass
         private void Receive(object state)
         {
             Socket socket = (Socket)state;
-            List<byte> frame = new List<byte>();
+            List<byte> pending = new List<byte>();
             byte[] buffer = new byte[8192];
             try
             {
                 int count;
                 while ((count = socket.Receive(buffer)) > 0)
                 {
-                    int start = 0;
-                    int end;
-                    while ((end = Array.IndexOf(buffer, FrameEnd, start, count - start)) >= 0)
+                    foreach (byte[] frame in ChatFrame.Split(pending, buffer, count))
                     {
-                        // The 0x0C is not part of the XML: the serializer refuses it.
-                        frame.AddRange(new ArraySegment<byte>(buffer, start, end - start));
-                        ChatMessage message = ChatMessage.Deserialize(frame.ToArray());
-                        frame.Clear();
-                        start = end + 1;
+                        ChatMessage message = ChatMessage.Deserialize(frame);
                         ShowReceivedMessageHandler handler = OnMessageReceived;
                         if (message != null && handler != null)
                         {
                             handler(this, message);
                         }
                     }
-                    frame.AddRange(new ArraySegment<byte>(buffer, start, count - start));
                 }
             }
             catch (Exception)
