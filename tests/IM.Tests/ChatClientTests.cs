@@ -2,16 +2,11 @@ extern alias client;
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.ServiceModel;
 using EVTARIA.BPMN.Chat;
 using client::EVTARIA.BPMN.Helper;
-using EVTARIA.BPMN.Web.Common;
-using EVTARIA.BPMN.Web.EntityDataModel;
 using EVTARIA.IM.UtilClass;
-using EVTARIA.Service;
-using EVTARIA.Service.Properties;
+using Service.Tests;
 using Xunit;
 
 namespace IM.Tests
@@ -22,21 +17,13 @@ namespace IM.Tests
     /// </summary>
     public class ChatClientTests
     {
-        private class StartedService : QFService
-        {
-            public void Start() { OnStart(null); }
-            public void Stop() { OnStop(); }
-        }
-
         [Fact]
         public void IMAndWebClientsChatThroughTheServiceUntilSignedOnElsewhere()
         {
             TestDatabase.Register();
-            int port = FreePort();
-            Settings.Default["SocketPort"] = port;
-            Settings.Default["Server"] = "127.0.0.1";
             var service = new StartedService();
             service.Start();
+            int port = service.Port;
             string server = "net.tcp://127.0.0.1:" + port;
             IMHelper im = new IMHelper(), im2 = new IMHelper();
             var web = new ChatHelper();
@@ -93,28 +80,6 @@ namespace IM.Tests
             }
             while (message.Text == "Typing...");
             return message;
-        }
-
-        /// <summary>Two free ports, the chat socket's and the one below it for the IMService.</summary>
-        private static int FreePort()
-        {
-            while (true)
-            {
-                var listener = new TcpListener(IPAddress.Any, 0);
-                listener.Start();
-                int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-                listener.Stop();
-                var below = new TcpListener(IPAddress.Loopback, port - 1);
-                try
-                {
-                    below.Start();
-                    below.Stop();
-                    return port;
-                }
-                catch (SocketException)
-                {
-                }
-            }
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.ServiceModel;
@@ -13,7 +12,6 @@ using EVTARIA.BPMN.Web.Contract;
 using EVTARIA.BPMN.Web.EntityDataModel;
 using EVTARIA.BPMN.Web.Enum;
 using EVTARIA.Service;
-using EVTARIA.Service.Properties;
 using Xunit;
 
 namespace Service.Tests
@@ -32,12 +30,6 @@ namespace Service.Tests
             TestDatabase.Register();
         }
 
-        private class StartedService : QFService
-        {
-            public void Start() { OnStart(null); }
-            public void Stop() { OnStop(); }
-        }
-
         [Fact]
         public void ChatClientsExchangeMessagesAndSeeWhoIsOnline()
         {
@@ -51,12 +43,9 @@ namespace Service.Tests
                 wang = NewUser(ctx, "王五", department, position);
                 org = department.ID;
             }
-            int port = FreePort();
-            // Under the test runner the settings come from their defaults: point them at this machine.
-            Settings.Default["SocketPort"] = port;
-            Settings.Default["Server"] = "127.0.0.1";
             var service = new StartedService();
             service.Start();
+            int port = service.Port;
             var factory = new ChannelFactory<IIMService>(new NetTcpBinding(SecurityMode.None), string.Format("net.tcp://127.0.0.1:{0}/IMService", port - 1));
             try
             {
@@ -350,28 +339,6 @@ namespace Service.Tests
             var task = new Sys_ScheduleTask { Name = schedule.Detail, WorkflowID = flowId, FromDate = DateTime.Today.AddDays(-1), Sys_ScheduleSetting = schedule };
             task.Sys_ScheduleTaskOwner.Add(new Sys_ScheduleTaskOwner { UserID = owner });
             ctx.Sys_ScheduleTask.AddObject(task);
-        }
-
-        /// <summary>Two free ports, the chat socket's and the one below it for the IMService.</summary>
-        private static int FreePort()
-        {
-            while (true)
-            {
-                var listener = new TcpListener(IPAddress.Any, 0);
-                listener.Start();
-                int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-                listener.Stop();
-                var below = new TcpListener(IPAddress.Loopback, port - 1);
-                try
-                {
-                    below.Start();
-                    below.Stop();
-                    return port;
-                }
-                catch (SocketException)
-                {
-                }
-            }
         }
 
         /// <summary>Connects and sends the first frame, which says whose the socket is.</summary>
