@@ -428,6 +428,7 @@ namespace SqlServerStandIn
         public void RollbackTran(string savepoint)
         {
             if (tranCount == 0) throw new TSqlException(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
+            savepoint = savepoint?.ToLowerInvariant();   // SaveTran keeps names in lower case
             if (!string.IsNullOrEmpty(savepoint) && savepoints.Contains(savepoint))
             {
                 Exec($"ROLLBACK TO SAVEPOINT \"{savepoint.Replace("\"", "")}\"");

@@ -214,7 +214,7 @@ namespace SqlServerStandIn
             var r = new BinaryReader(new MemoryStream(m));
             r.BaseStream.Position = SkipHeaders(m);
             int request = r.ReadUInt16();
-            string Name() { int n = r.BaseStream.Position < m.Length ? r.ReadByte() : 0; return Encoding.Unicode.GetString(r.ReadBytes(n * 2)); }
+            string Name() { int n = r.BaseStream.Position < m.Length ? r.ReadByte() : 0; return Encoding.Unicode.GetString(r.ReadBytes(n)); }   // n counts bytes
             try
             {
                 switch (request)

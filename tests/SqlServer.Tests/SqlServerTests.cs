@@ -97,6 +97,9 @@ namespace SqlServer.Tests
                 // a failing statement leaves the transaction usable, as on SQL Server
                 Assert.Throws<SqlException>(() => Exec(c, "insert into T_Tx(Nope) values(1)", tx));
                 Exec(c, "BEGIN TRAN insert into T_Tx(Name) values('nested') COMMIT TRAN", tx);
+                tx.Save("Sp1");
+                Exec(c, "insert into T_Tx(Name) values('after savepoint')", tx);
+                tx.Rollback("Sp1");   // undoes back to the savepoint only
                 tx.Commit();
                 var names = Query(c, "select Name from T_Tx order by ID");
                 Assert.Equal("kept!,sqltx,nested", string.Join(",", Array.ConvertAll(names.Select(), r => r[0])));
