@@ -4,10 +4,19 @@
 
 var dialog = null;   // the last window opened for the client
 
-// The client's scriptable objects (MainPage, FileList, NoticeList, MsgCenter, SysProfile, ListQueryList{id}, ...).
+// The client's scriptable objects (MainPage, FileList, NoticeList, MsgCenter, SysProfile, ListQueryList{id}, ...):
+// the Silverlight object's Content, else (the page in the program's WebBrowser) one object a name whose
+// methods call window.external's Call with the name, the member and the arguments.
 function client() {
-    var o = document.getElementsByTagName('object')[0];
-    return (o && o.Content) || {};
+    var o = document.getElementsByTagName('object')[0], c = {}, members;
+    if (o && o.Content) return o.Content;
+    try { members = window.external.Members().match(/\w+\.\w+/g) || []; } catch (e) { return c; }
+    for (var i = 0; i < members.length; i++) (function (name, member) {
+        (c[name] = c[name] || {})[member] = function () {
+            return window.external.Call(name, member, Array.prototype.slice.call(arguments));
+        };
+    }).apply(null, members[i].split('.'));
+    return c;
 }
 
 // Opens a page in its own window; once it is closed, done(client) refreshes what the page changed

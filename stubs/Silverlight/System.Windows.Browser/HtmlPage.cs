@@ -1,11 +1,14 @@
-// Stand-in for Silverlight's bridge to the hosting web page (System.Windows.Browser). There is no
-// page here: the host page's address is the program's first http(s) argument (else
-// http://localhost/), its query string comes from that address, and calls into the page's script
-// (Invoke, Eval, Navigate) are written to the trace and return null.
+// Stand-in for Silverlight's bridge to the hosting web page (System.Windows.Browser). The host page's
+// address is the program's first http(s) argument (else http://localhost/), its query string comes
+// from that address; the program keeps the page loaded in a WPF WebBrowser (in a window it never
+// shows), Invoke, Eval and Navigate go to that page, and its script reaches the registered objects
+// through window.external (ScriptableObjects).
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using System.Net;
+using System.Windows.Controls;
+using System.Windows.Interop;
+using System.Windows.Threading;
 
 namespace System.Windows.Browser
 {
@@ -13,6 +16,9 @@ namespace System.Windows.Browser
     {
         static readonly HtmlWindow window = new HtmlWindow();
         static readonly HtmlDocument document = new HtmlDocument();
+        static readonly ScriptableObjects scriptable = new ScriptableObjects();
+        static WebBrowser browser;
+        static bool loaded;
 
         public static HtmlWindow Window { get { return window; } }
 
@@ -20,12 +26,37 @@ namespace System.Windows.Browser
 
         public static bool IsEnabled { get { return true; } }
 
-        /// <summary>
-        /// Silverlight made the object's [ScriptableMember] members callable from the page's script
-        /// under the name; there is no page script here to call them, so nothing is kept.
-        /// </summary>
+        /// <summary>Makes the object's [ScriptableMember] members callable from the page's script under the name (the page starts loading).</summary>
         public static void RegisterScriptableObject(string scriptKey, object instance)
         {
+            scriptable.Objects[scriptKey] = instance;
+            Page();
+        }
+
+        /// <summary>The host page, loaded on first use in a WebBrowser whose window.external is ScriptableObjects.</summary>
+        internal static WebBrowser Page()
+        {
+            if (browser == null)
+            {
+                browser = new WebBrowser { ObjectForScripting = scriptable };
+                browser.LoadCompleted += (sender, e) => loaded = true;
+                new WindowInteropHelper(new System.Windows.Window { Content = browser, ShowInTaskbar = false }).EnsureHandle();
+                browser.Navigate(document.DocumentUri);
+            }
+            return browser;
+        }
+
+        /// <summary>Calls a function of the page's script and returns its answer, once the page has loaded.</summary>
+        internal static object InvokeScript(string name, params object[] args)
+        {
+            var page = Page();
+            if (!loaded)
+            {
+                var frame = new DispatcherFrame();
+                page.LoadCompleted += (sender, e) => frame.Continue = false;
+                Dispatcher.PushFrame(frame);
+            }
+            return page.InvokeScript(name, args ?? new object[0]);
         }
     }
 
@@ -34,8 +65,7 @@ namespace System.Windows.Browser
         /// <summary>Calls a script function of the page.</summary>
         public virtual object Invoke(string name, params object[] args)
         {
-            Trace.WriteLine("HtmlPage: " + name + "(" + string.Join(", ", (args ?? new object[0]).Select(a => Convert.ToString(a))) + ")");
-            return null;
+            return HtmlPage.InvokeScript(name, args);
         }
     }
 
@@ -43,8 +73,7 @@ namespace System.Windows.Browser
     {
         public object Eval(string code)
         {
-            Trace.WriteLine("HtmlPage: eval " + code);
-            return null;
+            return HtmlPage.InvokeScript("eval", code);
         }
 
         public void Navigate(Uri navigateToUri)
@@ -52,9 +81,11 @@ namespace System.Windows.Browser
             Navigate(navigateToUri, "_self");
         }
 
+        /// <summary>The host page itself goes to the address for "_self", another window opens it for other targets.</summary>
         public void Navigate(Uri navigateToUri, string target)
         {
-            Trace.WriteLine("HtmlPage: navigate " + target + " " + navigateToUri);
+            if (target == "_self") HtmlPage.Page().Navigate(navigateToUri);
+            else HtmlPage.InvokeScript("open", navigateToUri.ToString(), target);
         }
 
         public bool Confirm(string confirmText)
