@@ -61,6 +61,15 @@ namespace EVTARIA.BPMN.Web.FormDesign
             Response.Cache.SetCacheability(System.Web.HttpCacheability.NoCache);
         }
 
+        /// <summary>
+        /// 保存表单（页面脚本的 Save、SaveAndNew）：data 为表单数据的 JSON，pid 为新下级记录的 "上级ID|字段"
+        /// </summary>
+        [System.Web.Services.WebMethod(EnableSession = true)]
+        public static object Save(int formId, int bizId, string data, string pid)
+        {
+            return FormRecordMan.Save(formId, bizId, data, pid);
+        }
+
         private string GetReferenceEntityValue(EntityDesignEntities entityConnect, int entityId,  DataRow data)
         {
             if (data != null)

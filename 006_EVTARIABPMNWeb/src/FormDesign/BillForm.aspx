@@ -4,6 +4,8 @@
 <html>
 <head runat="server">
     <title></title>
+    <script type="text/javascript" src="../Script/jquery.min.js"></script>
+    <script type="text/javascript" src="../Script/Form.js"></script>
     <script type="text/javascript">
         // 表单的状态，供表单脚本读取
         var Bill = {

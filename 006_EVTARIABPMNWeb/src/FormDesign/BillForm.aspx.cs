@@ -99,6 +99,29 @@ namespace EVTARIA.BPMN.Web.FormDesign
         }
 
         /// <summary>
+        /// 保存表单的记录（页面脚本的 Save）：data 为表单数据的 JSON，pid 为新下级记录的 "上级ID|字段"
+        /// </summary>
+        [System.Web.Services.WebMethod(EnableSession = true)]
+        public static object Save(int formId, int bizId, string data, string pid)
+        {
+            return FormRecordMan.Save(formId, bizId, data, pid);
+        }
+
+        /// <summary>
+        /// 保存表单预览时窗口的大小（页面脚本的 SaveSize）
+        /// </summary>
+        [System.Web.Services.WebMethod(EnableSession = true)]
+        public static void SaveSize(int formId, int width, int height)
+        {
+            if (SessionHelper.CurrentUser != null)
+            {
+                new Entities().ExecuteStoreCommand("update FD_Forms set Width=@w, Height=@h where ID=@id",
+                    new SqlParameter("@w", width), new SqlParameter("@h", height), new SqlParameter("@id", formId));
+                CacheUtil.RemoveForm(formId);
+            }
+        }
+
+        /// <summary>
         /// 取当前操作员对应的员编号和姓名
         /// </summary>
         /// <param name="objContext"></param>

@@ -19,32 +19,41 @@ function client() {
     return c;
 }
 
-// Opens a page in its own window; once it is closed, done(client) refreshes what the page changed
-// and the client's wait dialog ends.
+// Opens a page in its own window; once it is closed, done(client, record) refreshes what the page
+// changed (record: the last one a form saved there, Script/Form.js) and the client's wait dialog ends.
+var saved = null;
+window.addEventListener('message', function (e) {
+    if (e.origin == location.protocol + '//' + location.host && e.data && e.data.call == 'FormSaved') saved = e.data.args[0];
+});
 function openDialog(url, done) {
     var w = dialog = window.open(url, '_blank', 'width=1000,height=700,resizable=yes,scrollbars=yes');
+    saved = null;
     var timer = setInterval(function () {
         if (w && !w.closed) return;
         clearInterval(timer);
         var c = client();
-        try { if (done) done(c); } catch (e) { }
+        try { if (done) done(c, saved); } catch (e) { }
         try { c.MainPage.HideWaitDialog(); } catch (e) { }
     }, 500);
 }
 
 // The refresh the client names as "Object.Method" (e.g. ListQueryList5.Query); that object ends the
-// wait dialog where no MainPage does (the ListQuery page).
+// wait dialog where no MainPage does (the ListQuery page). A tree list names its call with the saved
+// record, "AfterTreeItemAddedOrEdited(5,0,data)": list 5's tree, added (0) or edited (1).
 function callBack(name) {
-    var m = /^(\w+)\.(\w+)$/.exec(name || '');
-    return m && function (c) {
+    var m = /^(\w+)\.(\w+)$/.exec(name || ''), t = /^(\w+)\((\d+),(\d+),data\)$/.exec(name || '');
+    return m ? function (c) {
         c[m[1]][m[2]]();
         if (!c.MainPage) c[m[1]].HideWaitDialog();
+    } : t && function (c, data) {
+        if (data) c['TreeListQuery' + t[2]][t[1]](+t[3], data.ID, data.Name);
+        c['TreeListQuery' + t[2]].HideWaitDialog();
     };
 }
 
 // Forms (FormDesign/BillForm.aspx): a task to handle (the chat window's view of its form too), a
-// flow instance's form, a flow started for a record (cp: the custom parameter; pid, "parentId|column"
-// of a child list's new record, has no reader in the form pages).
+// flow instance's form, a flow started for a record (cp: the custom parameter; pid: "parentId|column"
+// of a child list's new record, which the form's save sets).
 function RunFlow(taskId, fromChat) {
     openDialog('FormDesign/BillForm.aspx?taskId=' + taskId, function (c) { if (c.MsgCenter) c.MsgCenter.RefreshList(true); });
 }
@@ -53,12 +62,12 @@ function ViewForm(flowInstanceId, formId, bizId, listId) {
 }
 function StartFlow(flowId, formId, bizId, cp, pid, callback) {
     openDialog('FormDesign/BillForm.aspx?flowId=' + flowId + '&formId=' + formId + '&bizId=' + bizId +
-        '&cp=' + encodeURIComponent(cp || ''), callBack(callback));
+        '&cp=' + encodeURIComponent(cp || '') + '&pid=' + encodeURIComponent(pid || ''), callBack(callback));
 }
 // A record of a list without a flow (FormDesign/BaseInfoForm.aspx).
 function EditBizInfo(formId, bizId, callback, pid, cp, listId) {
     openDialog('FormDesign/BaseInfoForm.aspx?formId=' + formId + '&bizId=' + bizId + '&cp=' + encodeURIComponent(cp || '') +
-        (listId ? '&listid=' + listId : ''), callBack(callback));
+        '&pid=' + encodeURIComponent(pid || '') + (listId ? '&listid=' + listId : ''), callBack(callback));
 }
 
 // Documents and notices.
@@ -135,13 +144,15 @@ function CheckSysProfile(groupId) {
 }
 
 // The chooser pages (SelectorEntity, ListQuery?is4Choose, FormEntityTree, FileSelector,
-// FolderSelector, ActivitySelector) hand the choice to the page that opened them, as a message
+// FolderSelector, ActivitySelector) hand the choice to the page that opened them (a form's field,
+// Script/Form.js), as a message
 // { call: function name, args: [...] }, and close.
 function giveBack(name, args) {
     if (window.opener) window.opener.postMessage({ call: name, args: args }, location.protocol + '//' + location.host);
     window.close();
 }
 function SelectData(id) { giveBack('SelectData', [id]); }
+function SelectBaseData(ids, names) { giveBack('SelectBaseData', [ids, names]); }
 function SelectFields(json) { giveBack('SelectFields', [json]); }
 function SelectFiles(ids, names) { giveBack('SelectFiles', [ids, names]); }
 function SelectFolder(folderId, typeId) { giveBack('SelectFolder', [folderId, typeId]); }
