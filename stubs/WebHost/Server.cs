@@ -133,7 +133,9 @@ namespace WebHost
                 foreach (string[] header in reply.Headers)
                 {
                     if (string.Equals(header[0], "Content-Length", StringComparison.OrdinalIgnoreCase)) continue;
-                    if (string.Equals(header[0], "Content-Type", StringComparison.OrdinalIgnoreCase)) response.ContentType = header[1];
+                    // Mono's pages leave the charset of Web.config's responseEncoding (UTF-8) out, which IIS sends.
+                    if (string.Equals(header[0], "Content-Type", StringComparison.OrdinalIgnoreCase))
+                        response.ContentType = header[1] == "text/html" ? "text/html; charset=utf-8" : header[1];
                     else response.Headers.Add(header[0], header[1]);
                 }
                 response.ContentLength64 = reply.Body.Length;

@@ -326,3 +326,22 @@ INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType], [
 INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType], [ADGroupID]) VALUES (18, N'会审意见', 1, N'AD_JointHearingOperation', 1, 1)
 SET IDENTITY_INSERT [dbo].[MD_Entity] OFF
 GO
+
+-- The system's entities that a field references by their ID (its data type): organisation 20, position
+-- 26, employee 27 (CommonHelper.IsHREntity), folder 88; and the attachment owners 89 (documents) and 103
+-- (notices). Their key columns are what the quick query (WebService/ReadServerData) shows of a record.
+SET IDENTITY_INSERT [dbo].[MD_Entity] ON
+INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType]) VALUES (20, N'部门', 1, N'HR_Organization', 0)
+INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType]) VALUES (26, N'职位', 1, N'HR_Position', 0)
+INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType]) VALUES (27, N'员工', 1, N'HR_Employee', 0)
+INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType]) VALUES (88, N'文件夹', 1, N'DM_Folder', 0)
+INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType]) VALUES (89, N'文档', 1, N'DM_File', 0)
+INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType]) VALUES (103, N'公告', 1, N'DM_Notice', 0)
+SET IDENTITY_INSERT [dbo].[MD_Entity] OFF
+INSERT [dbo].[MD_EntityColumns] ([Name], [FieldName], [DataType], [FieldLength], [AllowDuplicate], [AllowNull], [FieldOrder], [EntityID], [IsContainer], [IsKeyCol]) VALUES (N'编号', N'Number', 2, 50, 0, 0, 1, 20, 0, 1)
+INSERT [dbo].[MD_EntityColumns] ([Name], [FieldName], [DataType], [FieldLength], [AllowDuplicate], [AllowNull], [FieldOrder], [EntityID], [IsContainer], [IsKeyCol]) VALUES (N'名称', N'Name', 2, 50, 1, 0, 2, 20, 0, 1)
+INSERT [dbo].[MD_EntityColumns] ([Name], [FieldName], [DataType], [FieldLength], [AllowDuplicate], [AllowNull], [FieldOrder], [EntityID], [IsContainer], [IsKeyCol]) VALUES (N'名称', N'Name', 2, 50, 1, 0, 1, 26, 0, 1)
+INSERT [dbo].[MD_EntityColumns] ([Name], [FieldName], [DataType], [FieldLength], [AllowDuplicate], [AllowNull], [FieldOrder], [EntityID], [IsContainer], [IsKeyCol]) VALUES (N'工号', N'Number', 2, 50, 0, 0, 1, 27, 0, 1)
+INSERT [dbo].[MD_EntityColumns] ([Name], [FieldName], [DataType], [FieldLength], [AllowDuplicate], [AllowNull], [FieldOrder], [EntityID], [IsContainer], [IsKeyCol]) VALUES (N'姓名', N'Name', 2, 50, 1, 0, 2, 27, 0, 1)
+INSERT [dbo].[MD_EntityColumns] ([Name], [FieldName], [DataType], [FieldLength], [AllowDuplicate], [AllowNull], [FieldOrder], [EntityID], [IsContainer], [IsKeyCol]) VALUES (N'名称', N'Name', 2, 50, 1, 0, 1, 88, 0, 1)
+GO
