@@ -88,18 +88,11 @@ namespace EVTARIA.BPMN.Web
 
             if (!string.IsNullOrEmpty(token))
             {
-                Entities db = new Entities();
-                var uls = db.Sys_UserLogState.FirstOrDefault(s => s.Token == token);
+                var user = SessionHelper.GetUserByToken(token);
 
-                if (uls != null && uls.UserLogState != UserLogState.Waitting)
+                if (user != null)
                 {
-                    var user = db.Sys_User.FirstOrDefault(u => !u.Forbidden
-                        && u.ID == uls.UserID);
-
-                    if (user != null && CommonHelper.ValidateLicense(db, user.ID) > 0)
-                    {
-                        DomainUser = user.Number;
-                    }
+                    DomainUser = user.Number;
                 }
             }
         }

@@ -41,11 +41,11 @@ namespace WebHost
         /// <summary>
         /// Test-only entry: runs a public static method (of an assembly given by its path) inside the
         /// site's application domain, e.g. to register the test database as DB.qfc would; returns
-        /// what the method returns (a serializable value).
+        /// what the method returns (a serializable value); args are its arguments.
         /// </summary>
-        public object RunInSite(string assemblyPath, string typeName, string methodName)
+        public object RunInSite(string assemblyPath, string typeName, string methodName, params object[] args)
         {
-            return Call(site => site.Invoke(assemblyPath, typeName, methodName));
+            return Call(site => site.Invoke(assemblyPath, typeName, methodName, args));
         }
 
         /// <summary>

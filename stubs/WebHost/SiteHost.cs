@@ -55,7 +55,7 @@ namespace WebHost
             return worker.Reply;
         }
 
-        public object Invoke(string assemblyPath, string typeName, string methodName)
+        public object Invoke(string assemblyPath, string typeName, string methodName, object[] args)
         {
             try
             {
@@ -68,7 +68,7 @@ namespace WebHost
                         Loaded[assemblyPath] = assembly = Assembly.Load(File.ReadAllBytes(assemblyPath));
                     }
                 }
-                return assembly.GetType(typeName, true).GetMethod(methodName).Invoke(null, null);
+                return assembly.GetType(typeName, true).GetMethod(methodName).Invoke(null, args.Length == 0 ? null : args);
             }
             catch (TargetInvocationException ex)
             {

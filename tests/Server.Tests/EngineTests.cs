@@ -7,6 +7,7 @@ using EVTARIA.BPMN.Web.DomainService;
 using EVTARIA.BPMN.Web.EntityDataModel;
 using EVTARIA.BPMN.Web.Enum;
 using Xunit;
+using static FlowBuilder;
 
 namespace Server.Tests
 {
@@ -32,7 +33,7 @@ namespace Server.Tests
                 li = NewUser(ctx, "李审批");
                 var flow = NewFlow(ctx);
                 var step = Dialog(flow, "审批", ActivityEndMode.ByCount, 2, zhang, li);
-                Line(flow, Start(flow), step);
+                Line(flow, StartElement(flow), step);
                 Line(flow, step, Element(flow, "结束", ActivityType.End));
                 flowId = Save(ctx, flow);
             }
@@ -99,7 +100,7 @@ namespace Server.Tests
                 var flow = NewFlow(ctx);
                 var notice = Dialog(flow, "知会", ActivityEndMode.RightNow, 0, zhang);
                 var check = Dialog(flow, "审核", ActivityEndMode.ByCount, 1, li);
-                Line(flow, Start(flow), notice);
+                Line(flow, StartElement(flow), notice);
                 Line(flow, notice, check);
                 Line(flow, check, Element(flow, "结束", ActivityType.End));
                 flowId = Save(ctx, flow);
@@ -138,7 +139,7 @@ namespace Server.Tests
                 var flow = NewFlow(ctx);
                 var first = Dialog(flow, "部门审批", ActivityEndMode.ByCount, 1, zhang);
                 var second = Dialog(flow, "总经理审批", ActivityEndMode.ByCount, 1, li);
-                Line(flow, Start(flow), first);
+                Line(flow, StartElement(flow), first);
                 Line(flow, first, second);
                 Line(flow, second, Element(flow, "结束", ActivityType.End));
                 flowId = Save(ctx, flow);
@@ -196,7 +197,7 @@ namespace Server.Tests
                 var first = Dialog(flow, "主管审批", ActivityEndMode.ByCount, 1, zhang);
                 var urgent = Dialog(flow, "总监审批", ActivityEndMode.ByCount, 1, li);
                 var end = Element(flow, "结束", ActivityType.End);
-                Line(flow, Start(flow), first);
+                Line(flow, StartElement(flow), first);
                 Line(flow, first, urgent, "##@@Custom Action@@## == '加急'");
                 Line(flow, first, end);
                 Line(flow, urgent, end);
@@ -227,13 +228,13 @@ namespace Server.Tests
                 zhang = NewUser(ctx, "张会签");
                 var child = NewFlow(ctx);
                 var step = Dialog(child, "会签", ActivityEndMode.ByCount, 1, zhang);
-                Line(child, Start(child), step);
+                Line(child, StartElement(child), step);
                 Line(child, step, Element(child, "结束", ActivityType.End));
                 int childId = Save(ctx, child);
                 var parent = NewFlow(ctx);
                 var sub = Element(parent, "子流程", ActivityType.SubFlow);
                 sub.SubFlowID = childId;
-                Line(parent, Start(parent), sub);
+                Line(parent, StartElement(parent), sub);
                 Line(parent, sub, Element(parent, "结束", ActivityType.End));
                 parentId = Save(ctx, parent);
             }
@@ -269,7 +270,7 @@ namespace Server.Tests
                 zhang = NewUser(ctx, "张办理");
                 var flow = NewFlow(ctx);
                 var step = Dialog(flow, "办理", ActivityEndMode.ByCount, 1, zhang);
-                Line(flow, Start(flow), step);
+                Line(flow, StartElement(flow), step);
                 Line(flow, step, Element(flow, "结束", ActivityType.End));
                 flowId = Save(ctx, flow);
             }
@@ -323,7 +324,7 @@ namespace Server.Tests
                 var flow = NewFlow(ctx);
                 var step = Dialog(flow, "指派办理", ActivityEndMode.ByCount, 1);
                 step.FM_ActivityProperty.First().NoActorHandMode = true;
-                Line(flow, Start(flow), step);
+                Line(flow, StartElement(flow), step);
                 Line(flow, step, Element(flow, "结束", ActivityType.End));
                 flowId = Save(ctx, flow);
             }
@@ -345,67 +346,6 @@ namespace Server.Tests
             {
                 Assert.Equal(InstanceStatus.Finished, ctx.FM_FlowInstance.Single(f => f.ID == fiId).InstanceStatus);
             }
-        }
-
-        private static int NewUser(Entities ctx, string name)
-        {
-            var user = new Sys_User { Number = "E" + Guid.NewGuid().ToString("N").Substring(0, 8), Name = name, Password = SecurityHelper.EncryptString("1"), GroupID = 1 };
-            ctx.Sys_User.AddObject(user);
-            ctx.SaveChanges();
-            return user.ID;
-        }
-
-        private static FM_Flow NewFlow(Entities ctx)
-        {
-            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
-            var form = new FD_Forms { Name = "表单" + tag, Creator = 1, CreateDate = DateTime.Now, EntityID = 1, GroupID = 1 };
-            var flow = new FM_Flow { Number = "F" + tag, Name = "流程" + tag, FD_Forms = form, Creator = 1, CreateDate = DateTime.Now, GroupID = 1, IsDefine = true, IsReleased = true, Version = 1 };
-            ctx.FM_Flow.AddObject(flow);
-            Element(flow, "开始", ActivityType.Start);
-            return flow;
-        }
-
-        private static FM_Elements Element(FM_Flow flow, string name, ActivityType type)
-        {
-            return new FM_Elements { Name = name, ElementType = (int)type, FM_Flow = flow };
-        }
-
-        private static FM_Elements Start(FM_Flow flow)
-        {
-            return flow.FM_Elements.Single(e => e.ElementType == (int)ActivityType.Start);
-        }
-
-        /// <summary>A step whose tasks go to the given users and that ends as endMode/count say.</summary>
-        private static FM_Elements Dialog(FM_Flow flow, string name, ActivityEndMode endMode, int count, params int[] actors)
-        {
-            var element = Element(flow, name, ActivityType.Activity);
-            var property = new FM_ActivityProperty
-            {
-                Name = name, FD_Forms = flow.FD_Forms, Subject = "请审批", Important = 1, CalcMode = (int)endMode, HandlerCount = count,
-                RollbackName = "退回", RejectName = "否决", SuspendName = "暂停", AgreementName = "同意", FM_Elements = element
-            };
-            // The designer keeps two people rows for a step: its actors and those it sends copies to.
-            new FM_ActivityPeople { IsActor = false, FM_ActivityProperty = property };
-            var people = new FM_ActivityPeople { IsActor = true, FM_ActivityProperty = property };
-            foreach (int actor in actors)
-            {
-                people.FM_ActivityPeopleDetail.Add(new FM_ActivityPeopleDetail { UserID = actor });
-            }
-            return element;
-        }
-
-        private static void Line(FM_Flow flow, FM_Elements from, FM_Elements to, string condition = null)
-        {
-            new FM_Lines { FM_Flow = flow, FM_Elements = from, FM_Elements1 = to, Condition = condition };
-        }
-
-        /// <summary>Saves the definition; it is its own released version (FlowDefineID names it).</summary>
-        private static int Save(Entities ctx, FM_Flow flow)
-        {
-            ctx.SaveChanges();
-            flow.FlowDefineID = flow.ID;
-            ctx.SaveChanges();
-            return flow.ID;
         }
 
         /// <summary>The administrator starts the flow for a record, and the caller saves, as the form page does.</summary>

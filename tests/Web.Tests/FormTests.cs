@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
+using EVTARIA.BPMN.Web.Enum;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -126,6 +127,79 @@ namespace Web.Tests
             string page = browser.Get("FormDesign/BaseInfoForm.aspx?formId=" + form + "&bizId=" + id);
             Assert.Contains("SetChildTableData('{\"TableName\":\"D_" + tag + "\",\"Rows\":[{\"Values\":[{\"ColName\":\"ID\",\"Value\":\"" + first + "\"", page);
             Assert.Contains("<script type=\"text/javascript\" src=\"../Script/Form.js\"></script>", page);
+        }
+
+        /// <summary>BillForm's RunFlow as its script posts a button: the form's record saved, the flow started or the task handled.</summary>
+        private JToken Flow(Browser browser, int formId, int bizId, JArray values, int flowId, int taskId, int operation = 0, bool isDraft = false, string comment = null)
+        {
+            var data = values == null ? null : new JObject { ["MainTable"] = "", ["Values"] = values, ["ChildDatas"] = new JArray() }.ToString();
+            string answer = Encoding.UTF8.GetString(browser.Send("FormDesign/BillForm.aspx/RunFlow", "POST", new JObject
+            {
+                ["formId"] = formId, ["bizId"] = bizId, ["data"] = data, ["pid"] = "", ["flowId"] = flowId, ["taskId"] = taskId, ["isDraft"] = isDraft,
+                ["operation"] = operation, ["comment"] = comment, ["activityId"] = 0, ["customAction"] = null, ["forwardTo"] = null
+            }.ToString(), "application/json; charset=utf-8"));
+            Assert.True(browser.Status == 200, answer);
+            Assert.Null(JObject.Parse(answer)["d"]["Error"]);
+            return JObject.Parse(answer)["d"];
+        }
+
+        private static int OpenTask(int flowInstanceId, int user)
+        {
+            string id = Query("select ID from Sys_Message where FlowInstanceID=@p0 and Receiver=@p1 and Type=1 and IsDealed=0", flowInstanceId, user);
+            return id == "" ? 0 : int.Parse(id);
+        }
+
+        /// <summary>The actor opens the task's form (its toolbar has the button) and handles it with its operation.</summary>
+        private void Handle(int user, int formId, int bizId, int flowInstanceId, string button, int operation, string comment)
+        {
+            var browser = new Browser(_site, true, user);
+            int task = OpenTask(flowInstanceId, user);
+            string page = browser.Get("FormDesign/BillForm.aspx?taskId=" + task);
+            Assert.Contains("onclick=\"" + button + "('", page);
+            Flow(browser, formId, bizId, Fields("Name", "文具"), 0, task, operation, false, comment);
+        }
+
+        [Fact]
+        public void BillFormStartsTheFlowAndItsTasksAreHandledThere()
+        {
+            var admin = SignedIn();
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            int form = Form(Design("请购" + tag, "P_" + tag, "名称", "Name", 2, false), null, null);
+            int[] flow = ((string)_site.Server.RunInSite(typeof(InSite).Assembly.Location, typeof(InSite).FullName, nameof(InSite.ApprovalFlow), form)).Split('|').Select(int.Parse).ToArray();
+            int zhang = flow[1], li = flow[2], wang = flow[3];
+            Func<string> drafts = () => string.Join(" ", admin.Call("EntityService", "GetMyDrafts", new { })["RootResults"].Select(d => (string)d["BizID"]));
+
+            // Save on the new flow's form keeps the record as a draft; SubmitBill starts its flow and takes it out of the drafts.
+            Assert.Contains("onclick=\"SubmitBill('", admin.Get("FormDesign/BillForm.aspx?flowId=" + flow[0] + "&formId=" + form + "&bizId=0"));
+            int biz = (int)Flow(admin, form, 0, Fields("Name", "文具"), flow[0], 0, 0, true)["ID"];
+            Assert.Contains(biz.ToString(), drafts().Split(' '));
+            Flow(admin, form, biz, Fields("Name", "文具"), flow[0], 0);
+            Assert.DoesNotContain(biz.ToString(), drafts().Split(' '));
+            int fi = int.Parse(Query("select ID from FM_FlowInstance where BizID=@p0 and FormID=@p1", biz, form));
+            Func<string> state = () => Query("select State, CurActivities from FM_FlowInstance where ID=@p0", fi);
+            Assert.Equal((int)InstanceStatus.Ongoing + "|部门审批", state());
+
+            // Agreed: the joint step sends each of its actors a task. One sends it back: the step before starts again.
+            Handle(zhang, form, biz, fi, "Agree", 1, "同意");
+            Assert.True(OpenTask(fi, li) > 0 && OpenTask(fi, wang) > 0);
+            Handle(li, form, biz, fi, "Rollback", 3, "请补充");
+            Assert.Equal((int)InstanceStatus.Ongoing + "|部门审批", state());
+            Assert.Equal(0, OpenTask(fi, wang));
+
+            // Agreed again, then by both actors of the joint step: the flow ends.
+            Handle(zhang, form, biz, fi, "Agree", 1, "已补充");
+            Handle(li, form, biz, fi, "Agree", 1, "同意");
+            Assert.Equal((int)InstanceStatus.Ongoing + "|会签", state());
+            Handle(wang, form, biz, fi, "Agree", 1, "同意");
+            Assert.StartsWith((int)InstanceStatus.Finished + "|", state());
+            // The handlers' comments; a rollback's is the engine's own.
+            Assert.Equal("同意|退回：退回到\"部门审批\"|已补充|同意|同意", Query("select Comment from Sys_Message where FlowInstanceID=@p0 and Type=1 order by DealedTime", fi).Replace(' ', '|'));
+
+            // Another record, rejected at the first step: the flow stops there.
+            int second = (int)Flow(admin, form, 0, Fields("Name", "纸张"), flow[0], 0)["ID"];
+            fi = int.Parse(Query("select ID from FM_FlowInstance where BizID=@p0 and FormID=@p1", second, form));
+            Handle(zhang, form, second, fi, "Reject", 5, "不买");
+            Assert.StartsWith((int)InstanceStatus.Rejected + "|", state());
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using EVTARIA.BPMN.Define.Enum;
 using EVTARIA.BPMN.Web.Common;
 using EVTARIA.BPMN.Web.EntityDataModel;
 
@@ -8,8 +9,8 @@ namespace Web.Tests
 {
     /// <summary>
     /// Runs inside the site's application domain (WebHost's test-only Server.RunInSite): registers
-    /// the local database as DB.qfc would, signs in as the administrator the requests that ask for
-    /// it (header X-Test-User), and writes the rows the pages show.
+    /// the local database as DB.qfc would, signs in the requests that ask for it (header X-Test-User: a
+    /// user's ID, else the administrator), and writes the rows the pages show.
     /// </summary>
     public static class InSite
     {
@@ -18,11 +19,14 @@ namespace Web.Tests
             TestDatabase.Register();
             WebHost.SiteHost.RequestHook = context =>
             {
-                if (context.Session != null && context.Request.Headers["X-Test-User"] != null && SessionHelper.CurrentUser == null)
+                string user = context.Request.Headers["X-Test-User"];
+                if (context.Session != null && user != null && SessionHelper.CurrentUser == null)
                 {
+                    int id;
+                    id = int.TryParse(user, out id) ? id : 1;
                     using (var db = new Entities())
                     {
-                        SessionHelper.CurrentUser = db.Sys_User.Single(u => u.ID == 1);
+                        SessionHelper.CurrentUser = db.Sys_User.Single(u => u.ID == id);
                     }
                 }
             };
@@ -51,6 +55,25 @@ namespace Web.Tests
                 db.SaveChanges();
             }
             return string.Join("|", tag, report.ID, notice.ID, fileType.ID, folder.ID);
+        }
+
+        /// <summary>
+        /// A released flow on the form: start, a department step (one actor), a joint step (two actors, both
+        /// must agree), end; answers "flow id|first actor|second|third".
+        /// </summary>
+        public static object ApprovalFlow(int formId)
+        {
+            using (var ctx = new Entities())
+            {
+                int zhang = FlowBuilder.NewUser(ctx, "张经理"), li = FlowBuilder.NewUser(ctx, "李会签"), wang = FlowBuilder.NewUser(ctx, "王会签");
+                var flow = FlowBuilder.NewFlow(ctx, ctx.FD_Forms.Single(f => f.ID == formId));
+                var first = FlowBuilder.Dialog(flow, "部门审批", ActivityEndMode.ByCount, 1, zhang);
+                var joint = FlowBuilder.Dialog(flow, "会签", ActivityEndMode.ByCount, 2, li, wang);
+                FlowBuilder.Line(flow, FlowBuilder.StartElement(flow), first);
+                FlowBuilder.Line(flow, first, joint);
+                FlowBuilder.Line(flow, joint, FlowBuilder.Element(flow, "结束", ActivityType.End));
+                return string.Join("|", FlowBuilder.Save(ctx, flow), zhang, li, wang);
+            }
         }
 
         /// <summary>The tag of the entity the test designs next (its table is T_tag).</summary>

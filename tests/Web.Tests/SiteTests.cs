@@ -78,12 +78,13 @@ namespace Web.Tests
     {
         private readonly CookieContainer _cookies = new CookieContainer();
         private readonly string _site;
-        private readonly bool _signedIn;
+        private readonly string _user;
 
-        public Browser(SiteFixture site, bool signedIn)
+        /// <summary>A browser; signed in, as the administrator or the user of the given ID.</summary>
+        public Browser(SiteFixture site, bool signedIn, int user = 1)
         {
             _site = site.Server.Url;
-            _signedIn = signedIn;
+            _user = signedIn ? user.ToString() : null;
         }
 
         public int Status { get; private set; }
@@ -95,7 +96,7 @@ namespace Web.Tests
             request.CookieContainer = _cookies;
             request.AllowAutoRedirect = false;
             request.Timeout = request.ReadWriteTimeout = 600000;   // the first request compiles the site
-            if (_signedIn) request.Headers["X-Test-User"] = "admin";
+            if (_user != null) request.Headers["X-Test-User"] = _user;
             if (body != null)
             {
                 request.ContentType = contentType;

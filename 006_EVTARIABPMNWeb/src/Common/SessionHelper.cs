@@ -10,6 +10,24 @@ namespace EVTARIA.BPMN.Web.Common
 {
     public class SessionHelper
     {
+        /// <summary>
+        /// 用IM客户端登录的令牌（Sys_UserLogState.Token）找到的用户：未禁用、有许可；否则为 null
+        /// </summary>
+        internal static Sys_User GetUserByToken(string token)
+        {
+            Entities db = new Entities();
+            var uls = db.Sys_UserLogState.FirstOrDefault(s => s.Token == token);
+            if (uls != null && uls.UserLogState != EVTARIA.BPMN.Define.Enum.UserLogState.Waitting)
+            {
+                var user = db.Sys_User.FirstOrDefault(u => !u.Forbidden && u.ID == uls.UserID);
+                if (user != null && CommonHelper.ValidateLicense(db, user.ID) > 0)
+                {
+                    return user;
+                }
+            }
+            return null;
+        }
+
         public static Sys_User CurrentUser
         {
             get

@@ -31,7 +31,8 @@ namespace EVTARIA.BPMN.Web.DAO
             {
                 return new { Error = "登录已过期，请重新登录" };
             }
-            Dictionary<string, object> data = (Dictionary<string, object>)new JavaScriptSerializer().DeserializeObject(json);
+            // Without data (a task whose form can't be edited) only more runs.
+            Dictionary<string, object> data = string.IsNullOrEmpty(json) ? null : (Dictionary<string, object>)new JavaScriptSerializer().DeserializeObject(json);
             Entities objContext = new Entities();
             FD_Forms form = CacheUtil.GetForm(objContext, formId);
             MD_Entity entity = new EntityDesignEntities().MD_Entity.Include("MD_EntityColumns").FirstOrDefault(e => e.ID == form.EntityID);
@@ -43,7 +44,7 @@ namespace EVTARIA.BPMN.Web.DAO
             DbTransaction trans = objContext.Connection.BeginTransaction();
             try
             {
-                string error = Save(objContext, form, entity, ref bizId, data, pid);
+                string error = data == null ? null : Save(objContext, form, entity, ref bizId, data, pid);
                 if (string.IsNullOrEmpty(error) && more != null)
                 {
                     error = more(objContext, bizId);

@@ -108,6 +108,44 @@ namespace EVTARIA.BPMN.Web.FormDesign
         }
 
         /// <summary>
+        /// 流程（页面脚本的 SubmitBill、任务的按钮、流程表单的 Save）：保存表单的记录，在同一事务里发起表单的流程
+        /// （taskId 为 0；isDraft 时只记入草稿，新记录才记），或以 operation（ApproveOperation）处理任务；
+        /// forwardTo 为转发给的员工ID，以逗号分隔
+        /// </summary>
+        [System.Web.Services.WebMethod(EnableSession = true)]
+        public static object RunFlow(int formId, int bizId, string data, string pid, int flowId, int taskId, bool isDraft, int operation,
+            string comment, int activityId, string customAction, string forwardTo)
+        {
+            return FormRecordMan.Save(formId, bizId, data, pid, (objContext, id) =>
+            {
+                int userId = SessionHelper.CurrentUser.ID;
+                if (taskId == 0)
+                {
+                    if (!isDraft || bizId == 0)
+                    {
+                        Engine.FlowUtil.StartFlow(objContext, flowId, 0, id, userId, isDraft);
+                    }
+                }
+                else
+                {
+                    List<int> employees = (forwardTo ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
+                    string users = string.Join(",", objContext.HR_Employee.Where(e => employees.Contains(e.ID) && e.User != null).Select(e => e.User.Value).ToList());
+                    Engine.FlowUtil.RunFlow(objContext, taskId, userId, isDraft, comment, operation, activityId, customAction, users);
+                }
+                return null;
+            });
+        }
+
+        /// <summary>
+        /// 附件归档（页面脚本的 Archive）：任务的表单附件存入文档的文件夹，任务随之处理
+        /// </summary>
+        [System.Web.Services.WebMethod(EnableSession = true)]
+        public static int Archive(int taskId, int entityId, int bizId, int folderId, int typeId)
+        {
+            return AttachmentMan.Archive(taskId, entityId, bizId, folderId, typeId, SessionHelper.CurrentUser.ID, new Entities());
+        }
+
+        /// <summary>
         /// 保存表单预览时窗口的大小（页面脚本的 SaveSize）
         /// </summary>
         [System.Web.Services.WebMethod(EnableSession = true)]

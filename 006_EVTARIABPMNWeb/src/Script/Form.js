@@ -1,6 +1,6 @@
 // The script of the form pages (FormDesign/BaseInfoForm.aspx, BillForm.aspx): the functions their load
 // script (Common/FormLoadUtil.cs, the pages' InitControls) and the form's HTML (Common/FormUtil.cs)
-// call, the toolbar's Save/SaveAndNew/doPrint/SaveSize/AttachFile, the choosers' answers, and the save,
+// call, the toolbar's Save/SaveAndNew/doPrint/SaveSize/AttachFile and flow buttons, the choosers' answers, and the save,
 // which posts the form to the page's Save method as the business rules read it: {MainTable, Values:
 // [{FieldName, Value}] (loaded values again as Name_Original), ChildDatas: [{TableName, Values:
 // [[{FieldName, Value}]]}]}. Bill (the page) holds the form's state.
@@ -172,8 +172,11 @@ var answers = {
     SelectFiles: function (ids, names) { fill(ids, names); }
 };
 window.addEventListener('message', function (e) {
-    var m = e.data;
-    if (e.origin == site() && m && answers[m.call] && Form.field) answers[m.call].apply(null, m.args);
+    var m = e.data, pick = Form.pick;
+    if (e.origin != site() || !m) return;
+    Form.pick = null;
+    if (pick) pick.apply(null, m.args);   // a chooser a flow's button opened
+    else if (answers[m.call] && Form.field) answers[m.call].apply(null, m.args);
 });
 
 // Attachments: the upload window (AttachFile.aspx) sends to UploadPageURL and hands the uploaded names
@@ -253,10 +256,65 @@ function saveForm(andNew) {
     var data = collect();
     if (data) post('Save', { formId: Bill.FormID, bizId: Bill.BizID, data: JSON.stringify(data), pid: query('pid') }, function (d) { afterSave(d, andNew); });
 }
-function Save() { saveForm(false); }
+function Save() {
+    if (Bill.TaskID || +Bill.FlowID) runFlow({ isDraft: true });
+    else saveForm(false);
+}
 function SaveAndNew() { saveForm(true); }
 function doPrint() { window.print(); }
 function SaveSize() { post('SaveSize', { formId: Bill.FormID, width: window.outerWidth, height: window.outerHeight }, function () { alert('表单大小已保存'); }); }
+
+// Flows (BillForm; a button passes its caption): SubmitBill saves the record and starts the form's flow;
+// Save keeps a flow not yet submitted among the drafts (a task's record with it); a task's buttons save
+// the record (where the step lets it be edited) and handle the task with their ApproveOperation and the
+// handler's comment, in one transaction. The form then closes and its opener refreshes (Host.js); on a
+// phone the task list comes back.
+function runFlow(args, caption) {
+    var data = Bill.HasDealed ? null : collect();
+    if (!data && !Bill.HasDealed) return;
+    if (caption) {
+        var comment = prompt(caption + '：处理意见', '');
+        if (comment === null) return;
+        args.comment = comment;
+    }
+    post('RunFlow', $.extend({ formId: Bill.FormID, bizId: Bill.BizID, data: data ? JSON.stringify(data) : null, pid: query('pid'), flowId: +Bill.FlowID || 0,
+        taskId: Bill.TaskID, isDraft: false, operation: 0, comment: null, activityId: 0, customAction: null, forwardTo: null }, args), function (d) {
+        if (args.isDraft && !Bill.TaskID) afterSave(d, false);
+        else afterFlow(d);
+    });
+}
+function afterFlow(d) {
+    if (window.opener) {
+        if (d && d.Record) window.opener.postMessage({ call: 'FormSaved', args: [d.Record] }, site());
+        window.close();
+    }
+    else location.href = Bill.IsMobileDevice ? '../Mobile/TaskList.aspx' : location.href;
+}
+// A chooser for a button: the step (ActivitySelector: type 1 for a rollback), users (their employees' IDs), a folder.
+function pick(url, done) {
+    Form.pick = done;
+    window.open('../' + url, '_blank', 'width=800,height=600,resizable=yes');
+}
+function pickActivity(type, done) { pick('ActivitySelector.aspx?instanceId=' + Bill.FlowInstanceID + '&activityId=' + Bill.ActivityID + '&type=' + type, done); }
+function SubmitBill() { runFlow({}); }
+function Agree(caption) { runFlow({ operation: 1 }, caption); }
+function Suspend(caption) { runFlow({ operation: 2 }, caption); }
+function Rollback(caption) { runFlow({ operation: 3 }, caption); }
+function Reject(caption) { runFlow({ operation: 5 }, caption); }
+function Resume() { runFlow({ operation: 8 }); }
+function RollbackTask() { runFlow({ operation: 3 }); }   // a handled task taken back
+function ResponseCustomAction(caption) { runFlow({ operation: 1, customAction: caption }, caption); }
+function RollbackTo(caption) { pickActivity(1, function (id) { runFlow({ operation: 3, activityId: id }, caption); }); }
+function Jump(caption) { pickActivity(0, function (id) { runFlow({ operation: 4, activityId: id }, caption); }); }
+function Forward(caption) { pick('SelectorEntity.aspx?type=Employee', function (ids) { runFlow({ forwardTo: String(ids).split('\f').join(',') }, caption); }); }
+function AgreeAndForward(caption) { pick('SelectorEntity.aspx?type=Employee', function (ids) { runFlow({ operation: 1, forwardTo: String(ids).split('\f').join(',') }, caption); }); }
+function Archive() {
+    pick('FolderSelector.aspx', function (folderId, typeId) {
+        post('Archive', { taskId: Bill.TaskID, entityId: Bill.MainEntityID, bizId: Bill.BizID, folderId: folderId, typeId: typeId }, afterFlow);
+    });
+}
+function ViewProcess() { window.open('../ViewProcess.aspx?flowId=' + (+Bill.FlowID || 0) + '&flowInstanceId=' + Bill.FlowInstanceID); }
+function ViewChatRecord() { window.open('../ViewChatRecord.aspx?formid=' + Bill.FormID + '&bizid=' + Bill.BizID); }
 
 $(function () {
     if (Bill.ErrMsg) alert(Bill.ErrMsg);

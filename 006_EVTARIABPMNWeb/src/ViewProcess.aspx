@@ -1,0 +1,20 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="EVTARIA.BPMN.Web.Common.BasePage" %>
+<%-- The flow chart of a flow (flowId) or of its running instance (flowInstanceId), opened by a form's ViewProcess. --%>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title>查看流程</title>
+    <style type="text/css">html, body, form { height: 100%; margin: 0; overflow: hidden; }</style>
+</head>
+<body>
+    <form id="form1" runat="server" style="height: 100%">
+    <object data="data:application/x-silverlight-2," type="application/x-silverlight-2" width="100%" height="100%">
+        <param name="source" value="ClientBin/EVTARIA.BPMN.xap" />
+        <param name="initParams" value="target=ViewProcess" />
+        <param name="minRuntimeVersion" value="4.0.50826.0" />
+        <param name="autoUpgrade" value="true" />
+        需要安装 Microsoft Silverlight 才能使用本页面。
+    </object>
+    </form>
+</body>
+</html>
