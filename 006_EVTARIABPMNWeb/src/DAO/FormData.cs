@@ -5,8 +5,13 @@ using System.Data.Common;
 using System.Data.EntityClient;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Web;
+using System.Web.Script.Serialization;
+using EVTARIA.BPMN.Define.Enum;
 using EVTARIA.BPMN.Web.Common;
 using EVTARIA.BPMN.Web.EntityDataModel;
+using EVTARIA.BPMN.Web.UserPreference;
 using EVTARIA.Common;
 
 namespace EVTARIA.BPMN.Web.DAO
@@ -162,6 +167,63 @@ where f.GroupID = @groupId", conn);
                 res = string.Format("导入表单\"{0}\"成功", df.Name);
             }
             return res;
+        }
+
+        /// <summary>
+        /// 保存表单设计器编辑的内容和大小。内容中绑定字段的控件（columnid）和子表（ischild）是表单的控件，可隐藏的（canhide="1"）
+        /// 是容器：新的加入（其设置在表单设置中改），不再有的删除；子表下拉框（FormUtil.BuildBillContent 换页符后的 JSON）
+        /// 替换表单原有的，为 null 时不变
+        /// </summary>
+        internal static void SaveContent(Entities objContext, int formId, string content, int? width, int? height, string dropDowns)
+        {
+            FD_Forms form = objContext.FD_Forms.First(f => f.ID == formId);
+            form.Content = content;
+            form.Width = width;
+            form.Height = height;
+            var controls = new Dictionary<string, FD_ControlColumn>();
+            var containers = new HashSet<string>();
+            foreach (Match tag in Regex.Matches(content ?? string.Empty, @"<(\w+)\s([^>]*)>"))
+            {
+                var attrs = Regex.Matches(tag.Groups[2].Value, @"([\w-]+)\s*=\s*""([^""]*)""").Cast<Match>()
+                    .GroupBy(a => a.Groups[1].Value.ToLower()).ToDictionary(a => a.Key, a => HttpUtility.HtmlDecode(a.First().Groups[2].Value));
+                string id, columnId, dataType, name = tag.Groups[1].Value.ToLower();
+                if (!attrs.TryGetValue("id", out id) || controls.ContainsKey(id)) continue;
+                if (attrs.ContainsKey("canhide") && attrs["canhide"] == "1") containers.Add(id);
+                attrs.TryGetValue("datatype", out dataType);
+                if (attrs.TryGetValue("columnid", out columnId) || attrs.ContainsKey("ischild"))
+                {
+                    // 控件类型：子表、下拉框、多行文本；小于下拉框的是输入框（文本 0、复选 1、单选 2），图片 4
+                    int type = attrs.ContainsKey("ischild") ? (int)ControlType.Repeater : name == "select" ? (int)FormControlType.SelectControlType
+                        : name == "textarea" ? (int)ControlType.TextArea : name == "image" || name == "img" ? 4 : name == "table" ? 2
+                        : attrs.ContainsKey("type") && attrs["type"].ToLower() == "checkbox" ? 1 : 0;
+                    controls.Add(id, new FD_ControlColumn
+                    {
+                        ControlName = id,
+                        ShowName = attrs.ContainsKey("lablename") ? attrs["lablename"] : id,
+                        ColumnID = columnId == null ? (int?)null : int.Parse(columnId),
+                        ControlType = type,
+                        DataType = dataType == null ? 0 : int.Parse(dataType)
+                    });
+                }
+            }
+            var oldControls = objContext.FD_ControlColumn.Where(c => c.FormID == formId).ToList();
+            oldControls.Where(c => !controls.ContainsKey(c.ControlName)).ToList().ForEach(objContext.FD_ControlColumn.DeleteObject);
+            controls.Values.Where(c => !oldControls.Any(o => o.ControlName == c.ControlName)).ToList().ForEach(form.FD_ControlColumn.Add);
+            var oldContainers = objContext.FD_ContainerVisible.Where(c => c.FormID == formId).ToList();
+            oldContainers.Where(c => !containers.Contains(c.ContainerName)).ToList().ForEach(objContext.FD_ContainerVisible.DeleteObject);
+            foreach (string name in containers.Where(n => !oldContainers.Any(o => o.ContainerName == n)))
+            {
+                form.FD_ContainerVisible.Add(new FD_ContainerVisible { ContainerName = name, VisibleBefore = true, VisibleAfter = true });
+            }
+            if (dropDowns != null)
+            {
+                objContext.FD_ChildTableDDL.Where(d => d.FormID == formId).ToList().ForEach(objContext.FD_ChildTableDDL.DeleteObject);
+                foreach (var ddl in dropDowns.Length == 0 ? new List<Dictionary<string, string>>() : new JavaScriptSerializer().Deserialize<List<Dictionary<string, string>>>(dropDowns))
+                {
+                    form.FD_ChildTableDDL.Add(new FD_ChildTableDDL { ControlName = ddl["ControlName"], ReferredEntity = int.Parse(ddl["RefEntityID"]), AllowNull = ddl["AllowNull"] == "1" });
+                }
+            }
+            objContext.SaveChanges();
         }
 
         /// <summary>
