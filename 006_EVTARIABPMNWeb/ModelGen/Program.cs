@@ -111,10 +111,14 @@ namespace ModelGen
         };
 
         // Foreign keys whose rows go with their principal's: the code deletes the principal by SQL
-        // and leaves these rows to the database (AttachmentMan, DeleteFile and DeleteDM_Notice).
+        // and leaves these rows to the database (AttachmentMan, DeleteFile and DeleteDM_Notice), or
+        // deletes a form alone (DeleteFD_Forms) and leaves its controls, containers, drop-downs and
+        // office bindings to it.
         static readonly HashSet<string> CascadeDeletes = new HashSet<string>
         {
-            "FK_AM_AttachmentContent_AM_Attachment", "FK_DM_NoticeScope_DM_Notice"
+            "FK_AM_AttachmentContent_AM_Attachment", "FK_DM_NoticeScope_DM_Notice",
+            "FK_FD_ChildTableDDL_FD_Forms", "FK_FD_ContainerVisible_FD_Forms", "FK_FD_ControlColumn_FD_Forms",
+            "FK_FD_OfficeBinding_FD_Forms", "FK_FD_OfficeBindingDetail_FD_OfficeBinding"
         };
 
         static readonly XNamespace Edm = "http://schemas.microsoft.com/ado/2008/09/edm";

@@ -56,6 +56,7 @@ namespace Web.Tests
                 Entity = new { Name = "表单" + tag, EntityID = bill, GroupID = groupId, Creator = 1, CreateDate = DateTime.Now, HasAttachment = false } } } });
             int formId = (int)saved["ChangeSet"][0]["Entity"]["ID"];
             Assert.DoesNotContain("ischild", browser.Get("FormDesign/BaseInfoForm.aspx?formId=" + formId + "&bizId=0"));
+            Assert.Contains("function OpenFormDesigner(formId, fieldsEachRow)", browser.Get("Script/Host.js"));   // the client's Design
             string page = browser.Get("FormDesign/FormDesigner.aspx?formId=" + formId + "&cols=2");
             Assert.Contains("EntityID = " + bill, page);
             Assert.Contains("'../FormEntityTree.aspx?EntityID=' + EntityID", page);
@@ -94,6 +95,12 @@ namespace Web.Tests
             Assert.Equal(new[] { "BillDate", "Name", "T_D" + tag }, controls.Select(c => (string)c["ControlName"]).OrderBy(n => n, StringComparer.Ordinal));
             Assert.Equal("名称", (string)controls.Single(c => (string)c["ControlName"] == "Name")["ShowName"]);
             Assert.Contains("T_D" + tag, browser.Call("EntityService", "GetFD_ContainerVisibleByFormID", new { formId })["RootResults"].Select(c => (string)c["ContainerName"]));
+
+            // The screen's Delete: the form goes with its controls, containers and drop-downs.
+            var deleted = browser.Call("EntityService", "SubmitChanges", new { ChangeSet = new[] { new { Id = 0, Operation = "Delete", Type = "EVTARIA.BPMN.Web.EntityDataModel.FD_Forms",
+                Entity = new { ID = formId, Name = "表单" + tag, EntityID = bill, GroupID = groupId, Creator = 1, CreateDate = DateTime.Now, HasAttachment = false } } } });
+            Assert.True(deleted["Error"] == null, (string)deleted["Error"]);
+            Assert.Empty(browser.Call("EntityService", "GetFD_ControlColumnByFormID", new { formId })["RootResults"]);
         }
     }
 }

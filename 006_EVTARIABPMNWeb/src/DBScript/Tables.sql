@@ -1297,17 +1297,17 @@ ALTER TABLE [dbo].[DM_NoticeScope] WITH CHECK ADD CONSTRAINT [FK_DM_NoticeScope_
 GO
 ALTER TABLE [dbo].[DM_Notice] WITH CHECK ADD CONSTRAINT [FK_DM_Notice_Sys_User] FOREIGN KEY([UserID]) REFERENCES [dbo].[Sys_User] ([ID])
 GO
-ALTER TABLE [dbo].[FD_ChildTableDDL] WITH CHECK ADD CONSTRAINT [FK_FD_ChildTableDDL_FD_Forms] FOREIGN KEY([FormID]) REFERENCES [dbo].[FD_Forms] ([ID])
+ALTER TABLE [dbo].[FD_ChildTableDDL] WITH CHECK ADD CONSTRAINT [FK_FD_ChildTableDDL_FD_Forms] FOREIGN KEY([FormID]) REFERENCES [dbo].[FD_Forms] ([ID]) ON DELETE CASCADE
 GO
-ALTER TABLE [dbo].[FD_ContainerVisible] WITH CHECK ADD CONSTRAINT [FK_FD_ContainerVisible_FD_Forms] FOREIGN KEY([FormID]) REFERENCES [dbo].[FD_Forms] ([ID])
+ALTER TABLE [dbo].[FD_ContainerVisible] WITH CHECK ADD CONSTRAINT [FK_FD_ContainerVisible_FD_Forms] FOREIGN KEY([FormID]) REFERENCES [dbo].[FD_Forms] ([ID]) ON DELETE CASCADE
 GO
-ALTER TABLE [dbo].[FD_ControlColumn] WITH CHECK ADD CONSTRAINT [FK_FD_ControlColumn_FD_Forms] FOREIGN KEY([FormID]) REFERENCES [dbo].[FD_Forms] ([ID])
+ALTER TABLE [dbo].[FD_ControlColumn] WITH CHECK ADD CONSTRAINT [FK_FD_ControlColumn_FD_Forms] FOREIGN KEY([FormID]) REFERENCES [dbo].[FD_Forms] ([ID]) ON DELETE CASCADE
 GO
 ALTER TABLE [dbo].[FD_Forms] WITH CHECK ADD CONSTRAINT [FK_FD_Forms_Sys_User] FOREIGN KEY([Creator]) REFERENCES [dbo].[Sys_User] ([ID])
 GO
-ALTER TABLE [dbo].[FD_OfficeBindingDetail] WITH CHECK ADD CONSTRAINT [FK_FD_OfficeBindingDetail_FD_OfficeBinding] FOREIGN KEY([BindingID]) REFERENCES [dbo].[FD_OfficeBinding] ([ID])
+ALTER TABLE [dbo].[FD_OfficeBindingDetail] WITH CHECK ADD CONSTRAINT [FK_FD_OfficeBindingDetail_FD_OfficeBinding] FOREIGN KEY([BindingID]) REFERENCES [dbo].[FD_OfficeBinding] ([ID]) ON DELETE CASCADE
 GO
-ALTER TABLE [dbo].[FD_OfficeBinding] WITH CHECK ADD CONSTRAINT [FK_FD_OfficeBinding_FD_Forms] FOREIGN KEY([FormID]) REFERENCES [dbo].[FD_Forms] ([ID])
+ALTER TABLE [dbo].[FD_OfficeBinding] WITH CHECK ADD CONSTRAINT [FK_FD_OfficeBinding_FD_Forms] FOREIGN KEY([FormID]) REFERENCES [dbo].[FD_Forms] ([ID]) ON DELETE CASCADE
 GO
 ALTER TABLE [dbo].[FM_ActivityCustomActions] WITH CHECK ADD CONSTRAINT [FK_FM_ActivityCustomActions_FM_ActivityProperty] FOREIGN KEY([ActivityPropID]) REFERENCES [dbo].[FM_ActivityProperty] ([ID])
 GO

@@ -95,6 +95,10 @@ function OpenReportViewerFromMenu(reportId, param) {
 function OpenReportdesginWindow(p) {
     window.open('Report/ReportDesigner.aspx?p=' + encodeURIComponent(p));
 }
+// A form's design page (its content composed from the fields of its entity, fieldsEachRow to a row).
+function OpenFormDesigner(formId, fieldsEachRow) {
+    window.open('FormDesign/FormDesigner.aspx?formId=' + formId + '&cols=' + (fieldsEachRow || 2));
+}
 
 // A list's own checks before a record is added, edited or deleted (true lets it go on) and after
 // a delete; the business rules run on the server (BeforeDeleteListData).
