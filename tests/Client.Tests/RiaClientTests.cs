@@ -162,6 +162,48 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void AFormIsCreatedInAGroupExportedAndImportedIntoAnother()
+        {
+            // As the form design screen does: New saves the form in the group chosen, Export writes the
+            // file ExportForm answers (base64), Import sends that file to ImportForm with another group
+            // and lists that group's forms with their entity and creator.
+            string file = Convert.ToBase64String(new byte[] { 0, 1, 0x0C, 255 });
+            answer = op => Tuple.Create(200, op == "SubmitChanges" ? "{\"ChangeSet\":[{\"Id\":0,\"Entity\":{\"ID\":31}}]}"
+                : op == "ExportForm" ? "{\"ReturnValue\":\"" + file + "\"}"
+                : op == "ImportForm" ? "{\"ReturnValue\":\"导入表单\\\"请假单\\\"成功\"}"
+                : "{\"RootResults\":[{\"ID\":32,\"Name\":\"请假单\",\"EntityID\":9,\"GroupID\":4,\"Creator\":1,\"CreateDate\":\"2024-01-02T00:00:00\",\"EntityName\":\"请假\",\"UserName\":\"系统管理员\"}]}");
+            var context = new EntityContext();
+            var form = new FD_Forms { Name = "请假单", EntityID = 9, GroupID = 3, Creator = 1, CreateDate = DateTime.Now };
+            context.FD_Forms.Add(form);
+            WaitFor(context.SubmitChanges());
+            var insert = (JObject)NextRequest().Item2["ChangeSet"].Single();
+            Assert.Equal("Insert", (string)insert["Operation"]);
+            Assert.Equal(typeof(FD_Forms).FullName, (string)insert["Type"]);
+            Assert.Equal(3, (int)insert["Entity"]["GroupID"]);
+            Assert.Equal(9, (int)insert["Entity"]["EntityID"]);
+            Assert.Equal(31, form.ID);
+
+            var export = context.ExportForm(form.ID);
+            WaitFor(export);
+            Assert.Equal(31, (int)NextRequest().Item2["id"]);
+            var import = context.ImportForm(Convert.FromBase64String(export.Value), 4);
+            WaitFor(import);
+            var request = NextRequest();
+            Assert.EndsWith("EntityService.svc/json/ImportForm", request.Item1);
+            Assert.Equal(file, (string)request.Item2["data"]);
+            Assert.Equal(4, (int)request.Item2["groupId"]);
+            Assert.Equal("导入表单\"请假单\"成功", import.Value);
+
+            var load = context.Load(context.GetFD_FormsQuery(4), LoadBehavior.RefreshCurrent, true);
+            WaitFor(load);
+            Assert.Equal(4, (int)NextRequest().Item2["groupId"]);
+            FD_Forms imported = load.Entities.Single();
+            Assert.Equal("请假", imported.EntityName);
+            Assert.Equal("系统管理员", imported.UserName);
+            Assert.Equal(2, context.FD_Forms.Count);
+        }
+
+        [Fact]
         public void AMessageBringsItsSendersNameProjectedByTheServer()
         {
             answer = op => Tuple.Create(200, "{\"RootResults\":[{\"ID\":3,\"Subject\":\"请审批\",\"Sender\":5,\"Receiver\":6,\"Importance\":2,\"SenderName\":\"张三\"}]}");

@@ -169,6 +169,7 @@ INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPerm
 INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ReportID], [ModuleOrder], [Icon], [Assembly], [ListID]) VALUES (25, N'计划任务', 3, N'EVTARIA.BPMN.Define.ScheduleTaskList', 1, NULL, 25, NULL, NULL, NULL)
 INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ReportID], [ModuleOrder], [Icon], [Assembly], [ListID]) VALUES (26, N'集成设置', 3, N'EVTARIA.BPMN.Define.IntegerSettingList', 1, NULL, 26, NULL, NULL, NULL)
 INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ReportID], [ModuleOrder], [Icon], [Assembly], [ListID]) VALUES (27, N'业务字典', 2, N'EVTARIA.BPMN.BaseData.BuziBaseDataList', 1, NULL, 27, NULL, NULL, NULL)
+INSERT [dbo].[Sys_Module] ([ID], [Name], [ModuleGroupID], [ClassName], [NeedPermission], [ReportID], [ModuleOrder], [Icon], [Assembly], [ListID]) VALUES (28, N'表单设计', 3, N'EVTARIA.BPMN.Define.FormDesigner', 1, NULL, 28, NULL, NULL, NULL)
 SET IDENTITY_INSERT [dbo].[Sys_Module] OFF
 SET IDENTITY_INSERT [dbo].[Sys_ModuleFunc] ON
 INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (1, N'查询', 10, N'允许查询', N'ViewList')
@@ -256,6 +257,13 @@ INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [Control
 INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (83, N'删除', 24, N'允许删除', N'Delete')
 INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (84, N'查询', 27, N'允许查询', N'ViewList')
 INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (85, N'编辑', 27, N'允许编辑', N'Edit')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (86, N'查询', 28, N'允许查询', N'ViewList')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (87, N'新建', 28, N'允许新建', N'New')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (88, N'设计', 28, N'允许设计', N'Edit')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (89, N'设置', 28, N'允许设置', N'EditProp')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (90, N'删除', 28, N'允许删除', N'Delete')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (91, N'导出', 28, N'允许导出', N'CopyTo')
+INSERT [dbo].[Sys_ModuleFunc] ([ID], [Name], [ModuleID], [Description], [ControlID]) VALUES (92, N'导入', 28, N'允许导入', N'Import')
 SET IDENTITY_INSERT [dbo].[Sys_ModuleFunc] OFF
 SET IDENTITY_INSERT [dbo].[Sys_BizSys] ON
 INSERT [dbo].[Sys_BizSys] ([ID], [XapName], [VerNon]) VALUES (1, N'EVTARIA.SCM.xap', N'1.0')
