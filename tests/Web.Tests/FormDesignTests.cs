@@ -6,18 +6,11 @@ using Xunit;
 
 namespace Web.Tests
 {
-    /// <summary>The form design page (FormDesign/FormDesigner.aspx) over HTTP, as its script posts.</summary>
-    public class FormDesignTests : IClassFixture<SiteFixture>
+    /// <summary>The form design page (FormDesign/FormDesigner.aspx) over HTTP, as its script posts (the site's fixture is one a process).</summary>
+    public partial class SiteTests
     {
-        private readonly SiteFixture _site;
-
-        public FormDesignTests(SiteFixture site)
-        {
-            _site = site;
-        }
-
         /// <summary>Designs an entity through EntityDesignService (which creates its table); answers its ID.</summary>
-        private static int Design(Browser browser, int groupId, string name, string table, params object[] columns)
+        private static int DesignedEntity(Browser browser, int groupId, string name, string table, params object[] columns)
         {
             var entries = new object[] { new { Id = 0, Operation = "Insert", Type = "EVTARIA.BPMN.Web.EntityDataModel.MD_Entity", Entity = new { Name = name, TableName = table, EntityType = 0, EntityGroupID = groupId } } }
                 .Concat(columns.Select((c, i) => new { Id = i + 1, Operation = "Insert", Type = "EVTARIA.BPMN.Web.EntityDataModel.MD_EntityColumns", Entity = c, Associations = new { MD_Entity = new[] { 0 } } }));
@@ -26,7 +19,7 @@ namespace Web.Tests
             return (int)design["ChangeSet"].Single(e => (int)e["Id"] == 0)["Entity"]["ID"];
         }
 
-        private JObject Post(Browser browser, string method, object args)
+        private static JObject PostToFormDesigner(Browser browser, string method, object args)
         {
             var answer = Encoding.UTF8.GetString(browser.Send("FormDesign/FormDesigner.aspx/" + method, "POST", JObject.FromObject(args).ToString(), "application/json; charset=utf-8"));
             Assert.True(browser.Status == 200, answer);
@@ -40,11 +33,11 @@ namespace Web.Tests
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
             int groupId = (int)browser.Call("EntityDesignService", "SubmitChanges", new { ChangeSet = new[] { new { Id = 0, Operation = "Insert",
                 Type = "EVTARIA.BPMN.Web.EntityDataModel.MD_EntityGroup", Entity = new { Name = "分组" + tag } } } })["ChangeSet"][0]["Entity"]["ID"];
-            int bill = Design(browser, groupId, "单据" + tag, "T_B" + tag,
+            int bill = DesignedEntity(browser, groupId, "单据" + tag, "T_B" + tag,
                 new { Name = "ID", FieldName = "ID", DataType = 0, FieldOrder = 0 },
                 new { Name = "名称", FieldName = "Name", DataType = 2, FieldLength = 50, FieldOrder = 1, AllowNull = false },
                 new { Name = "日期", FieldName = "BillDate", DataType = 3, FieldOrder = 2, AllowNull = true });
-            int lines = Design(browser, groupId, "明细" + tag, "T_D" + tag,
+            int lines = DesignedEntity(browser, groupId, "明细" + tag, "T_D" + tag,
                 new { Name = "ID", FieldName = "ID", DataType = 0, FieldOrder = 0 },
                 new { Name = "单据", FieldName = "BillID", DataType = bill, FieldOrder = 1, AllowNull = false },
                 new { Name = "品名", FieldName = "Item", DataType = 2, FieldLength = 50, FieldOrder = 2, AllowNull = true },
@@ -69,7 +62,7 @@ namespace Web.Tests
                 "{\"Name\":\"品名\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":2, \"FieldName\":\"Item\"}," +
                 "{\"Name\":\"数量\", \"IsSum\":\"True\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":1, \"FieldName\":\"Qty\"}," +
                 "{\"Name\":\"类型\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":12, \"FieldName\":\"EmpType\"}]}]";
-            string[] built = ((string)Post(browser, "BuildBillContent", new { entityId = bill, fieldsEachRow = 2, fields })["d"]).Split('\f');
+            string[] built = ((string)PostToFormDesigner(browser, "BuildBillContent", new { entityId = bill, fieldsEachRow = 2, fields })["d"]).Split('\f');
             string html = built[0];
             Assert.Contains("id=\"T_B" + tag + "\" ismaintable=\"true\"", html);
             Assert.Contains("<input isstring=\"1\" id=\"Name\" type=\"text\" maxlength=\"50\"", html);
@@ -83,7 +76,7 @@ namespace Web.Tests
             Assert.Equal("[{\"ControlName\":\"T_D" + tag + "_EmpType\",\"RefEntityID\":\"12\",\"AllowNull\":\"1\"}]", built[1]);
 
             // Saved as the script saves it (the content as edited, the size); the form pages drop their cached copy.
-            Post(browser, "Save", new { formId, content = html, width = 720, height = (int?)null, dropDowns = built[1] });
+            PostToFormDesigner(browser, "Save", new { formId, content = html, width = 720, height = (int?)null, dropDowns = built[1] });
             string form = browser.Get("FormDesign/BaseInfoForm.aspx?formId=" + formId + "&bizId=0");
             Assert.Contains("<input isstring=\"1\" id=\"Name\"", form);
             Assert.Contains("id=\"T_D" + tag + "\" canhide=\"1\" ischild=\"1\"", form);

@@ -141,7 +141,7 @@ namespace Web.Tests
         }
     }
 
-    public class SiteTests : IClassFixture<SiteFixture>
+    public partial class SiteTests : IClassFixture<SiteFixture>
     {
         private readonly SiteFixture _site;
 
