@@ -328,6 +328,11 @@ namespace Web.Tests
                 Assert.True(browser.Status == 200 && html.Contains(page.Value), page.Key + " answered " + browser.Status + ":\n" + html);
             }
             Assert.StartsWith("<Report>", Encoding.UTF8.GetString(browser.Send("OfficeX/OpenDoc.aspx?id=" + _site.ReportId + "&tn=RM_Report&cn=Content&type=doc")));
+
+            // Saving a layout: the designer posts it back (XML) and the report keeps it.
+            string designer = "Report/ReportDesigner.aspx?p=" + _site.ReportId + "|18|r|d";
+            browser.PostBack(designer, browser.Get(designer), new Dictionary<string, string> { { "WebDesigner", "<Report Name=\"报表" + _site.SeedTag + "\" />" } });
+            Assert.Contains("报表" + _site.SeedTag, Encoding.UTF8.GetString(browser.Send("OfficeX/OpenDoc.aspx?id=" + _site.ReportId + "&tn=RM_Report&cn=Content&type=doc")));
         }
     }
 }

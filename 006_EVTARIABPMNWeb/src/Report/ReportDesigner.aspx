@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ReportDesigner.aspx.cs" Inherits="EVTARIA.BPMN.Web.Report.ReportDesigner" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ReportDesigner.aspx.cs" Inherits="EVTARIA.BPMN.Web.Report.ReportDesigner" ValidateRequest="false" %>
 <%@ Register Assembly="Stimulsoft.Report" Namespace="Stimulsoft.Report.Web" TagPrefix="cc1" %>
 
 <!DOCTYPE html>
