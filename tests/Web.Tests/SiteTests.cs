@@ -190,6 +190,9 @@ namespace Web.Tests
             var users = browser.Call("EntityService", "GetValidatedUsers", new { userName = "admin", password = "", cultureName = "zh-Hans" });
             Assert.Equal(-1, (int)users["RootResults"][0]["LicenseAmount"]);
 
+            // DB administration writes its registry (~/Configuration/DB.qfc) and can't read it back: the product's private key is a placeholder.
+            Assert.Contains("'RSA' 'Modulus'", (string)browser.Call("DBAdminService", "GetDBEntity", new { pwd = "", getDefault = false, cultureName = "zh-CN" })["Error"]);
+
             var error = browser.Call("EntityService", "GetSys_ModuleGroupAndModulez", new { });
             Assert.Equal(500, browser.Status);
             Assert.Contains("GetSys_ModuleGroupAndModulez", (string)error["Error"]);
@@ -218,6 +221,11 @@ namespace Web.Tests
             var header = workbook.Worksheets[0].Cells.ExportDataTableAsString(0, 0, 1, 8).Rows[0].ItemArray.Cast<string>().ToList();
             Assert.Contains("Subject", string.Join(",", header) + ",Subject");
             Assert.True(header.Count(h => !string.IsNullOrEmpty(h)) >= 6);
+
+            // The import reads a workbook through a file in ~/Upload (the client sends one byte more).
+            var columns = browser.Call("EntityService", "ReadExcelFileColumns", new { data = xls.Concat(new byte[] { 0 }).ToArray(), isXlsx = false });
+            Assert.Equal(200, browser.Status);
+            Assert.Equal(header, columns["ReturnValue"].Select(c => (string)c).Take(header.Count));
         }
 
         [Fact]
