@@ -138,8 +138,8 @@ namespace Aspose.Cells
         }
 
         /// <summary>
-        /// Every value as a string; with exportColumnName the first row gives the column names
-        /// (a repeated name throws, as DataTable does).
+        /// Every value as a string, a blank cell as DBNull; with exportColumnName the first row gives
+        /// the column names (a repeated name throws, as DataTable does).
         /// </summary>
         public DataTable ExportDataTableAsString(int firstRow, int firstColumn, int totalRows, int totalColumns, bool exportColumnName)
         {
@@ -164,7 +164,7 @@ namespace Aspose.Cells
         {
             var row = _sheet.GetRow(r);
             var cell = row == null ? null : row.GetCell(c);
-            if (cell == null) return string.Empty;
+            if (cell == null || cell.CellType == CellType.Blank) return null;
             if (cell.CellType == CellType.Formula)
                 return cell.CachedFormulaResultType == CellType.Numeric ? cell.NumericCellValue.ToString() : cell.StringCellValue;
             return Formatter.FormatCellValue(cell);

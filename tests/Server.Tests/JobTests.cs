@@ -340,6 +340,16 @@ namespace Server.Tests
                 Assert.Equal(types[0].ID, sales.OrgTypeID);
                 Assert.False(ctx.HR_Organization.Any(o => o.Number == "D3" + tag));
             }
+
+            // Customers from a workbook: a row whose name cell is blank is refused (the name may not be empty).
+            book = new Aspose.Cells.Workbook();
+            foreach (string cell in new[] { "A1=编号", "B1=名称", "C1=电话", "D1=单号", "A2=A4", "C2=444" })
+                book.Worksheets[0].Cells[cell.Split('=')[0]].PutValue(cell.Split('=')[1]);
+            using (var service = new EntityService())
+            {
+                Assert.Equal("导入完成，本次新增了0条数据，更新了0条数据\f列\"名称\"不允许为空，但要导入的值为空，本行数据未导入" + Environment.NewLine,
+                    service.ImportData(book.SaveToStream().ToArray().Concat(new byte[] { 0 }).ToArray(), info, new[] { "Number" }, table, -2));
+            }
         }
 
         [Fact]
