@@ -62,25 +62,28 @@ namespace Server.Tests
             var view = new Sys_ModuleFunc { Name = "查看", ControlID = "btnView", Sys_Module = module };
             var delete = new Sys_ModuleFunc { Name = "删除", ControlID = "btnDelete", Sys_Module = module };
             var roleGroup = new Sys_RoleGroup { Name = "角色组" + tag };
-            var role = new Sys_Role { Name = "角色" + tag, Sys_RoleGroup = roleGroup };
+            var role = new Sys_Role { Name = "角色" + tag, Sys_RoleGroup = roleGroup, InvalidateOn = DateTime.Today.AddDays(30) };
             var forbidden = new Sys_Role { Name = "停用" + tag, Sys_RoleGroup = roleGroup, Forbidden = true };
+            var expired = new Sys_Role { Name = "过期" + tag, Sys_RoleGroup = roleGroup, InvalidateOn = DateTime.Today.AddDays(-30) };
             var user = new Sys_User { Number = "U" + tag, Name = "李四", Password = SecurityHelper.EncryptString("123"), GroupID = 1 };
             using (var service = new EntityService())
             {
-                Assert.True(Submit(service, module, view, delete, roleGroup, role, forbidden, user,
+                Assert.True(Submit(service, module, view, delete, roleGroup, role, forbidden, expired, user,
                     new Sys_RoleFunc { Sys_Role = role, Sys_ModuleFunc = view },
                     new Sys_RoleFunc { Sys_Role = forbidden, Sys_ModuleFunc = delete },
+                    new Sys_RoleFunc { Sys_Role = expired, Sys_ModuleFunc = delete },
                     new Sys_UserRole { Sys_User = user, Sys_Role = role },
-                    new Sys_UserRole { Sys_User = user, Sys_Role = forbidden }));
+                    new Sys_UserRole { Sys_User = user, Sys_Role = forbidden },
+                    new Sys_UserRole { Sys_User = user, Sys_Role = expired }));
             }
 
             using (var service = new EntityService())
             {
                 Sys_User saved = service.GetSys_UserByNumber("U" + tag).Single();
                 Assert.Equal("李四", saved.Name);
-                Assert.Equal(new[] { "停用" + tag, "角色" + tag }, service.GetSys_UserRole().Where(ur => ur.UserID == saved.ID).Select(ur => ur.Sys_Role.Name).AsEnumerable().OrderBy(n => n, StringComparer.Ordinal));
+                Assert.Equal(new[] { "停用" + tag, "角色" + tag, "过期" + tag }, service.GetSys_UserRole().Where(ur => ur.UserID == saved.ID).Select(ur => ur.Sys_Role.Name).AsEnumerable().OrderBy(n => n, StringComparer.Ordinal));
 
-                // Only the role in force grants: the forbidden role's function is left out.
+                // Only the role in force (until its InvalidateOn) grants: the forbidden and the expired role's function is left out.
                 var funcs = service.GetFuncsByUserID(saved.ID).ToList();
                 Assert.Equal(new[] { "btnView" }, funcs.Select(f => f.ControlID));
                 Assert.Equal(module.ClassName, funcs[0].ClassFullName);

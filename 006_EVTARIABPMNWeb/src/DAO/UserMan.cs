@@ -92,7 +92,7 @@ select convert(int, ROW_NUMBER() over (order by ModuleID)) as ID,m.ClassName as 
   select distinct rf.SubSysID from Sys_RoleFunc rf
   inner join Sys_UserRole ur on rf.RoleID=ur.RoleID
   inner join Sys_Role r on ur.RoleID = r.ID
-  where r.Forbidden=0 and (r.InvalidateOn is null or r.InvalidateOn < getdate()) and ur.UserID=@uid and rf.SubSysID is not null)
+  where r.Forbidden=0 and (r.InvalidateOn is null or r.InvalidateOn > getdate()) and ur.UserID=@uid and rf.SubSysID is not null)
   union all
   select mf.ModuleID,mf.ControlID from Sys_ModuleFunc mf
   inner join Sys_Module m on mf.ModuleID=m.ID
@@ -101,7 +101,7 @@ select convert(int, ROW_NUMBER() over (order by ModuleID)) as ID,m.ClassName as 
   select distinct rf.ModuleGroupID from Sys_RoleFunc rf
   inner join Sys_UserRole ur on rf.RoleID=ur.RoleID
   inner join Sys_Role r on ur.RoleID = r.ID
-  where r.Forbidden=0 and (r.InvalidateOn is null or r.InvalidateOn < getdate()) and ur.UserID=@uid and rf.ModuleGroupID is not null)
+  where r.Forbidden=0 and (r.InvalidateOn is null or r.InvalidateOn > getdate()) and ur.UserID=@uid and rf.ModuleGroupID is not null)
   union all
   select mf.ModuleID,mf.ControlID from Sys_ModuleFunc mf
   inner join Sys_Module m on mf.ModuleID=m.ID
@@ -109,13 +109,13 @@ select convert(int, ROW_NUMBER() over (order by ModuleID)) as ID,m.ClassName as 
   select distinct rf.ModuleID from Sys_RoleFunc rf
   inner join Sys_UserRole ur on rf.RoleID=ur.RoleID
   inner join Sys_Role r on ur.RoleID = r.ID
-  where r.Forbidden=0 and (r.InvalidateOn is null or r.InvalidateOn < getdate()) and ur.UserID=@uid and rf.ModuleID is not null)
+  where r.Forbidden=0 and (r.InvalidateOn is null or r.InvalidateOn > getdate()) and ur.UserID=@uid and rf.ModuleID is not null)
   union all
   select mf.ModuleID,mf.ControlID from Sys_ModuleFunc mf
   inner join Sys_RoleFunc rf on mf.ID=rf.FuncID
   inner join Sys_UserRole ur on rf.RoleID=ur.RoleID
   inner join Sys_Role r on ur.RoleID = r.ID
-  where r.Forbidden=0 and (r.InvalidateOn is null or r.InvalidateOn < getdate()) and ur.UserID=@uid and rf.FuncID is not null) a
+  where r.Forbidden=0 and (r.InvalidateOn is null or r.InvalidateOn > getdate()) and ur.UserID=@uid and rf.FuncID is not null) a
   inner join Sys_Module m on a.ModuleID=m.ID", new SqlParameter("@uid", userId));
         }
         internal static IEnumerable<MyDelegatedEntity> GetDelegated(Entities objContext, int userId)
