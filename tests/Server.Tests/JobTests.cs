@@ -821,6 +821,24 @@ namespace Server.Tests
                 Assert.Equal(new[] { "sms" + tag, "3", "13800000000", "短信网关设置Ok。【某公司】" },
                     new[] { "LoginName", "SmsKind", "SendSim", "MsgContext" }.Select(n => sent.Elements().Single(e => e.Name.LocalName == n).Value));
                 Assert.NotEqual("secret", sent.Elements().Single(e => e.Name.LocalName == "Password").Value);
+
+                // A task reminder (the service's task timeouts) to an employee: its title is the mail's subject, its text the body.
+                int staff;
+                using (var ctx = new Entities())
+                {
+                    var org = new HR_Organization { Number = "M" + tag, Name = "办公室" + tag, OrgTypeID = 3 };
+                    var employee = new HR_Employee { Number = "M" + tag, Name = "收件人", EngName = "staff", EmpType = 1, Email = "staff@test.local", HR_Organization = org,
+                        HR_Position = new HR_Position { Name = "职员", HR_Organization = org }, Sys_User = new Sys_User { Number = "M" + tag, Name = "收件人", Password = new byte[0], GroupID = 1 } };
+                    ctx.HR_Employee.AddObject(employee);
+                    ctx.SaveChanges();
+                    staff = employee.Sys_User.ID;
+                }
+                SetProfile(1010, string.Empty);   // no SMS this time
+                mail = System.Threading.Tasks.Task.Run(() => Smtp(smtp));
+                CommonHelper.SendEmailAndSMS(new Entities(), new List<int> { staff }, 1, "Reminder " + tag, "Please handle " + tag);
+                Assert.True(mail.Wait(10000));
+                Assert.Contains("Subject: Reminder " + tag, mail.Result);
+                Assert.StartsWith("Please handle " + tag + "<br/>", Encoding.UTF8.GetString(Convert.FromBase64String(mail.Result.Substring(mail.Result.IndexOf("base64") + 6).Split('.')[0])));
             }
             finally
             {

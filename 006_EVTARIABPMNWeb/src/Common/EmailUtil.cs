@@ -107,7 +107,7 @@ namespace EVTARIA.BPMN.Web.Common
 
         private static  log4net.ILog _log = LogManager.GetLogger(typeof(EmailUtil));
 
-        internal static void Send(System.Collections.Hashtable realUsers, int importance, string content, string subject)
+        internal static void Send(System.Collections.Hashtable realUsers, int importance, string subject, string content)
         {
             lock (_lock)
             {
@@ -126,7 +126,7 @@ namespace EVTARIA.BPMN.Web.Common
                         {
                             _msgQueue.Enqueue(new Email()
                             {
-                                Content = subject,
+                                Content = content,
                                 To = user.Email,
                                 Importance = importance,
                                 Subject = subject
