@@ -366,7 +366,7 @@ namespace Server.Tests
             {
                 ctx.AD_OrganizationType.AddObject(type = new AD_OrganizationType { Name = "部门" + tag });
                 ctx.AD_EmpType.AddObject(regular = new AD_EmpType { Name = "正式" + tag });
-                ctx.AD_Gender.AddObject(male = new AD_Gender { Name = "男" + tag });
+                male = ctx.AD_Gender.Single(g => g.ID == 1);   // shipped with the schema
                 ctx.AD_Education.AddObject(college = new AD_Education { Name = "本科" + tag });
                 ctx.SaveChanges();
             }
@@ -429,7 +429,7 @@ namespace Server.Tests
             using (var service = Query(new EntityService()))
             {
                 Assert.Equal("E1" + tag + " - 王五 经理", service.GetOrganizationStatictis(sales.ID).Select(s => s.Person + " " + s.Position).Single());
-                Assert.Equal(new[] { "40000:1:其他", (40000 + male.ID) + ":1:男" + tag }, service.GetOrgGenders(company.ID, true).Select(s => s.ID + ":" + s.HeadCount + ":" + s.Name).OrderBy(n => n, StringComparer.Ordinal));
+                Assert.Equal(new[] { "40000:1:其他", "40001:1:男" }, service.GetOrgGenders(company.ID, true).Select(s => s.ID + ":" + s.HeadCount + ":" + s.Name).OrderBy(n => n, StringComparer.Ordinal));
                 Assert.Equal(new[] { "10000:1:其他", (10000 + college.ID) + ":1:本科" + tag }, service.GetOrgEdu(sales.ID, false).Select(s => s.ID + ":" + s.HeadCount + ":" + s.Name).OrderBy(n => n, StringComparer.Ordinal));
                 Assert.Equal(new[] { 0, 0, 1, 0, 0, 0, 1 }, service.GetOrgAges(company.ID, true).Select(s => s.HeadCount));
             }

@@ -82,7 +82,8 @@ GO
 
 -- The organization types and employee types the domain sync (the service's AutoSychnDomain)
 -- gives: 集团 1, 分公司 2, 部门 3, 公司 4 by the OU's name; 正式 (EmployeeType.Formal) and 离职
--- (EmployeeType.Dismission, 4, which the employee lists leave out).
+-- (EmployeeType.Dismission, 4, which the employee lists leave out); the genders 男 1 and 女 2
+-- (the IM client's contact icons by 1 and 2).
 SET IDENTITY_INSERT [dbo].[AD_OrganizationType] ON
 INSERT [dbo].[AD_OrganizationType] ([ID], [Name], [Description], [Forbidden]) VALUES (1, N'集团', NULL, 0)
 INSERT [dbo].[AD_OrganizationType] ([ID], [Name], [Description], [Forbidden]) VALUES (2, N'分公司', NULL, 0)
@@ -93,6 +94,10 @@ SET IDENTITY_INSERT [dbo].[AD_EmpType] ON
 INSERT [dbo].[AD_EmpType] ([ID], [Name], [Description], [Forbidden]) VALUES (1, N'正式', NULL, 0)
 INSERT [dbo].[AD_EmpType] ([ID], [Name], [Description], [Forbidden]) VALUES (4, N'离职', NULL, 0)
 SET IDENTITY_INSERT [dbo].[AD_EmpType] OFF
+SET IDENTITY_INSERT [dbo].[AD_Gender] ON
+INSERT [dbo].[AD_Gender] ([ID], [Name], [Description], [Forbidden]) VALUES (1, N'男', NULL, 0)
+INSERT [dbo].[AD_Gender] ([ID], [Name], [Description], [Forbidden]) VALUES (2, N'女', NULL, 0)
+SET IDENTITY_INSERT [dbo].[AD_Gender] OFF
 GO
 
 -- The administrator (user 1; the code treats user IDs above 1 as ordinary users) in the default
