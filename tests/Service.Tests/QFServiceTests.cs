@@ -100,10 +100,10 @@ namespace Service.Tests
                 zhang = NewUser(ctx, "张超时");
                 li = NewUser(ctx, "李超时");
                 wang = NewUser(ctx, "王接手");
-                // Handled for its actor an hour after it was sent.
+                // Handled for its actor an hour after it was sent (a first timeout alone).
                 var flow = NewFlow(ctx);
                 var step = Dialog(flow, "审批", zhang);
-                Timeout(step, 1, 1, 8, 0);
+                Timeout(step, 1, 1, null, 0);
                 Line(flow, Start(flow), step);
                 Line(flow, step, Element(flow, "结束", ActivityType.End));
                 autoFlow = Save(ctx, flow);
@@ -304,7 +304,7 @@ namespace Service.Tests
         }
 
         /// <summary>The step's timeouts in hours, each with its handling (0 none, 1 handle, 2 reassign, 3 remind), as the step dialog saves them.</summary>
-        private static FM_TaskTimeout Timeout(FM_Elements step, decimal hours, int handleType, decimal hours2, int handleType2)
+        private static FM_TaskTimeout Timeout(FM_Elements step, decimal hours, int handleType, decimal? hours2, int handleType2)
         {
             var timeout = new FM_TaskTimeout { TimeOut = hours, HandleType = handleType, TimeOut2 = hours2, HandleType2 = handleType2 };
             step.FM_ActivityProperty.Single().FM_TaskTimeout.Add(timeout);

@@ -52,7 +52,8 @@ namespace EVTARIA.Service
                     foreach (FM_TaskTimeout tm in tms)
                     {
                         TimeoutHandle(objContext, task, passedTimeSpan, tm, 0);
-                        TimeoutHandle(objContext, task, passedTimeSpan, tm, 1);
+                        if (tm.TimeOut2.HasValue)   // the step dialog saves no second time limit
+                            TimeoutHandle(objContext, task, passedTimeSpan, tm, 1);
                     }
                 }
 
