@@ -97,9 +97,9 @@ namespace EVTARIA.IM.Tip
                         {
                             Point pEnd = new Point();
                             pEnd.X = msgTipTemp.Location.X;
-                            // Each notice above the closed one ends its move one own height lower.
+                            // Each notice above the closed one ends one own height below its end point.
                             // This matches the gap only when the notices share the same height.
-                            pEnd.Y = msgTipTemp.Location.Y + msgTipTemp.Height;
+                            pEnd.Y = msgTipTemp.EndPoint.Y + msgTipTemp.Height;
                             msgTipTemp.EndPoint = pEnd;
                             resetMsgTipList.Add(msgTipTemp);
                         }

@@ -51,9 +51,16 @@ namespace IMTip.Tests
             WaitUntil(() => Arrived(next));
             Assert.Equal(bottom - 3 * h, next.Location.Y);
 
-            next.Close();
+            // A tip closed while the one above it still slides up: that one too ends on the stack.
+            MessageForm late = new MessageForm("张三", 1, 0, 1);
+            MessageFormManage.Instance.AddMessageForm(late);
             tips[2].Close();
             tips[0].Close();
+            WaitUntil(() => Arrived(late) && Arrived(next));
+            Assert.Equal(new[] { bottom - 2 * h, bottom - 3 * h }, new[] { next.Location.Y, late.Location.Y });
+
+            late.Close();
+            next.Close();
         }
 
         [Fact]
