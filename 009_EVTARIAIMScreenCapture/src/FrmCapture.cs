@@ -62,7 +62,8 @@ namespace EVTARIA.IM.ScreenCapture
         {
             if (_selection.Width <= 0 || _selection.Height <= 0)
                 return;
-            // Not disposed: Mono's clipboard keeps the image itself and reads it when asked.
+            // Not disposed: the clipboard holds it. Mono's X11 clipboard offers other programs text
+            // only, so under Mono the picture stays within this process.
             Clipboard.SetImage(_screen.Clone(_selection, _screen.PixelFormat));
             DialogResult = DialogResult.OK;
         }
@@ -74,7 +75,7 @@ namespace EVTARIA.IM.ScreenCapture
                 DialogResult = DialogResult.Cancel;
             else if (e.Button == MouseButtons.Left && e.Clicks == 2 && _selection.Contains(e.Location))
                 Accept();
-            else if (e.Button == MouseButtons.Left)
+            else if (e.Button == MouseButtons.Left && !_selection.Contains(e.Location))   // a press inside waits for the double-click
             {
                 _dragging = true;
                 _start = e.Location;

@@ -3,13 +3,14 @@ using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using EVTARIA.IM.ScreenCapture;
 using EVTARIA.IM.Tip;
 using Xunit;
 
 namespace IMTip.Tests
 {
     // Run under Xvfb (test.sh). The tips go through MessageFormManage.Instance as the IM main
-    // window hands them on.
+    // window hands them on; the screen capture (009) is here too, its forms on the same thread.
     public class MessageFormManageTests
     {
         static void WaitUntil(Func<bool> done)
@@ -55,12 +56,12 @@ namespace IMTip.Tests
             MessageForm late = new MessageForm("张三", 1, 0, 1);
             MessageFormManage.Instance.AddMessageForm(late);
             tips[2].Close();
-            tips[0].Close();
             WaitUntil(() => Arrived(late) && Arrived(next));
             Assert.Equal(new[] { bottom - 2 * h, bottom - 3 * h }, new[] { next.Location.Y, late.Location.Y });
 
             late.Close();
             next.Close();
+            tips[0].Close();
         }
 
         [Fact]
@@ -80,6 +81,21 @@ namespace IMTip.Tests
             // MainForm switches to tabMain's item named by Tag: 4 is the notices tab.
             Assert.Equal(4, Convert.ToInt32(((LinkLabel)clicked).Tag));
             tip.Close();
+        }
+
+        [Fact]
+        public void DoubleClickInsideTheSelectionAcceptsIt()
+        {
+            using (var capture = new FrmCapture())
+            {
+                capture.Show();
+                foreach (string e in new[] { "OnMouseDown 1 10 10", "OnMouseMove 0 60 40", "OnMouseUp 1 60 40", "OnMouseDown 1 30 20", "OnMouseUp 1 30 20", "OnMouseDown 2 30 20" })
+                {
+                    int[] a = e.Split(' ').Skip(1).Select(int.Parse).ToArray();
+                    typeof(FrmCapture).GetMethod(e.Split(' ')[0], BindingFlags.NonPublic | BindingFlags.Instance).Invoke(capture, new object[] { new MouseEventArgs(MouseButtons.Left, a[0], a[1], a[2], 0) });
+                }
+                Assert.Equal(DialogResult.OK, capture.DialogResult);
+            }
         }
 
         static Control[] AllControls(Control c) =>
