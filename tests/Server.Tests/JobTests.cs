@@ -340,6 +340,16 @@ namespace Server.Tests
                 Assert.Equal(types[0].ID, sales.OrgTypeID);
                 Assert.False(ctx.HR_Organization.Any(o => o.Number == "D3" + tag));
             }
+
+            // Customers from a workbook: a row whose name cell is blank is refused (the name may not be empty).
+            book = new Aspose.Cells.Workbook();
+            foreach (string cell in new[] { "A1=编号", "B1=名称", "C1=电话", "D1=单号", "A2=A4", "C2=444" })
+                book.Worksheets[0].Cells[cell.Split('=')[0]].PutValue(cell.Split('=')[1]);
+            using (var service = new EntityService())
+            {
+                Assert.Equal("导入完成，本次新增了0条数据，更新了0条数据\f列\"名称\"不允许为空，但要导入的值为空，本行数据未导入" + Environment.NewLine,
+                    service.ImportData(book.SaveToStream().ToArray().Concat(new byte[] { 0 }).ToArray(), info, new[] { "Number" }, table, -2));
+            }
         }
 
         [Fact]
@@ -356,7 +366,7 @@ namespace Server.Tests
             {
                 ctx.AD_OrganizationType.AddObject(type = new AD_OrganizationType { Name = "部门" + tag });
                 ctx.AD_EmpType.AddObject(regular = new AD_EmpType { Name = "正式" + tag });
-                ctx.AD_Gender.AddObject(male = new AD_Gender { Name = "男" + tag });
+                male = ctx.AD_Gender.Single(g => g.ID == 1);   // shipped with the schema
                 ctx.AD_Education.AddObject(college = new AD_Education { Name = "本科" + tag });
                 ctx.SaveChanges();
             }
@@ -419,7 +429,7 @@ namespace Server.Tests
             using (var service = Query(new EntityService()))
             {
                 Assert.Equal("E1" + tag + " - 王五 经理", service.GetOrganizationStatictis(sales.ID).Select(s => s.Person + " " + s.Position).Single());
-                Assert.Equal(new[] { "40000:1:其他", (40000 + male.ID) + ":1:男" + tag }, service.GetOrgGenders(company.ID, true).Select(s => s.ID + ":" + s.HeadCount + ":" + s.Name).OrderBy(n => n, StringComparer.Ordinal));
+                Assert.Equal(new[] { "40000:1:其他", "40001:1:男" }, service.GetOrgGenders(company.ID, true).Select(s => s.ID + ":" + s.HeadCount + ":" + s.Name).OrderBy(n => n, StringComparer.Ordinal));
                 Assert.Equal(new[] { "10000:1:其他", (10000 + college.ID) + ":1:本科" + tag }, service.GetOrgEdu(sales.ID, false).Select(s => s.ID + ":" + s.HeadCount + ":" + s.Name).OrderBy(n => n, StringComparer.Ordinal));
                 Assert.Equal(new[] { 0, 0, 1, 0, 0, 0, 1 }, service.GetOrgAges(company.ID, true).Select(s => s.HeadCount));
             }
@@ -811,6 +821,24 @@ namespace Server.Tests
                 Assert.Equal(new[] { "sms" + tag, "3", "13800000000", "短信网关设置Ok。【某公司】" },
                     new[] { "LoginName", "SmsKind", "SendSim", "MsgContext" }.Select(n => sent.Elements().Single(e => e.Name.LocalName == n).Value));
                 Assert.NotEqual("secret", sent.Elements().Single(e => e.Name.LocalName == "Password").Value);
+
+                // A task reminder (the service's task timeouts) to an employee: its title is the mail's subject, its text the body.
+                int staff;
+                using (var ctx = new Entities())
+                {
+                    var org = new HR_Organization { Number = "M" + tag, Name = "办公室" + tag, OrgTypeID = 3 };
+                    var employee = new HR_Employee { Number = "M" + tag, Name = "收件人", EngName = "staff", EmpType = 1, Email = "staff@test.local", HR_Organization = org,
+                        HR_Position = new HR_Position { Name = "职员", HR_Organization = org }, Sys_User = new Sys_User { Number = "M" + tag, Name = "收件人", Password = new byte[0], GroupID = 1 } };
+                    ctx.HR_Employee.AddObject(employee);
+                    ctx.SaveChanges();
+                    staff = employee.Sys_User.ID;
+                }
+                SetProfile(1010, string.Empty);   // no SMS this time
+                mail = System.Threading.Tasks.Task.Run(() => Smtp(smtp));
+                CommonHelper.SendEmailAndSMS(new Entities(), new List<int> { staff }, 1, "Reminder " + tag, "Please handle " + tag);
+                Assert.True(mail.Wait(10000));
+                Assert.Contains("Subject: Reminder " + tag, mail.Result);
+                Assert.StartsWith("Please handle " + tag + "<br/>", Encoding.UTF8.GetString(Convert.FromBase64String(mail.Result.Substring(mail.Result.IndexOf("base64") + 6).Split('.')[0])));
             }
             finally
             {

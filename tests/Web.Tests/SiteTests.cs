@@ -191,6 +191,9 @@ namespace Web.Tests
             var users = browser.Call("EntityService", "GetValidatedUsers", new { userName = "admin", password = "", cultureName = "zh-Hans" });
             Assert.Equal(-1, (int)users["RootResults"][0]["LicenseAmount"]);
 
+            // DB administration writes its registry (~/Configuration/DB.qfc) and can't read it back: the product's private key is a placeholder.
+            Assert.Contains("'RSA' 'Modulus'", (string)browser.Call("DBAdminService", "GetDBEntity", new { pwd = "", getDefault = false, cultureName = "zh-CN" })["Error"]);
+
             var error = browser.Call("EntityService", "GetSys_ModuleGroupAndModulez", new { });
             Assert.Equal(500, browser.Status);
             Assert.Contains("GetSys_ModuleGroupAndModulez", (string)error["Error"]);
@@ -219,6 +222,11 @@ namespace Web.Tests
             var header = workbook.Worksheets[0].Cells.ExportDataTableAsString(0, 0, 1, 8).Rows[0].ItemArray.Cast<string>().ToList();
             Assert.Contains("Subject", string.Join(",", header) + ",Subject");
             Assert.True(header.Count(h => !string.IsNullOrEmpty(h)) >= 6);
+
+            // The import reads a workbook through a file in ~/Upload (the client sends one byte more).
+            var columns = browser.Call("EntityService", "ReadExcelFileColumns", new { data = xls.Concat(new byte[] { 0 }).ToArray(), isXlsx = false });
+            Assert.Equal(200, browser.Status);
+            Assert.Equal(header, columns["ReturnValue"].Select(c => (string)c).Take(header.Count));
         }
 
         [Fact]
@@ -329,6 +337,11 @@ namespace Web.Tests
                 Assert.True(browser.Status == 200 && html.Contains(page.Value), page.Key + " answered " + browser.Status + ":\n" + html);
             }
             Assert.StartsWith("<Report>", Encoding.UTF8.GetString(browser.Send("OfficeX/OpenDoc.aspx?id=" + _site.ReportId + "&tn=RM_Report&cn=Content&type=doc")));
+
+            // Saving a layout: the designer posts it back (XML) and the report keeps it.
+            string designer = "Report/ReportDesigner.aspx?p=" + _site.ReportId + "|18|r|d";
+            browser.PostBack(designer, browser.Get(designer), new Dictionary<string, string> { { "WebDesigner", "<Report Name=\"报表" + _site.SeedTag + "\" />" } });
+            Assert.Contains("报表" + _site.SeedTag, Encoding.UTF8.GetString(browser.Send("OfficeX/OpenDoc.aspx?id=" + _site.ReportId + "&tn=RM_Report&cn=Content&type=doc")));
         }
     }
 }
