@@ -13,6 +13,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 using EVTARIA.BPMN.Web.Enum;
 using EVTARIA.Service;
 using Xunit;
+using static FlowBuilder;
 
 namespace Service.Tests
 {
@@ -104,21 +105,21 @@ namespace Service.Tests
                 var flow = NewFlow(ctx);
                 var step = Dialog(flow, "审批", zhang);
                 Timeout(step, 1, 1, null, 0);
-                Line(flow, Start(flow), step);
+                Line(flow, StartElement(flow), step);
                 Line(flow, step, Element(flow, "结束", ActivityType.End));
                 autoFlow = Save(ctx, flow);
                 // Given to wang two hours after it was sent (the second timeout).
                 flow = NewFlow(ctx);
                 step = Dialog(flow, "复核", li);
                 Timeout(step, 1, 0, 2, 2).FM_TimeoutHandler.Add(new FM_TimeoutHandler { Type = 0, SysUserID = wang, TimeoutType = 1 });
-                Line(flow, Start(flow), step);
+                Line(flow, StartElement(flow), step);
                 Line(flow, step, Element(flow, "结束", ActivityType.End));
                 reassignFlow = Save(ctx, flow);
                 // Handled an hour after it was sent: one of its two tasks ends the step.
                 flow = NewFlow(ctx);
                 step = Dialog(flow, "会签", li, wang);
                 Timeout(step, 1, 1, 8, 0);
-                Line(flow, Start(flow), step);
+                Line(flow, StartElement(flow), step);
                 Line(flow, step, Element(flow, "结束", ActivityType.End));
                 sharedFlow = Save(ctx, flow);
                 // Waits after its step while the step's custom action is set.
@@ -126,7 +127,7 @@ namespace Service.Tests
                 step = Dialog(flow, "申请", zhang);
                 var wait = Element(flow, "等待", ActivityType.Wait);
                 wait.FM_WaitActivityProp.Add(new FM_WaitActivityProp { Condition = "##@@Custom Action@@## == ''" });
-                Line(flow, Start(flow), step);
+                Line(flow, StartElement(flow), step);
                 Line(flow, step, wait);
                 Line(flow, wait, Element(flow, "结束", ActivityType.End));
                 waitFlow = Save(ctx, flow);
@@ -180,12 +181,12 @@ namespace Service.Tests
                 owner = NewUser(ctx, "赵计划");
                 var flow = NewFlow(ctx);
                 var step = Dialog(flow, "日报", owner);
-                Line(flow, Start(flow), step);
+                Line(flow, StartElement(flow), step);
                 Line(flow, step, Element(flow, "结束", ActivityType.End));
                 dueFlow = Save(ctx, flow);
                 flow = NewFlow(ctx);
                 step = Dialog(flow, "周报", owner);
-                Line(flow, Start(flow), step);
+                Line(flow, StartElement(flow), step);
                 Line(flow, step, Element(flow, "结束", ActivityType.End));
                 notTodayFlow = Save(ctx, flow);
                 int tomorrow = ((int)DateTime.Today.AddDays(1).DayOfWeek + 6) % 7 + 1;
@@ -265,42 +266,10 @@ namespace Service.Tests
             }
         }
 
-        private static FM_Flow NewFlow(Entities ctx)
-        {
-            string tag = Tag();
-            var form = new FD_Forms { Name = "表单" + tag, Creator = 1, CreateDate = DateTime.Now, EntityID = 1, GroupID = 1 };
-            var flow = new FM_Flow { Number = "F" + tag, Name = "流程" + tag, FD_Forms = form, Creator = 1, CreateDate = DateTime.Now, GroupID = 1, IsDefine = true, IsReleased = true, Version = 1 };
-            ctx.FM_Flow.AddObject(flow);
-            Element(flow, "开始", ActivityType.Start);
-            return flow;
-        }
-
-        private static FM_Elements Element(FM_Flow flow, string name, ActivityType type)
-        {
-            return new FM_Elements { Name = name, ElementType = (int)type, FM_Flow = flow };
-        }
-
-        private static FM_Elements Start(FM_Flow flow)
-        {
-            return flow.FM_Elements.Single(e => e.ElementType == (int)ActivityType.Start);
-        }
-
         /// <summary>A step that the first of its actors to agree ends.</summary>
         private static FM_Elements Dialog(FM_Flow flow, string name, params int[] actors)
         {
-            var element = Element(flow, name, ActivityType.Activity);
-            var property = new FM_ActivityProperty
-            {
-                Name = name, FD_Forms = flow.FD_Forms, Subject = "请处理", Important = 1, CalcMode = (int)ActivityEndMode.ByCount, HandlerCount = 1,
-                RollbackName = "退回", RejectName = "否决", SuspendName = "暂停", AgreementName = "同意", FM_Elements = element
-            };
-            new FM_ActivityPeople { IsActor = false, FM_ActivityProperty = property };
-            var people = new FM_ActivityPeople { IsActor = true, FM_ActivityProperty = property };
-            foreach (int actor in actors)
-            {
-                people.FM_ActivityPeopleDetail.Add(new FM_ActivityPeopleDetail { UserID = actor });
-            }
-            return element;
+            return FlowBuilder.Dialog(flow, name, ActivityEndMode.ByCount, 1, actors);
         }
 
         /// <summary>The step's timeouts in hours, each with its handling (0 none, 1 handle, 2 reassign, 3 remind), as the step dialog saves them.</summary>
@@ -309,19 +278,6 @@ namespace Service.Tests
             var timeout = new FM_TaskTimeout { TimeOut = hours, HandleType = handleType, TimeOut2 = hours2, HandleType2 = handleType2 };
             step.FM_ActivityProperty.Single().FM_TaskTimeout.Add(timeout);
             return timeout;
-        }
-
-        private static void Line(FM_Flow flow, FM_Elements from, FM_Elements to)
-        {
-            new FM_Lines { FM_Flow = flow, FM_Elements = from, FM_Elements1 = to };
-        }
-
-        private static int Save(Entities ctx, FM_Flow flow)
-        {
-            ctx.SaveChanges();
-            flow.FlowDefineID = flow.ID;
-            ctx.SaveChanges();
-            return flow.ID;
         }
 
         /// <summary>Saves the started flow; its open task, sent the given minutes ago.</summary>

@@ -10,7 +10,7 @@ var Form = { tab: 1, field: null, original: {}, uploaded: '', attachmentsChanged
 function byId(name) { return $(document.getElementById(name)); }
 // The server's EncodeStrForJS writes line breaks as @~H!&.
 function decode(text) { return String(text == null ? '' : text).replace(/@~H!&/g, '\n'); }
-function query(name) { return new URLSearchParams(location.search).get(name) || ''; }
+function query(name) { var m = new RegExp('[?&]' + name + '=([^&]*)', 'i').exec(location.search); return m ? decodeURIComponent(m[1]) : ''; }
 function label(el) { return $(el).attr('lablename') || $(el).attr('id'); }
 function site() { return location.protocol + '//' + location.host; }
 
