@@ -293,7 +293,7 @@ namespace Web.Tests
             var browser = new Browser(_site, false);
             Assert.Contains("<script type=\"text/javascript\" src=\"Script/Host.js\"></script>", browser.Get("Default.aspx"));
             string script = browser.Get("Script/Host.js");
-            foreach (string name in ("ViewForm RunFlow StartFlow EditFile EditNotice ViewNotice DownloadAFile OpenUrl OpenImage ExportToExcel SelectData SelectFields " +
+            foreach (string name in ("ViewForm RunFlow StartFlow EditFile EditNotice ViewNotice DownloadAFile OpenUrl OpenImage ExportToExcel SelectData SelectBaseData SelectFields OpenFormDesigner " +
                 "SelectFiles SelectFolder SelectFolder2 SelectActivity EditBizInfo ShowQueryList OpenReportViewerFromMenu OpenReportdesginWindow EvalExpress " +
                 "CheckSysProfile logoff ClosWindow Reload Alert BeforeAdd BeforeEdit BeforeDelete AfterDelete OnDialogFocus WindowLostFocus").Split(' '))
             {
