@@ -36,7 +36,8 @@ namespace Web.Tests
             int bill = DesignedEntity(browser, groupId, "单据" + tag, "T_B" + tag,
                 new { Name = "ID", FieldName = "ID", DataType = 0, FieldOrder = 0 },
                 new { Name = "名称", FieldName = "Name", DataType = 2, FieldLength = 50, FieldOrder = 1, AllowNull = false },
-                new { Name = "日期", FieldName = "BillDate", DataType = 3, FieldOrder = 2, AllowNull = true });
+                new { Name = "日期", FieldName = "BillDate", DataType = 3, FieldOrder = 2, AllowNull = true },
+                new { Name = "金额", FieldName = "Amount", DataType = 0, FieldOrder = 3, AllowNull = true });
             int lines = DesignedEntity(browser, groupId, "明细" + tag, "T_D" + tag,
                 new { Name = "ID", FieldName = "ID", DataType = 0, FieldOrder = 0 },
                 new { Name = "单据", FieldName = "BillID", DataType = bill, FieldOrder = 1, AllowNull = false },
@@ -46,7 +47,7 @@ namespace Web.Tests
 
             // The form as the client's form design screen makes it, shown before it has content (the form pages keep it cached).
             var saved = browser.Call("EntityService", "SubmitChanges", new { ChangeSet = new[] { new { Id = 0, Operation = "Insert", Type = "EVTARIA.BPMN.Web.EntityDataModel.FD_Forms",
-                Entity = new { Name = "表单" + tag, EntityID = bill, GroupID = groupId, Creator = 1, CreateDate = DateTime.Now, HasAttachment = false } } } });
+                Entity = new { Name = "表单" + tag, EntityID = bill, GroupID = groupId, Creator = 1, CreateDate = DateTime.Now, HasAttachment = true } } } });
             int formId = (int)saved["ChangeSet"][0]["Entity"]["ID"];
             Assert.DoesNotContain("ischild", browser.Get("FormDesign/BaseInfoForm.aspx?formId=" + formId + "&bizId=0"));
             Assert.Contains("function OpenFormDesigner(formId, fieldsEachRow)", browser.Get("Script/Host.js"));   // the client's Design
@@ -57,7 +58,8 @@ namespace Web.Tests
             // The fields the entity tree answers (SelectFields): two of the bill, the lines with a sum column and at least one row.
             string fields = "[{\"EntityPath\":\"单据" + tag + "\", \"EName\":\"T_B" + tag + "\",\"RequireRow\":\"False\",\"Fields\":[" +
                 "{\"Name\":\"名称\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":2, \"FieldName\":\"Name\"}," +
-                "{\"Name\":\"日期\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":3, \"FieldName\":\"BillDate\"}]}," +
+                "{\"Name\":\"日期\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":3, \"FieldName\":\"BillDate\"}," +
+                "{\"Name\":\"金额\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":0, \"FieldName\":\"Amount\"}]}," +
                 "{\"EntityPath\":\"明细" + tag + "\", \"EName\":\"T_D" + tag + "\",\"RequireRow\":\"True\",\"Fields\":[" +
                 "{\"Name\":\"品名\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":2, \"FieldName\":\"Item\"}," +
                 "{\"Name\":\"数量\", \"IsSum\":\"True\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":1, \"FieldName\":\"Qty\"}," +
@@ -85,9 +87,29 @@ namespace Web.Tests
             Assert.Contains("AppendDateTime('BillDate'", form);
             Assert.Contains("var obj = $('#T_D" + tag + "_EmpType');{\nAppendOption(obj,'0','');\nAppendOption(obj,'1','正式');", form.Replace("\r", ""));
             var controls = browser.Call("EntityService", "GetFD_ControlColumnByFormID", new { formId })["RootResults"];
-            Assert.Equal(new[] { "BillDate", "Name", "T_D" + tag }, controls.Select(c => (string)c["ControlName"]).OrderBy(n => n, StringComparer.Ordinal));
+            Assert.Equal(new[] { "Amount", "BillDate", "Name", "T_D" + tag }, controls.Select(c => (string)c["ControlName"]).OrderBy(n => n, StringComparer.Ordinal));
             Assert.Equal("名称", (string)controls.Single(c => (string)c["ControlName"] == "Name")["ShowName"]);
             Assert.Contains("T_D" + tag, browser.Call("EntityService", "GetFD_ContainerVisibleByFormID", new { formId })["RootResults"].Select(c => (string)c["ContainerName"]));
+
+            // A record with its integer typed and an attachment: the flow form's load script leaves the integer a plain input.
+            string sub = Guid.NewGuid().ToString();
+            byte[] content = Encoding.UTF8.GetBytes("清单 " + tag);
+            browser.Send("FileUpload/FileUpload.ashx?guid=" + sub + "&filename=" + System.Web.HttpUtility.UrlEncode("清单.txt"), "POST", Encoding.UTF8.GetString(content), "application/octet-stream");
+            int bizId = (int)SaveForm(browser, "BillForm.aspx", formId, 0, Fields("Name", "文具", "Amount", "12"), new JProperty("Attachments", "清单.txt"), new JProperty("SubFolder", sub))["ID"];
+            Assert.Equal("12", Query("select Amount from T_B" + tag + " where ID=@p0", bizId));
+            string record = browser.Get("FormDesign/BillForm.aspx?formId=" + formId + "&bizId=" + bizId);
+            Assert.Contains("SetControlValue('Amount'", record);
+            Assert.DoesNotContain("InsertSelectImg(", record);
+
+            // 附件归档 on the list's form (NoFlowArchive): the record's attachment is filed in the folder picked.
+            Assert.Contains("onclick=\"NoFlowArchive()", browser.Get("FormDesign/BaseInfoForm.aspx?formId=" + formId + "&bizId=" + bizId));
+            int folder = Insert("DM_Folder", "Name,CreateTime,Creator", "归档" + tag, DateTime.Now, 1);
+            string archived = Encoding.UTF8.GetString(browser.Send("FormDesign/BaseInfoForm.aspx/NoFlowArchive", "POST",
+                JObject.FromObject(new { entityId = bill, bizId, folderId = folder, typeId = _site.FileTypeId }).ToString(), "application/json; charset=utf-8"));
+            Assert.Equal("{\"d\":1}", archived);
+            var filed = browser.Call("EntityService", "GetFolderFiles", new { folderId = folder })["RootResults"].Single();
+            Assert.Equal("清单.txt", (string)filed["Name"]);
+            Assert.Equal(content, browser.Send("FileUpload/FileDownload.ashx?id=" + (int)filed["AttachmentID"]));
 
             // The screen's Delete: the form goes with its controls, containers and drop-downs.
             var deleted = browser.Call("EntityService", "SubmitChanges", new { ChangeSet = new[] { new { Id = 0, Operation = "Delete", Type = "EVTARIA.BPMN.Web.EntityDataModel.FD_Forms",

@@ -76,10 +76,11 @@ namespace Web.Tests
             return new JArray(Enumerable.Range(0, nameValues.Length / 2).Select(i => new JObject { ["FieldName"] = nameValues[2 * i], ["Value"] = nameValues[2 * i + 1] }));
         }
 
-        /// <summary>Posts the form to the page's Save as its script does; answers the page method's answer (d).</summary>
+        /// <summary>Posts the form to the page's Save as its script does (children: the child tables, and properties such as its Attachments); answers the page method's answer (d).</summary>
         private JToken SaveForm(Browser browser, string page, int formId, int bizId, JArray values, params object[] children)
         {
-            var data = new JObject { ["MainTable"] = "", ["Values"] = values, ["ChildDatas"] = new JArray(children) };
+            var data = new JObject { ["MainTable"] = "", ["Values"] = values, ["ChildDatas"] = new JArray(children.Where(c => !(c is JProperty))) };
+            foreach (var p in children.OfType<JProperty>()) data.Add(p);
             string answer = Encoding.UTF8.GetString(browser.Send("FormDesign/" + page + "/Save", "POST",
                 new JObject { ["formId"] = formId, ["bizId"] = bizId, ["data"] = data.ToString(), ["pid"] = "" }.ToString(), "application/json; charset=utf-8"));
             Assert.True(browser.Status == 200, answer);

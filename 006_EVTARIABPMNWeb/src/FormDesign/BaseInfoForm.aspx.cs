@@ -70,6 +70,24 @@ namespace EVTARIA.BPMN.Web.FormDesign
             return FormRecordMan.Save(formId, bizId, data, pid);
         }
 
+        /// <summary>
+        /// 附件归档（页面脚本的 NoFlowArchive）：记录的附件存入选定的文件夹和文档类型
+        /// </summary>
+        [System.Web.Services.WebMethod(EnableSession = true)]
+        public static int NoFlowArchive(int entityId, int bizId, int folderId, int typeId)
+        {
+            return AttachmentMan.NoWorkflowArchive(entityId, bizId, folderId, typeId, SessionHelper.CurrentUser.ID, new Entities());
+        }
+
+        /// <summary>
+        /// 附件归档，表单有附件子表时：每个附件存入其子表行所选的文件夹和文档类型
+        /// </summary>
+        [System.Web.Services.WebMethod(EnableSession = true)]
+        public static int NoFlowArchive4AttachmentEntity(int entityId, int bizId, string tableName, string refColName)
+        {
+            return AttachmentMan.NoWorkflowArchive4AttachmentEntity(entityId, bizId, tableName, refColName, SessionHelper.CurrentUser.ID, new Entities());
+        }
+
         private string GetReferenceEntityValue(EntityDesignEntities entityConnect, int entityId,  DataRow data)
         {
             if (data != null)

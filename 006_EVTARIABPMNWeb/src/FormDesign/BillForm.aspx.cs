@@ -146,6 +146,15 @@ namespace EVTARIA.BPMN.Web.FormDesign
         }
 
         /// <summary>
+        /// 附件归档，表单有附件子表时：每个附件存入其子表行所选的文件夹和文档类型，任务随之处理
+        /// </summary>
+        [System.Web.Services.WebMethod(EnableSession = true)]
+        public static int Archive4AttachmentEntity(int taskId, int entityId, int bizId, string tableName, string refColName)
+        {
+            return AttachmentMan.Archive4AttachmentEntity(taskId, entityId, bizId, tableName, refColName, SessionHelper.CurrentUser.ID, new Entities());
+        }
+
+        /// <summary>
         /// 保存表单预览时窗口的大小（页面脚本的 SaveSize）
         /// </summary>
         [System.Web.Services.WebMethod(EnableSession = true)]

@@ -189,9 +189,10 @@ function DeleteFile(index) { $('#span_' + index).remove(); Form.attachmentsChang
 function collect() {
     var values = [], children = [], error = null;
     function refuse(el, text) { if (!error) { error = text; $(el).focus(); } }
-    function check(el, v, name) {
+    function check(el, v, name, control) {
+        var type = $(control || el).attr('datatype');
         if (v === '' && $(el).attr('isrequired') == '1') refuse(el, name + '不能为空');
-        else if (v !== '' && ($(el).attr('datatype') == '-1' && !/^-?\d+$/.test(v) || $(el).attr('datatype') == '0' && isNaN(Number(v)))) refuse(el, name + '必须是数字');
+        else if (v !== '' && (type == '-1' && !/^-?\d+$/.test(v) || type == '0' && isNaN(Number(v)))) refuse(el, name + '必须是数字');
     }
     mainControls().each(function () {
         var v = getValue(this);
@@ -211,7 +212,7 @@ function collect() {
             });
             if (blank && !id) return;
             $.each(fields, function (k, f) {
-                check(f.head, f.Value, name + '的' + f.head.text().replace('*', ''));
+                check(f.head, f.Value, name + '的' + f.head.text().replace('*', ''), f.el);
                 delete f.el; delete f.head;
             });
             fields.push({ FieldName: 'ID', Value: id || '0' });
@@ -308,11 +309,15 @@ function RollbackTo(caption) { pickActivity(1, function (id) { runFlow({ operati
 function Jump(caption) { pickActivity(0, function (id) { runFlow({ operation: 4, activityId: id }, caption); }); }
 function Forward(caption) { pick('SelectorEntity.aspx?type=Employee', function (ids) { runFlow({ forwardTo: String(ids).split('\f').join(',') }, caption); }); }
 function AgreeAndForward(caption) { pick('SelectorEntity.aspx?type=Employee', function (ids) { runFlow({ operation: 1, forwardTo: String(ids).split('\f').join(',') }, caption); }); }
-function Archive() {
-    pick('FolderSelector.aspx', function (folderId, typeId) {
-        post('Archive', { taskId: Bill.TaskID, entityId: Bill.MainEntityID, bizId: Bill.BizID, folderId: folderId, typeId: typeId }, afterFlow);
-    });
+// 附件归档: a form with an attachment child table files each attachment where its row says, any other
+// the record's attachments in the folder and document type picked in FolderSelector.
+function archive(method, args, done) {
+    var table = $('#bill table[ischild][isattachmentdetail=1]').first();
+    if (table.length) post(method + '4AttachmentEntity', $.extend(args, { tableName: table.attr('id'), refColName: table.attr('refcolname') }), done);
+    else pick('FolderSelector.aspx', function (folderId, typeId) { post(method, $.extend(args, { folderId: folderId, typeId: typeId }), done); });
 }
+function Archive() { archive('Archive', { taskId: Bill.TaskID, entityId: Bill.MainEntityID, bizId: Bill.BizID }, afterFlow); }
+function NoFlowArchive() { archive('NoFlowArchive', { entityId: Bill.MainEntityID, bizId: Bill.BizID }, function (n) { alert('已归档 ' + n + ' 个附件'); }); }
 function ViewProcess() { window.open('../ViewProcess.aspx?flowId=' + (+Bill.FlowID || 0) + '&flowInstanceId=' + Bill.FlowInstanceID); }
 function ViewChatRecord() { window.open('../ViewChatRecord.aspx?formid=' + Bill.FormID + '&bizid=' + Bill.BizID); }
 

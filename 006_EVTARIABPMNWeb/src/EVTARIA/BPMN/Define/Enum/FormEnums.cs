@@ -1,7 +1,9 @@
 // The codes the form and document pages compare with stored values. Data types follow the entity
 // field codes (MD_EntityColumns.DataType, EntityDefine.DataType: 0 integer ... 9 memo; a value above
 // 10 is the ID of the referenced entity: 20 organization, 26 position, 27 employee, 71 joint
-// hearing, 88 folder).
+// hearing, 88 folder); but IntegerType and StringType, which only the form's load script compares with
+// a control's FD_ControlColumn.DataType, are the codes of the control's datatype attribute
+// (Common/FormUtil: -1 integer, none (0) text and number).
 namespace EVTARIA.BPMN.Define.Enum
 {
     /// <summary>
@@ -9,8 +11,8 @@ namespace EVTARIA.BPMN.Define.Enum
     /// </summary>
     public enum FormFieldDataType
     {
-        IntegerType = 0,
-        StringType = 2,
+        IntegerType = -1,
+        StringType = 0,
         DateType = 3,
         TimeType = 4,
         DataTimeType = 5,
