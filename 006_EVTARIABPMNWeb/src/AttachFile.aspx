@@ -12,7 +12,7 @@
         <param name="source" value="ClientBin/RALNEZO.SilverlightFileUpload.xap" />
         <param name="initParams" value="UploadPage=<%= UploadPageURL %>,EntityID=<%= MainEntityID %>,Filter=<%= Filter %>" />
         <param name="minRuntimeVersion" value="4.0.50826.0" />
-        需要安装 Microsoft Silverlight 才能上传附件。
+        <script type="text/javascript" src="ClientBin/RALNEZO.SilverlightFileUpload.js"></script>
     </object>
     </form>
 </body>

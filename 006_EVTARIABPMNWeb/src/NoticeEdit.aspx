@@ -17,6 +17,10 @@
             document.getElementById('<%= hfBody.ClientID %>').value = document.getElementById('noticeBody').value;
             return true;
         }
+        // 上传控件传回已上传的文件名（以 \ 分隔）
+        function SetAttachments(names) {
+            document.getElementById('<%= hfAttachments.ClientID %>').value = names;
+        }
     </script>
 </head>
 <body>
