@@ -115,7 +115,7 @@ namespace WebHost
                 {
                     Verb = r.HttpMethod,
                     RawUrl = r.RawUrl,
-                    Path = Uri.UnescapeDataString(r.Url.AbsolutePath),
+                    Path = InSiteCase(Uri.UnescapeDataString(r.Url.AbsolutePath)),
                     Query = r.Url.Query.TrimStart('?'),
                     Headers = r.Headers.AllKeys.SelectMany(k => r.Headers.GetValues(k).Select(v => new[] { k, v })).ToArray(),
                     RemoteAddress = r.RemoteEndPoint.Address.ToString(),
@@ -150,6 +150,29 @@ namespace WebHost
             {
                 try { response.Close(); } catch (Exception) { }
             }
+        }
+
+        /// <summary>
+        /// IIS finds a path whatever its letter case: each segment that names nothing as written takes the
+        /// spelling of the file or folder beside it that differs only in case (../Images/x.png: images/x.png).
+        /// </summary>
+        private string InSiteCase(string path)
+        {
+            string[] segments = path.Split('/');
+            string folder = SiteFolder;
+            for (int i = 1; i < segments.Length && Directory.Exists(folder); i++)
+            {
+                string entry = Path.Combine(folder, segments[i]);
+                if (!File.Exists(entry) && !Directory.Exists(entry))
+                {
+                    string match = Directory.EnumerateFileSystemEntries(folder).Select(Path.GetFileName)
+                        .FirstOrDefault(name => string.Equals(name, segments[i], StringComparison.OrdinalIgnoreCase));
+                    if (match == null) break;
+                    segments[i] = match;
+                }
+                folder = Path.Combine(folder, segments[i]);
+            }
+            return string.Join("/", segments);
         }
 
         public void Dispose()
