@@ -17,9 +17,10 @@
             document.getElementById('<%= hfBody.ClientID %>').value = document.getElementById('noticeBody').value;
             return true;
         }
-        // 上传控件传回已上传的文件名（以 \ 分隔）
+        // 上传控件传回已上传的文件名（以 \ 分隔），接在原有的附件之后
         function SetAttachments(names) {
-            document.getElementById('<%= hfAttachments.ClientID %>').value = names;
+            var hf = document.getElementById('<%= hfAttachments.ClientID %>');
+            hf.value = (hf.defaultValue ? hf.defaultValue + '\\' : '') + names;
         }
     </script>
 </head>

@@ -66,6 +66,8 @@ namespace EVTARIA.BPMN.Web
                         }
                     }
                     Attachments = CommonHelper.BuildAttachments(objContext, NoticeID, 103, "1");
+                    // 保存时只保留 hfAttachments 中的附件
+                    hfAttachments.Value = string.Join("\\", objContext.AM_Attachment.Where(a => a.BizID == NoticeID && a.EntityID == 103).Select(a => a.Name));
                 }
             }
         }

@@ -250,17 +250,31 @@ namespace Web.Tests
         {
             var browser = new Browser(_site, true);
             string page = browser.Get("NoticeEdit.aspx?ID=0");
-            string title = "新公告" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            string saved = browser.PostBack("NoticeEdit.aspx?ID=0", page, new Dictionary<string, string>
+            string title = "新公告" + Guid.NewGuid().ToString("N").Substring(0, 8), subFolder = Hidden(page, "hfSubFolder");
+            browser.Send("FileUpload/FileUpload.ashx?guid=" + subFolder + "&filename=" + HttpUtility.UrlEncode("通知.txt"), "POST", "正文", "application/octet-stream");
+            var values = new Dictionary<string, string>
             {
-                { "tbTitle", title }, { "hfBody", "<p>内容</p>" }, { "tbBegin", "2026-01-01" }, { "tbEnd", "" },
-                { "ddlImportance", "普通" }, { "chkRelease", "on" }, { "hfOrgs", ";" }, { "btnSave", "保存" }
-            });
-            Assert.Contains("CloseWindow()", saved);
+                { "tbTitle", title }, { "hfBody", "<p>内容</p>" }, { "tbBegin", "2026-01-01" }, { "tbEnd", "" }, { "ddlImportance", "普通" },
+                { "chkRelease", "on" }, { "hfOrgs", ";" }, { "hfSubFolder", subFolder }, { "hfAttachments", "通知.txt" }, { "btnSave", "保存" }
+            };
+            Assert.Contains("CloseWindow()", browser.PostBack("NoticeEdit.aspx?ID=0", page, values));
             var notices = browser.Call("EntityService", "GetDM_Notice", new { });
             var notice = notices["RootResults"].Single(n => (string)n["Title"] == title);
             Assert.Equal("<p>内容</p>", (string)notice["Body"]);
             Assert.True((bool)notice["IsReleased"]);
+
+            // Saved again without an upload, the notice keeps its file.
+            string edit = "NoticeEdit.aspx?ID=" + (int)notice["ID"];
+            page = browser.Get(edit);
+            values["hfAttachments"] = Hidden(page, "hfAttachments");
+            values["hfSubFolder"] = Hidden(page, "hfSubFolder");
+            Assert.Contains("CloseWindow()", browser.PostBack(edit, page, values));
+            Assert.Contains(">通知.txt(", browser.Get(edit));
+        }
+
+        private static string Hidden(string page, string name)
+        {
+            return HttpUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(page, "name=\"" + name + "\" value=\"([^\"]*)\"").Groups[1].Value);
         }
 
         [Fact]
