@@ -17,6 +17,11 @@
             document.getElementById('<%= hfBody.ClientID %>').value = document.getElementById('noticeBody').value;
             return true;
         }
+        // 上传控件传回已上传的文件名（以 \ 分隔），接在原有的附件之后
+        function SetAttachments(names) {
+            var hf = document.getElementById('<%= hfAttachments.ClientID %>');
+            hf.value = (hf.defaultValue ? hf.defaultValue + '\\' : '') + names;
+        }
     </script>
 </head>
 <body>
