@@ -37,7 +37,8 @@ namespace Web.Tests
                 new { Name = "ID", FieldName = "ID", DataType = 0, FieldOrder = 0 },
                 new { Name = "名称", FieldName = "Name", DataType = 2, FieldLength = 50, FieldOrder = 1, AllowNull = false },
                 new { Name = "日期", FieldName = "BillDate", DataType = 3, FieldOrder = 2, AllowNull = true },
-                new { Name = "金额", FieldName = "Amount", DataType = 0, FieldOrder = 3, AllowNull = true });
+                new { Name = "金额", FieldName = "Amount", DataType = 0, FieldOrder = 3, AllowNull = true },
+                new { Name = "职位", FieldName = "Position", DataType = 26, FieldOrder = 4, AllowNull = true });
             int lines = DesignedEntity(browser, groupId, "明细" + tag, "T_D" + tag,
                 new { Name = "ID", FieldName = "ID", DataType = 0, FieldOrder = 0 },
                 new { Name = "单据", FieldName = "BillID", DataType = bill, FieldOrder = 1, AllowNull = false },
@@ -59,7 +60,8 @@ namespace Web.Tests
             string fields = "[{\"EntityPath\":\"单据" + tag + "\", \"EName\":\"T_B" + tag + "\",\"RequireRow\":\"False\",\"Fields\":[" +
                 "{\"Name\":\"名称\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":2, \"FieldName\":\"Name\"}," +
                 "{\"Name\":\"日期\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":3, \"FieldName\":\"BillDate\"}," +
-                "{\"Name\":\"金额\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":0, \"FieldName\":\"Amount\"}]}," +
+                "{\"Name\":\"金额\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":0, \"FieldName\":\"Amount\"}," +
+                "{\"Name\":\"职位\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":26, \"FieldName\":\"Position\"}]}," +
                 "{\"EntityPath\":\"明细" + tag + "\", \"EName\":\"T_D" + tag + "\",\"RequireRow\":\"True\",\"Fields\":[" +
                 "{\"Name\":\"品名\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":2, \"FieldName\":\"Item\"}," +
                 "{\"Name\":\"数量\", \"IsSum\":\"True\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":1, \"FieldName\":\"Qty\"}," +
@@ -87,11 +89,12 @@ namespace Web.Tests
             Assert.Contains("AppendDateTime('BillDate'", form);
             Assert.Contains("var obj = $('#T_D" + tag + "_EmpType');{\nAppendOption(obj,'0','');\nAppendOption(obj,'1','正式');", form.Replace("\r", ""));
             var controls = browser.Call("EntityService", "GetFD_ControlColumnByFormID", new { formId })["RootResults"];
-            Assert.Equal(new[] { "Amount", "BillDate", "Name", "T_D" + tag }, controls.Select(c => (string)c["ControlName"]).OrderBy(n => n, StringComparer.Ordinal));
+            Assert.Equal(new[] { "Amount", "BillDate", "Name", "Position", "T_D" + tag }, controls.Select(c => (string)c["ControlName"]).OrderBy(n => n, StringComparer.Ordinal));
             Assert.Equal("名称", (string)controls.Single(c => (string)c["ControlName"] == "Name")["ShowName"]);
             Assert.Contains("T_D" + tag, browser.Call("EntityService", "GetFD_ContainerVisibleByFormID", new { formId })["RootResults"].Select(c => (string)c["ContainerName"]));
 
-            // A record with its integer typed and an attachment: the flow form's load script leaves the integer a plain input.
+            // A record with its integer typed and an attachment: the flow form's load script leaves the integer a plain input,
+            // gives the date its date input and the position its chooser.
             string sub = Guid.NewGuid().ToString();
             byte[] content = Encoding.UTF8.GetBytes("清单 " + tag);
             browser.Send("FileUpload/FileUpload.ashx?guid=" + sub + "&filename=" + System.Web.HttpUtility.UrlEncode("清单.txt"), "POST", Encoding.UTF8.GetString(content), "application/octet-stream");
@@ -99,7 +102,8 @@ namespace Web.Tests
             Assert.Equal("12", Query("select Amount from T_B" + tag + " where ID=@p0", bizId));
             string record = browser.Get("FormDesign/BillForm.aspx?formId=" + formId + "&bizId=" + bizId);
             Assert.Contains("SetControlValue('Amount'", record);
-            Assert.DoesNotContain("InsertSelectImg(", record);
+            Assert.Contains("AppendDateTime('BillDate',false);", record);
+            Assert.Equal(new[] { "InsertSelectImg(3,'Position');" }, record.Split('\n').Select(l => l.Trim()).Where(l => l.Contains("InsertSelectImg(")));
 
             // 附件归档 on the list's form (NoFlowArchive): the record's attachment is filed in the folder picked.
             Assert.Contains("onclick=\"NoFlowArchive()", browser.Get("FormDesign/BaseInfoForm.aspx?formId=" + formId + "&bizId=" + bizId));

@@ -335,7 +335,7 @@ INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType], [
 INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType], [ADGroupID]) VALUES (14, N'职务', 1, N'AD_Job', 1, 1)
 INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType], [ADGroupID]) VALUES (15, N'婚姻状况', 1, N'AD_Married', 1, 1)
 INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType], [ADGroupID]) VALUES (16, N'部门类型', 1, N'AD_OrganizationType', 1, 1)
-INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType], [ADGroupID]) VALUES (17, N'文件类型', 1, N'AD_FileType', 1, 1)
+INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType], [ADGroupID]) VALUES (86, N'文件类型', 1, N'AD_FileType', 1, 1)
 INSERT [dbo].[MD_Entity] ([ID], [Name], [IsSystem], [TableName], [EntityType], [ADGroupID]) VALUES (18, N'会审意见', 1, N'AD_JointHearingOperation', 1, 1)
 SET IDENTITY_INSERT [dbo].[MD_Entity] OFF
 GO

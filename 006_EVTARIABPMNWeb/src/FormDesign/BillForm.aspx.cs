@@ -24,6 +24,13 @@ namespace EVTARIA.BPMN.Web.FormDesign
     /// </summary>
     public class BillForm : BasePage
     {
+        //控件数据类型（FD_ControlColumn.DataType）：文件夹和引用的实体在下面按实体处理
+        private const int ControlDataEmployee = 1;
+        private const int ControlDataDepartment = 2;
+        private const int ControlDataPosition = 3;
+        private const int ControlDataDate = 6;
+        private const int ControlDataTime = 8;
+
         protected string CurEmp = string.Empty;
         protected string ErrMsg = string.Empty;
         protected string FlowID = "0";
@@ -1302,21 +1309,22 @@ namespace EVTARIA.BPMN.Web.FormDesign
                             {
                                 case (int)FormFieldDataType.StringType:
                                 case (int)FormFieldDataType.IntegerType:
-                                case (int)FormFieldDataType.BooleanType:
                                     break;
-                                case (int)FormFieldDataType.DateTimeType:
+                                case ControlDataDate:
                                     if (!controlReadOnly)
                                     {
                                         FormLoadUtil.AppendDateTime(js, control.ControlName, false);
                                     }
                                     break;
-                                case (int)FormFieldDataType.LongDateTimeType:
+                                case ControlDataTime:
                                     if (!controlReadOnly)
                                     {
                                         FormLoadUtil.AppendDateTime(js, control.ControlName, true);
                                     }
                                     break;
-                                default:
+                                case ControlDataEmployee:
+                                case ControlDataDepartment:
+                                case ControlDataPosition:
                                     if (!controlReadOnly)
                                     {
                                         FormLoadUtil.AppendSelectImg(js, control.DataType, control.ControlName);
