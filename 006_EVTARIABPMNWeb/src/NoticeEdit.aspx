@@ -22,6 +22,24 @@
             var hf = document.getElementById('<%= hfAttachments.ClientID %>');
             hf.value = (hf.defaultValue ? hf.defaultValue + '\\' : '') + names;
         }
+        // 删除列出的一个附件：保存时不再保留它
+        function DeleteFile(index) {
+            var span = document.getElementById('span_' + index), hf = document.getElementById('<%= hfAttachments.ClientID %>');
+            hf.value = hf.value.split('\\').filter(function (n) { return n != span.getAttribute('fname'); }).join('\\');
+            span.parentNode.removeChild(span);
+        }
+        // 选择页（Script/Host.js 的 giveBack）传回的发布范围（组织，以 \f 分隔）和文档库中的文件（以 ; 结尾）
+        window.addEventListener('message', function (e) {
+            var m = e.data, byId = function (id) { return document.getElementById(id); };
+            if (e.origin != location.protocol + '//' + location.host || !m) return;
+            if (m.call == 'SelectBaseData') {
+                byId('<%= hfOrgs.ClientID %>').value = ';' + m.args[0].split('\f').join(';') + ';';
+                byId('<%= tbOrgs.ClientID %>').value = m.args[1].split('\f').join(';') + ';';
+            } else if (m.call == 'SelectFiles') {
+                byId('<%= hfFiles.ClientID %>').value += m.args[0];
+                byId('<%= tbFiles.ClientID %>').value += m.args[1];
+            }
+        });
     </script>
 </head>
 <body>
@@ -60,11 +78,11 @@
                 </tr>
                 <tr>
                     <td>发布范围：</td>
-                    <td colspan="3"><asp:TextBox ID="tbOrgs" runat="server" Width="400" ReadOnly="true" /></td>
+                    <td colspan="3"><asp:TextBox ID="tbOrgs" runat="server" Width="400" ReadOnly="true" /><input type="button" value="选择" onclick="window.open('SelectorEntity.aspx?type=Organization', '_blank', 'width=800,height=600,resizable=yes')" /></td>
                 </tr>
                 <tr>
                     <td>附件：</td>
-                    <td colspan="3"><asp:TextBox ID="tbFiles" runat="server" Width="400" ReadOnly="true" /><div><%= Attachments %></div></td>
+                    <td colspan="3"><asp:TextBox ID="tbFiles" runat="server" Width="400" ReadOnly="true" /><input type="button" value="选择" onclick="window.open('FileSelector.aspx', '_blank', 'width=800,height=600,resizable=yes')" /><div><%= Attachments %></div></td>
                 </tr>
             </table>
         </ContentTemplate>

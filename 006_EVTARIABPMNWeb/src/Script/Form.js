@@ -182,7 +182,7 @@ window.addEventListener('message', function (e) {
 // Attachments: the upload window (AttachFile.aspx) sends to UploadPageURL and hands the uploaded names
 // back through SetAttachments (separated by \); DeleteFile drops one of the listed ones.
 function AttachFile() { window.open('../AttachFile.aspx?eid=' + Bill.MainEntityID + '&uu=' + Bill.UploadPageURL, '_blank', 'width=600,height=400'); }
-function SetAttachments(names) { Form.uploaded = names; Form.attachmentsChanged = true; }
+function SetAttachments(names) { Form.uploaded = (Form.uploaded ? Form.uploaded + '\\' : '') + names; Form.attachmentsChanged = true; }
 function DeleteFile(index) { $('#span_' + index).remove(); Form.attachmentsChanged = true; }
 
 // The form as the server and the rules read it; null when a check refuses it.
