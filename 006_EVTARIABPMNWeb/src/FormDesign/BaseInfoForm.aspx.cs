@@ -22,11 +22,11 @@ namespace EVTARIA.BPMN.Web.FormDesign
         //实体字段类型大于此值时从数据字典读数据
         private const int DictionaryFieldTypeStart = 10;
         //控件数据类型
-        private const int ControlDataEmployee = 1;
-        private const int ControlDataDepartment = 2;
-        private const int ControlDataPosition = 3;
-        private const int ControlDataDate = 6;
-        private const int ControlDataTime = 8;
+        internal const int ControlDataEmployee = 1;
+        internal const int ControlDataDepartment = 2;
+        internal const int ControlDataPosition = 3;
+        internal const int ControlDataDate = 6;
+        internal const int ControlDataTime = 8;
         private const int ControlDataFolder = 88;
         //列表辅助数据的值来源
         private const int AssistantDataSource = 9;

@@ -24,13 +24,6 @@ namespace EVTARIA.BPMN.Web.FormDesign
     /// </summary>
     public class BillForm : BasePage
     {
-        //控件数据类型（FD_ControlColumn.DataType）：文件夹和引用的实体在下面按实体处理
-        private const int ControlDataEmployee = 1;
-        private const int ControlDataDepartment = 2;
-        private const int ControlDataPosition = 3;
-        private const int ControlDataDate = 6;
-        private const int ControlDataTime = 8;
-
         protected string CurEmp = string.Empty;
         protected string ErrMsg = string.Empty;
         protected string FlowID = "0";
@@ -1305,26 +1298,26 @@ namespace EVTARIA.BPMN.Web.FormDesign
                             FormLoadUtil.InitTable(js, control.ControlName, controlReadOnly);
                             break;
                         default:
-                            switch (control.DataType)
+                            switch (control.DataType)   //控件数据类型，同 BaseInfoForm；文件夹和引用的实体在下面按实体处理
                             {
                                 case (int)FormFieldDataType.StringType:
                                 case (int)FormFieldDataType.IntegerType:
                                     break;
-                                case ControlDataDate:
+                                case BaseInfoForm.ControlDataDate:
                                     if (!controlReadOnly)
                                     {
                                         FormLoadUtil.AppendDateTime(js, control.ControlName, false);
                                     }
                                     break;
-                                case ControlDataTime:
+                                case BaseInfoForm.ControlDataTime:
                                     if (!controlReadOnly)
                                     {
                                         FormLoadUtil.AppendDateTime(js, control.ControlName, true);
                                     }
                                     break;
-                                case ControlDataEmployee:
-                                case ControlDataDepartment:
-                                case ControlDataPosition:
+                                case BaseInfoForm.ControlDataEmployee:
+                                case BaseInfoForm.ControlDataDepartment:
+                                case BaseInfoForm.ControlDataPosition:
                                     if (!controlReadOnly)
                                     {
                                         FormLoadUtil.AppendSelectImg(js, control.DataType, control.ControlName);
