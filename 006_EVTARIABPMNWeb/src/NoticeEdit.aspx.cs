@@ -195,7 +195,7 @@ namespace EVTARIA.BPMN.Web
             {
                 if (transScope != null) transScope.Dispose();
                 ScriptManager.RegisterStartupScript(this.Page, typeof(NoticeEdit), "js",
-                    string.Format("Error1('{0}','{1}')", ex.Message.Replace("'", "\""), ex.StackTrace.Replace("'", "\"")), true);
+                    string.Format("Error1({0},{1})", HttpUtility.JavaScriptStringEncode(ex.Message, true), HttpUtility.JavaScriptStringEncode(ex.StackTrace, true)), true);
             }
         }
 

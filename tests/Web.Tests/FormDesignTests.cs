@@ -38,7 +38,8 @@ namespace Web.Tests
                 new { Name = "名称", FieldName = "Name", DataType = 2, FieldLength = 50, FieldOrder = 1, AllowNull = false },
                 new { Name = "日期", FieldName = "BillDate", DataType = 3, FieldOrder = 2, AllowNull = true },
                 new { Name = "金额", FieldName = "Amount", DataType = 0, FieldOrder = 3, AllowNull = true },
-                new { Name = "职位", FieldName = "Position", DataType = 26, FieldOrder = 4, AllowNull = true });
+                new { Name = "职位", FieldName = "Position", DataType = 26, FieldOrder = 4, AllowNull = true },
+                new { Name = "用工", FieldName = "Kind", DataType = 12, FieldOrder = 5, AllowNull = true });   // an assistant entity (AD_EmpType)
             int lines = DesignedEntity(browser, groupId, "明细" + tag, "T_D" + tag,
                 new { Name = "ID", FieldName = "ID", DataType = 0, FieldOrder = 0 },
                 new { Name = "单据", FieldName = "BillID", DataType = bill, FieldOrder = 1, AllowNull = false },
@@ -61,7 +62,8 @@ namespace Web.Tests
                 "{\"Name\":\"名称\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":2, \"FieldName\":\"Name\"}," +
                 "{\"Name\":\"日期\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":3, \"FieldName\":\"BillDate\"}," +
                 "{\"Name\":\"金额\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":0, \"FieldName\":\"Amount\"}," +
-                "{\"Name\":\"职位\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":26, \"FieldName\":\"Position\"}]}," +
+                "{\"Name\":\"职位\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":26, \"FieldName\":\"Position\"}," +
+                "{\"Name\":\"用工\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":12, \"FieldName\":\"Kind\"}]}," +
                 "{\"EntityPath\":\"明细" + tag + "\", \"EName\":\"T_D" + tag + "\",\"RequireRow\":\"True\",\"Fields\":[" +
                 "{\"Name\":\"品名\", \"IsSum\":\"False\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":2, \"FieldName\":\"Item\"}," +
                 "{\"Name\":\"数量\", \"IsSum\":\"True\", \"Expression\":\"\", \"RadioItems\":0, \"DataType\":1, \"FieldName\":\"Qty\"}," +
@@ -88,8 +90,10 @@ namespace Web.Tests
             Assert.Contains("InitTable('T_D" + tag + "',false);", form);
             Assert.Contains("AppendDateTime('BillDate'", form);
             Assert.Contains("var obj = $('#T_D" + tag + "_EmpType');{\nAppendOption(obj,'0','');\nAppendOption(obj,'1','正式');", form.Replace("\r", ""));
+            Assert.Contains("var obj = $('#Kind');{\nAppendOption(obj,'0','');\nAppendOption(obj,'1','正式');", form.Replace("\r", ""));   // an assistant field: its options, no chooser
+            Assert.DoesNotContain("InsertSelectImg(12,'Kind')", form);
             var controls = browser.Call("EntityService", "GetFD_ControlColumnByFormID", new { formId })["RootResults"];
-            Assert.Equal(new[] { "Amount", "BillDate", "Name", "Position", "T_D" + tag }, controls.Select(c => (string)c["ControlName"]).OrderBy(n => n, StringComparer.Ordinal));
+            Assert.Equal(new[] { "Amount", "BillDate", "Kind", "Name", "Position", "T_D" + tag }, controls.Select(c => (string)c["ControlName"]).OrderBy(n => n, StringComparer.Ordinal));
             Assert.Equal("名称", (string)controls.Single(c => (string)c["ControlName"] == "Name")["ShowName"]);
             Assert.Contains("T_D" + tag, browser.Call("EntityService", "GetFD_ContainerVisibleByFormID", new { formId })["RootResults"].Select(c => (string)c["ContainerName"]));
 
@@ -98,7 +102,7 @@ namespace Web.Tests
             string sub = Guid.NewGuid().ToString();
             byte[] content = Encoding.UTF8.GetBytes("清单 " + tag);
             browser.Send("FileUpload/FileUpload.ashx?guid=" + sub + "&filename=" + System.Web.HttpUtility.UrlEncode("清单.txt"), "POST", Encoding.UTF8.GetString(content), "application/octet-stream");
-            int bizId = (int)SaveForm(browser, "BillForm.aspx", formId, 0, Fields("Name", "文具", "Amount", "12"), new JProperty("Attachments", "清单.txt"), new JProperty("SubFolder", sub))["ID"];
+            int bizId = (int)SaveForm(browser, "BillForm.aspx", formId, 0, Fields("Name", "文具", "Amount", "12", "Kind", "1"), new JProperty("Attachments", "清单.txt"), new JProperty("SubFolder", sub))["ID"];
             Assert.Equal("12", Query("select Amount from T_B" + tag + " where ID=@p0", bizId));
             string record = browser.Get("FormDesign/BillForm.aspx?formId=" + formId + "&bizId=" + bizId);
             Assert.Contains("SetControlValue('Amount'", record);
@@ -106,7 +110,9 @@ namespace Web.Tests
             Assert.Equal(new[] { "InsertSelectImg(3,'Position');" }, record.Split('\n').Select(l => l.Trim()).Where(l => l.Contains("InsertSelectImg(")));
 
             // 附件归档 on the list's form (NoFlowArchive): the record's attachment is filed in the folder picked.
-            Assert.Contains("onclick=\"NoFlowArchive()", browser.Get("FormDesign/BaseInfoForm.aspx?formId=" + formId + "&bizId=" + bizId));
+            string listForm = browser.Get("FormDesign/BaseInfoForm.aspx?formId=" + formId + "&bizId=" + bizId);
+            Assert.Contains("onclick=\"NoFlowArchive()", listForm);
+            Assert.Contains("SetControlValue('Kind','', '1');", listForm);
             int folder = Insert("DM_Folder", "Name,CreateTime,Creator", "归档" + tag, DateTime.Now, 1);
             string archived = Encoding.UTF8.GetString(browser.Send("FormDesign/BaseInfoForm.aspx/NoFlowArchive", "POST",
                 JObject.FromObject(new { entityId = bill, bizId, folderId = folder, typeId = _site.FileTypeId }).ToString(), "application/json; charset=utf-8"));

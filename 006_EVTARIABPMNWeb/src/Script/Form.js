@@ -52,7 +52,9 @@ function InitTable(name, readOnly) {
     if (readOnly) {
         table.attr('readonlytable', '1');
         table.find('input, select, textarea').prop('disabled', true);
+        table.find('img.SelectImg').remove();
     }
+    else rowChoosers(table, table.find('tbody tr'));
 }
 function SetRequiredFlag(name) {
     byId(name).attr('isrequired', '1');
@@ -100,7 +102,7 @@ function newRow(table) {
     var row = template(table).clone().removeAttr('id');
     row.find('input, textarea').not('[type=checkbox]').val('').removeAttr('selectedvalue');
     row.find('input[type=checkbox]').prop('checked', false);
-    return row;
+    return rowChoosers(table, row);
 }
 function headers(table) {
     return table.find('thead tr').first().children('td').slice(1).map(function () { return $(this).attr('colname') || ''; }).get();
@@ -137,9 +139,16 @@ function MarkCheckbox(box, name) { byId(name).find('tbody td:first-child input[t
 // Reference fields: the chooser page for the field's type (employee, organisation, position, folder;
 // else the list of the referenced entity) answers by a message (Host.js' giveBack) and fills the field.
 var choosers = { 1: 'SelectorEntity.aspx?type=Employee', 27: 'SelectorEntity.aspx?type=Employee', 2: 'SelectorEntity.aspx?type=Organization',
-    20: 'SelectorEntity.aspx?type=Organization', 3: 'SelectorEntity.aspx?type=Position', 26: 'SelectorEntity.aspx?type=Position', 88: 'FolderSelector.aspx' };
-function InsertSelectImg(type, name) {
-    var el = byId(name).prop('readOnly', true).attr('seltype', type);
+    20: 'SelectorEntity.aspx?type=Organization', 3: 'SelectorEntity.aspx?type=Position', 26: 'SelectorEntity.aspx?type=Position', 88: 'FolderSelector.aspx?onlyFolder=1' };
+function InsertSelectImg(type, name) { selectImg(byId(name), type); }
+// A child row's employee, department, position and folder cells (datatype 1, 2, 3, 88) get the chooser of a main field of that type
+// (the rows loaded before InitTable already have it).
+function rowChoosers(table, rows) {
+    if (!table.attr('readonlytable')) rows.find('input[datatype=1], input[datatype=2], input[datatype=3], input[datatype=88]').not('[seltype]').each(function () { selectImg($(this), $(this).attr('datatype')); });
+    return rows;
+}
+function selectImg(el, type) {
+    el.prop('readOnly', true).attr('seltype', type);
     el.after($('<img class="SelectImg" src="../images/select.png" alt="选择" style="cursor:pointer"/>').on('click', function () { choose(el); }));
 }
 function ask(method, url, body) {

@@ -147,7 +147,7 @@ namespace EVTARIA.BPMN.Define.Enum
         UserRelated = 3,
         AutoNum = 4,
         Attachment = 5,
-        List = 6,
+        List = Assistant,
         Business = BuziData,
         Option = Assistant,
         ConstraintEnum = Assistant,
