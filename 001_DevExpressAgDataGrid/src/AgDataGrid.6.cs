@@ -77,7 +77,8 @@ namespace DevExpress.AgDataGrid {
 		string GetColumnHeaderContent(string fieldName) {
 			// Falls back to the field name when the header content is not a string, for example a
 			// custom element or null.
-			string result = Columns[fieldName].HeaderContent as string;
+			AgDataGridColumn column = Columns[fieldName];
+			string result = column != null ? column.HeaderContent as string : null;
 			return result == null ? fieldName : result;
 		}
 		protected virtual FrameworkElement CreateGridRow(int controllerRow) {
@@ -424,6 +425,7 @@ namespace DevExpress.AgDataGrid {
 				ActiveEditor.LayoutUpdated -= OnActiveEditorLayoutUpdated;
 				RaiseHiddenEditor();
 			}
+			if (ActiveEditor == null) return;
 			ActiveEditor.EditMode = EditMode.InplaceInactive;
 			cachedFocusedCell.UpdateEditorBinding();
 			ActiveEditor = null;
