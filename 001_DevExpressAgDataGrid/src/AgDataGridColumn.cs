@@ -1328,7 +1328,7 @@ using DevExpress.Data.Filtering;
 			get { return Owner.GetColumnDataType(this); }
 		}
 		string IDataColumnInfo.Name {
-			get { return HeaderToolTip == null ? FieldName : HeaderToolTip.ToString(); }
+			get { return FieldName; }
 		}
 		#endregion
 		public override string ToString() {
