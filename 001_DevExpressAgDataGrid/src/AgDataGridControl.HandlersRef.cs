@@ -147,11 +147,11 @@ namespace DevExpress.AgDataGrid {
 			return RowsController.IsDataContextValid(rowHandle);
 		}
 		bool IAgDataGridRowOwner.IsSelected(int rowHandle) {
-			// In single selection only the focused row counts as selected; in the Default
+			// In single selection only the focused row counts as selected; in the CellSelect
 			// multi-select mode no row shows as selected.
 			if(!IsMultiSelect)
 				return rowHandle == FocusedRowHandle;
-			else return MultiSelectMode == SelectMode.Default ? false : Selection.IsSelected(rowHandle);
+			else return MultiSelectMode == SelectMode.CellSelect ? false : Selection.IsSelected(rowHandle);
 		}
 		bool IAgDataGridRowOwner.IsSelected(int rowHandle, AgDataGridColumn column) {
 			// A cell is selected only when it is the focused cell, or in CellSelect mode when
@@ -417,8 +417,8 @@ namespace DevExpress.AgDataGrid {
 			return from.Column.FrozenStyle == to.Column.FrozenStyle;
 		}
 		void IAgDataGridColumnOwner.MakeColumnVisible(int visibleIndex) {
-			// Columns is indexed with a visible index here, not with VisibleColumns.
-			MakeColumnVisible(Columns[visibleIndex]);
+			// The visible index is looked up in VisibleColumns.
+			MakeColumnVisible(VisibleColumns[visibleIndex]);
 		}
 		void IAgDataGridColumnOwner.RecalculateFrozenCounts(AgDataGridColumn column, bool oldVisible) {
 		}
