@@ -54,9 +54,9 @@ namespace DevExpress.AgDataGrid {
                         }
                     }
                 }
-                // Reaching a setter named Template ends the whole loop, so neither it nor any
-                // setter after it is applied.
-                if (setter.Property == AgStyle.TemplatePropertyName) return;
+                // A setter named Template is skipped; the setters after it are still
+                // applied.
+                if (setter.Property == AgStyle.TemplatePropertyName) continue;
                 pi.SetValue(obj, setter.Value, null);
             }
         }
