@@ -144,7 +144,8 @@ namespace DevExpress.AgDataGrid.Commands {
         void OnLeftColumnChanged() {
             scrollBarSinchronizationLockCounter++;
             Control.MakeColumnVisible(Control.VisibleColumns[LeftColumn]);
-            Control.MakeColumnVisible(Control.VisibleColumns[RightColumn]);
+            if(RightColumn >= LeftColumn)
+                Control.MakeColumnVisible(Control.VisibleColumns[RightColumn]);
             scrollBarSinchronizationLockCounter--;
         }
         public override void SetPhysicalOffset(double offset) {
