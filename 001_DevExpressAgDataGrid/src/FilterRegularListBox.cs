@@ -118,7 +118,7 @@ namespace DevExpress.AgDataGrid {
 
             FilterItemsBoxWithUsedItems.Items.Clear();
             for (int i = 0; i < PreviouslyUsedItems.Count; i++) {
-                if (PreviouslyUsedItems[i].Owner == this.Owner) {
+                if (PreviouslyUsedItems[i].Owner == (this.Owner ?? this)) {
                     // Inserting at 0 puts the last added item on top, so the newest pick comes
                     // first.
                     FilterItemsBoxWithUsedItems.Items.Insert(0, PreviouslyUsedItems[i].Value);
@@ -127,7 +127,7 @@ namespace DevExpress.AgDataGrid {
                     // from both the list and the shared store. For a limit of 4, the fifth insert
                     // removes the item at index 4.
                     if(FilterItemsBoxWithUsedItems.Items.Count > PreviouslyUsedItemsCount) {
-                        PreviouslyUsedItem item = new PreviouslyUsedItem(Owner, FilterItemsBoxWithUsedItems.Items[PreviouslyUsedItemsCount]);
+                        PreviouslyUsedItem item = new PreviouslyUsedItem(Owner ?? this, FilterItemsBoxWithUsedItems.Items[PreviouslyUsedItemsCount]);
                         PreviouslyUsedItems.Remove(item);
                         FilterItemsBoxWithUsedItems.Items.RemoveAt(PreviouslyUsedItemsCount);
                     }
