@@ -177,7 +177,9 @@ namespace DevExpress.AgDataGrid.Internal {
             double totalWidth = GetColumnsTotalWidth(rightColumns, 0, rightColumns.Count - 1);
             columns.AddRange(rightColumns);
 
-            double leftColumnsTotalWidth = originalLeftColumnsWidth * totalWidth / actualWidth;
+            double leftColumnsTotalWidth = rightColumns.Count == 0
+                ? GetColumnsTotalWidth(columns, 0, leftColumnCount - 1)
+                : originalLeftColumnsWidth * totalWidth / actualWidth;
             return AdjustLeftColumnWidths(columns, leftColumnCount,
                 leftColumnsTotalWidth, originalLeftColumnsWidth + actualWidth);
         }
