@@ -134,8 +134,10 @@ namespace DevExpress.AgDataGrid.Internal {
             if(string.IsNullOrEmpty(svalue))
                 return null;
             if(condition == AutoFilterCondition.Contains) {
-                // When svalue is the single character "%", both checks hit the same character, and
-                // Substring(1, -1) throws.
+                // When svalue is the single character "%", both checks would hit the same
+                // character, so it is read back as the empty value.
+                if(svalue.Length == 1 && svalue[0] == '%')
+                    return string.Empty;
                 if(svalue[0] == '%' && svalue[svalue.Length - 1] == '%')
                     return svalue.Substring(1, svalue.Length - 2);
                 return null;
