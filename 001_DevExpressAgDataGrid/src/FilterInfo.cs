@@ -65,7 +65,7 @@ namespace DevExpress.AgDataGrid {
 			return Equals(objInfo);
 		}
 		public override int GetHashCode() {
-			return base.GetHashCode();
+			return (DisplayText ?? string.Empty).GetHashCode();
 		}
 		protected internal bool IsEditing { get; set; }
 	}

@@ -20,7 +20,7 @@ namespace DevExpress.AgDataGrid {
             return owner.Owner.Equals(Owner) && owner.Value.Equals(Value);
         }
         public override int GetHashCode() {
-            return base.GetHashCode();
+            return Owner.GetHashCode() ^ Value.GetHashCode();
         }
     }
 }
