@@ -152,6 +152,14 @@ namespace EVTARIA.BPMN.BaseData
 
         void so_Completed(object sender, EventArgs e)
         {
+            SubmitOperation so = (SubmitOperation)sender;
+            if (so.HasError)
+            {
+                _context.RejectChanges();
+                CommonHelper.ShowMsg(so.Error.Message);
+                so.MarkErrorAsHandled();
+                return;
+            }
             if (tree.SelectedItem != null)
             {
                 TreeViewItem item = (TreeViewItem)tree.SelectedItem;
@@ -413,8 +421,8 @@ namespace EVTARIA.BPMN.BaseData
             //清空数据
             TreeViewItem item = (TreeViewItem)tree.SelectedItem;
 
-            // A group node has no entries; clear the grid and return to group mode.
-            if (item.Tag is AD_Group)
+            // A group node, or no selection, has no entries; clear the grid and return to group mode.
+            if (item == null || item.Tag is AD_Group)
             {
                 dataGrid.ItemsSource = new List<AssistantDataEntity>();
                 EnableGroupButtons(true, false);
