@@ -76,7 +76,12 @@ namespace EVTARIA.BPMN.BaseData
         /// </summary>
         internal void SelectData()
         {
-            ListQueryDataEntity selectedItem = ((ListQuery) this.listContainer.Child).GetSelectedItem();
+            ListQuery listQuery = this.listContainer.Child as ListQuery;
+            if (listQuery == null)
+            {
+                return;
+            }
+            ListQueryDataEntity selectedItem = listQuery.GetSelectedItem();
             if (selectedItem != null)
             {
                 HtmlPage.Window.Invoke("SelectData", new object[] { selectedItem.ID });
