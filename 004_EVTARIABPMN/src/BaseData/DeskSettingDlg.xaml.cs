@@ -390,14 +390,21 @@ namespace EVTARIA.BPMN.BaseData
                     cb.Tag == null ? string.Empty : '\f' + cb.Tag.ToString());
         }
         /// <summary>
-        /// The dialog closes only when the submit succeeds. On failure the callback still runs with
-        /// the error, so the dialog closes and the settings are reloaded regardless.
+        /// The dialog closes only when the submit succeeds. On failure the callback shows the error
+        /// and the dialog stays open.
         /// </summary>
         private void OKButton_Click(object sender, RoutedEventArgs e)
         {
             SaveSetting();
             ObjContext.SubmitChanges(so =>
             {
+                if (so.HasError)
+                {
+                    so.MarkErrorAsHandled();
+                    ObjContext.RejectChanges();
+                    CommonHelper.ShowMsg(so.Error.Message);
+                    return;
+                }
                 this.DialogResult = true;
                 // The settings are re-read from the context, so newly added entities are included
                 // in what MsgCenter.Settings exposes.
