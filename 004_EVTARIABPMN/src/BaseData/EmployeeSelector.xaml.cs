@@ -206,7 +206,7 @@ namespace EVTARIA.BPMN.BaseData
                 {
                     Employees.Add((HR_Employee)(tree.SelectedItem as TreeViewItem).Tag);
                 }
-                if (_emps != null)
+                if (_isMulti && _emps != null)
                 {
                     Employees.AddRange(_emps);
                 }
