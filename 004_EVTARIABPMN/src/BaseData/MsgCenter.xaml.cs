@@ -307,6 +307,9 @@ namespace EVTARIA.BPMN.BaseData
             // ListQuery or a ListChart wrapping one.
             if (panel != null && id > 100)
             {
+                // SaveViewMode works on _currentPanel, so the switched panel stands in for it here.
+                DragDockPanel prevPanel = _currentPanel;
+                _currentPanel = panel;
                 if (panel.Content is ListQuery)
                 {
                     panel.Content = CreateListChart((ListQuery)panel.Content, vm);
@@ -323,6 +326,7 @@ namespace EVTARIA.BPMN.BaseData
                     }
                     SaveViewMode();
                 }                
+                _currentPanel = prevPanel;
             }
         }
 
