@@ -230,6 +230,14 @@ namespace EVTARIA.BPMN.BaseData
 
         private void Add_Completed(object sender, EventArgs e)
         {
+            var op = (SubmitOperation)sender;
+            if (op.HasError)
+            {
+                _context.RejectChanges();
+                CommonHelper.ShowMsg(op.Error.Message);
+                op.MarkErrorAsHandled();
+                return;
+            }
             TreeViewItem cti = (TreeViewItem)orgTree.SelectedItem;
             if (cti != null)
             {
