@@ -32,7 +32,8 @@ namespace EVTARIA.BPMN.BaseData
         private List<Sys_RoleFunc> _loadedFuncs = new List<Sys_RoleFunc>();
         /// <summary>
         /// The node that the next completed module group, module or function load attaches its
-        /// children to. It is set on every lazy expand.
+        /// children to. It is set on every lazy expand, and again to the node a load was started
+        /// for when that load completes.
         /// </summary>
         private TreeViewItem _currentItem;
         private bool _isNew;
@@ -219,7 +220,7 @@ namespace EVTARIA.BPMN.BaseData
             {
                 _currentItem = parent;
                 LoadOperation<Sys_ModuleGroup> lo = _context.Load(_context.GetSys_ModuleGroupBySubsysIDQuery(((Sys_SubSystem)parent.Tag).ID));
-                lo.Completed += new EventHandler(LoadModuleGroup_Completed);
+                lo.Completed += (s, a) => { _currentItem = parent; LoadModuleGroup_Completed(s, a); };
             }
         }
         
@@ -253,9 +254,9 @@ namespace EVTARIA.BPMN.BaseData
             {
                 _currentItem = parent;
                 LoadOperation<Sys_ModuleGroup> lo = _context.Load(_context.GetSys_ModuleGroupByParentIDQuery(((Sys_ModuleGroup)parent.Tag).ID));
-                lo.Completed += new EventHandler(LoadModuleGroup_Completed);
+                lo.Completed += (s, a) => { _currentItem = parent; LoadModuleGroup_Completed(s, a); };
                 LoadOperation<Sys_Module> lo2 = _context.Load(_context.GetSys_ModuleByGroupIDQuery(((Sys_ModuleGroup)parent.Tag).ID));
-                lo2.Completed += new EventHandler(LoadModule_Completed);
+                lo2.Completed += (s, a) => { _currentItem = parent; LoadModule_Completed(s, a); };
             }
         }
 
@@ -315,7 +316,7 @@ namespace EVTARIA.BPMN.BaseData
             {
                 _currentItem = parent;
                 LoadOperation<Sys_ModuleFunc> lo = _context.Load(_context.GetSys_ModuleFuncByModuleIDQuery(((Sys_Module)parent.Tag).ID));
-                lo.Completed += new EventHandler(LoadFunc_Completed);
+                lo.Completed += (s, a) => { _currentItem = parent; LoadFunc_Completed(s, a); };
             }
         }
 
@@ -374,17 +375,22 @@ namespace EVTARIA.BPMN.BaseData
                 // Stores any unsaved edits in the visible grids before they are serialised.
                 SaveCurrentListFieldControl();
                 string fcs = SaveFieldControl();
+                List<Sys_RoleOrg> orgs = new List<Sys_RoleOrg>(_loadedOrgs);
+                List<Sys_RoleFunc> funcs = new List<Sys_RoleFunc>(_loadedFuncs);
                 SaveFuncs();
                 SaveOrgs(orgTree.Items);
                 // Must run after SaveFuncs and SaveOrgs. Those remove every still-checked existing
                 // row from _loadedFuncs and _loadedOrgs, so only the rows that were unticked are
                 // left here to delete. Run earlier, it would delete rows the user kept.
                 DeleteChild();
+                List<Sys_RoleOrg> deletedOrgs = new List<Sys_RoleOrg>(_loadedOrgs);
+                List<Sys_RoleFunc> deletedFuncs = new List<Sys_RoleFunc>(_loadedFuncs);
                 _context.SubmitChanges(so =>
                 {
                     if (so.HasError)
                     {
                         so.MarkErrorAsHandled();
+                        RestoreChildren(orgs, funcs, deletedOrgs, deletedFuncs);
                         CommonHelper.ShowMsg(so.Error.Message);
                         OKButton.IsEnabled = true;
                     }
@@ -420,6 +426,16 @@ namespace EVTARIA.BPMN.BaseData
         {
             foreach (Sys_RoleOrg ro in _loadedOrgs) { _context.Sys_RoleOrgs.Remove(ro); }
             foreach (Sys_RoleFunc rf in _loadedFuncs) { _context.Sys_RoleFuncs.Remove(rf); }
+        }
+
+        private void RestoreChildren(List<Sys_RoleOrg> orgs, List<Sys_RoleFunc> funcs, List<Sys_RoleOrg> deletedOrgs, List<Sys_RoleFunc> deletedFuncs)
+        {
+            foreach (Sys_RoleOrg ro in _context.Sys_RoleOrgs.Where(o => o.EntityState == EntityState.New && o.Sys_Role == _role).ToList()) { _context.Sys_RoleOrgs.Remove(ro); }
+            foreach (Sys_RoleFunc rf in _context.Sys_RoleFuncs.Where(f => f.EntityState == EntityState.New && f.Sys_Role == _role).ToList()) { _context.Sys_RoleFuncs.Remove(rf); }
+            foreach (Sys_RoleOrg ro in deletedOrgs) { _context.Sys_RoleOrgs.Add(ro); }
+            foreach (Sys_RoleFunc rf in deletedFuncs) { _context.Sys_RoleFuncs.Add(rf); }
+            _loadedOrgs.AddRange(orgs.Except(_loadedOrgs).ToList());
+            _loadedFuncs.AddRange(funcs.Except(_loadedFuncs).ToList());
         }
 
         #region 保存功能权限
@@ -616,7 +632,7 @@ namespace EVTARIA.BPMN.BaseData
                     _context.ReadFieldControl(_isNew ? 0 : _role.ID, ent.ID, formId, io =>
                     {
                         _role.FullFieldControls.Add(ent.ID, io.Value);
-                        BindGrid(formId, io.Value);
+                        if (_currentList == ent) { BindGrid(formId, io.Value); }
                     }, null);
                 }
                 else
@@ -639,7 +655,7 @@ namespace EVTARIA.BPMN.BaseData
 
         private void SaveCurrentListFieldControl()
         {
-            if (_currentList != null)
+            if (_currentList != null && _role.FullFieldControls.ContainsKey(_currentList.ID))
             {
                 int id = Convert.ToInt32(_currentList.Number.Split('|')[0]);
                 if (id == 0)
