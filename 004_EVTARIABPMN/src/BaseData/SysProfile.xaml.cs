@@ -205,13 +205,18 @@ namespace EVTARIA.BPMN.BaseData
                         return;
                     }
                     // The button stays disabled until the call returns and is re-enabled whether
-                    // or not it failed. A message appears only when there is no error.
+                    // or not it failed. On error the server's error message is shown.
                     this.btnTest.IsEnabled = false;
                     this._context.TestEmailSetting(this.tbEmail.Text, io => 
                         {
                             if (!io.HasError)
                             {
                                 CommonHelper.ShowMsg(string.Format(MainResource.SysProfile_xaml_2, this.tbEmail.Text));
+                            }
+                            else
+                            {
+                                CommonHelper.ShowMsg(io.Error.Message);
+                                io.MarkErrorAsHandled();
                             }
                             this.btnTest.IsEnabled = true;
                         }, null);
@@ -231,6 +236,11 @@ namespace EVTARIA.BPMN.BaseData
                         if (!io.HasError)
                         {
                             CommonHelper.ShowMsg(string.Format(MainResource.SysProfile_xaml_4, this.tbEmail.Text));
+                        }
+                        else
+                        {
+                            CommonHelper.ShowMsg(io.Error.Message);
+                            io.MarkErrorAsHandled();
                         }
                         this.btnTest.IsEnabled = true;
                     }, null);
@@ -253,6 +263,11 @@ namespace EVTARIA.BPMN.BaseData
                             {
                                 CommonHelper.ShowMsg(io.Value);
                             }
+                        }
+                        else
+                        {
+                            CommonHelper.ShowMsg(io.Error.Message);
+                            io.MarkErrorAsHandled();
                         }
                         this.btnTest.IsEnabled = true;
                     }, null);
