@@ -114,9 +114,16 @@ namespace EVTARIA.BPMN.BaseData
                 }
                 else
                 {
+                    _hasRows = true;
                     var qry = _context.GetSys_RoleByGroupIDQuery(group.ID,true);
                     LoadOperation<Sys_Role> loadOp = _context.Load(qry);
-                    loadOp.Completed += new EventHandler(LoadRole_Completed);   
+                    loadOp.Completed += (s, args) =>
+                    {
+                        if (roleTree.SelectedItem == currentItem)
+                        {
+                            LoadRole_Completed(s, args);
+                        }
+                    };
                 }
             }
         }
@@ -207,6 +214,17 @@ namespace EVTARIA.BPMN.BaseData
 
         private void DeleteGroup_Completed(object sender, EventArgs e)
         {
+            SubmitOperation so = (SubmitOperation)sender;
+            if (so.HasError)
+            {
+                // Rejecting restores the removed group in the context, so the tree stays in step
+                // with the server.
+                _context.RejectChanges();
+                CommonHelper.ShowMsg(MainResource.SysRole_xaml_5);
+                so.MarkErrorAsHandled();
+                return;
+            }
+
             if (roleTree.SelectedItem != null)
             {
                 TreeViewItem currentItem= ((TreeViewItem)roleTree.SelectedItem);
