@@ -95,8 +95,8 @@ namespace EVTARIA.BPMN.BaseData
 
         /// <summary>
         /// If the context already holds users for the group, they are shown without a server call.
-        /// The server is queried only when none are cached. In that case _hasRows is set later, by
-        /// LoadUser_Completed.
+        /// The server is queried only when none are cached. In that case _hasRows is set true at
+        /// once and corrected by LoadUser_Completed if the group is still selected.
         /// </summary>
         private void RefreshList(TreeViewItem currentItem)
         {
@@ -111,8 +111,15 @@ namespace EVTARIA.BPMN.BaseData
                 }
                 else
                 {
+                    _hasRows = true;
                     var UserGroupOperation = _context.Load(_context.GetSys_UserByGroupIDQuery(group.ID));
-                    UserGroupOperation.Completed+=new System.EventHandler(LoadUser_Completed);
+                    UserGroupOperation.Completed += (s, args) =>
+                    {
+                        if (userTree.SelectedItem == currentItem)
+                        {
+                            LoadUser_Completed(s, args);
+                        }
+                    };
                 }
             }
         }
@@ -138,6 +145,14 @@ namespace EVTARIA.BPMN.BaseData
         /// </summary>
         private void DeleteGroup_Completed(object sender, System.EventArgs e)
         {
+            var operation = (System.ServiceModel.DomainServices.Client.SubmitOperation)sender;
+            if (operation.HasError)
+            {
+                _context.RejectChanges();
+                CommonHelper.ShowMsg(MainResource.SysUser_xaml_1);
+                operation.MarkErrorAsHandled();
+                return;
+            }
             if (userTree.SelectedItem != null)
             {
                 var item = (TreeViewItem)userTree.SelectedItem;
