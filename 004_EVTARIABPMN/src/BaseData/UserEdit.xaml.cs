@@ -266,7 +266,7 @@ namespace EVTARIA.BPMN.BaseData
                 if (this.txtPwd.Password != DUMMY_PWD)
                 {
                     _user.Password = ConvertPwd();
-                    if (!_isNew)
+                    if (!_isNew && (_user.Description == null || !_user.Description.EndsWith("\x0c")))
                     {
                         _user.Description += "\x0c";
                     }
@@ -321,6 +321,17 @@ namespace EVTARIA.BPMN.BaseData
             if (so.HasError)
             {
                 so.MarkErrorAsHandled();
+                if (this._batchCreateUsers)
+                {
+                    this._context.RejectChanges();
+                }
+                else
+                {
+                    foreach (Sys_UserRole ur in this._context.Sys_UserRoles.Where(ur => ur.EntityState == EntityState.New).ToList())
+                    {
+                        this._context.Sys_UserRoles.Remove(ur);
+                    }
+                }
                 CommonHelper.ShowMsg(so.Error.Message);
                 this.OKButton.IsEnabled = true;
             }
