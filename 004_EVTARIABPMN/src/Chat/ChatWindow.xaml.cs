@@ -756,7 +756,7 @@ namespace EVTARIA.BPMN.Chat
                             }
                             sb.AppendFormat("<InlineUIContainer><Image Source=\"/EVTARIA.BPMN;component/Images/Chat/{0}.png\" Tag=\"{0}\" Width=\"19\"/></InlineUIContainer>", image);
 
-                            lastIndex = m.Index + m.Length + 1;
+                            lastIndex = m.Index + m.Length;
                         }
 
                         if (lastIndex < text.Length)
@@ -796,7 +796,7 @@ namespace EVTARIA.BPMN.Chat
             notEmpty = false;
             StringBuilder sb = new StringBuilder();
 
-            foreach (Paragraph block in rtb.Blocks)
+            foreach (Paragraph block in rtb.Blocks.OfType<Paragraph>())
             {
                 if (block.Inlines.Count == 0 || (block.Inlines.Count == 1 && block.Inlines.FirstInline is Run && ((Run)block.Inlines.FirstInline).Text == string.Empty))
                 {
@@ -822,7 +822,7 @@ namespace EVTARIA.BPMN.Chat
                             }
                             sb.AppendFormat("<Hyperlink NavigateUri=\"{0}{1}\" TargetName=\"_blank\">{1}</Hyperlink>", m.Value.ToLower().StartsWith("http://") ? string.Empty : "http://", HttpUtility.HtmlEncode(m.Value));
 
-                            lastIndex = m.Index + m.Length + 1;
+                            lastIndex = m.Index + m.Length;
                         }
 
                         if (lastIndex < text.Length)
