@@ -27,10 +27,26 @@ namespace EVTARIA.BPMN.Chat
             context.Load(context.GetHR_EmployeeByUserIDQuery(contactor.ID),
                 lo =>
                 {
-                    // The query must return at least one employee, because First throws on an
-                    // empty result.
-                    HR_Employee emp = lo.Entities.First();
-                    this.ShowInfo(emp);
+                    // When the load fails or returns no employee, only the contact's name is shown.
+                    if (lo.HasError)
+                    {
+                        lo.MarkErrorAsHandled();
+                    }
+                    HR_Employee emp = lo.Entities.FirstOrDefault();
+                    if (emp != null)
+                    {
+                        this.ShowInfo(emp);
+                    }
+                    else
+                    {
+                        this.spContent.Children.Add(new TextBlock()
+                        {
+                            Text = contactor.Name,
+                            Margin = new Thickness(4),
+                            FontWeight = FontWeights.Bold,
+                            Foreground = new SolidColorBrush() { Color = Colors.Blue },
+                        });
+                    }
                 }, null);
         }
 
