@@ -138,16 +138,16 @@ namespace EVTARIA.BPMN.Controls
                 _context.SetTreeParent(_mainTableName, ((NumberNameEntity)current.Tag).ID, newParentId,
                     io =>
                         {
-                            ((TreeViewItem) current.Parent).Items.Remove(current);
+                            ((ItemsControl) current.Parent).Items.Remove(current);
                             //尝试在树型结构中找出最新父节点。
                             TreeViewItem newParentItem = FindItemByID(newParentId, this.Items);
-                            //如果找到最新父节点且该节点处于展开状态，则将节点添加到父节点下面，否则展开父节点
+                            //如果找到最新父节点且该节点处于展开状态或已加载子节点，则将节点添加到父节点下面，否则展开父节点
                             if (newParentItem != null)
                             {
-                                // A collapsed parent is only expanded, which loads its children
-                                // from the server and shows the moved node there; adding it first
-                                // as well would list it twice.
-                                if (newParentItem.IsExpanded)
+                                // A collapsed parent that still holds its placeholder is only
+                                // expanded, which loads its children from the server and shows the
+                                // moved node there; adding it first as well would list it twice.
+                                if (newParentItem.IsExpanded || !(newParentItem.Items.Count == 1 && ((TreeViewItem)newParentItem.Items[0]).Tag == null))
                                     newParentItem.Items.Add(current);
                                 else
                                     newParentItem.IsExpanded = true;
