@@ -70,6 +70,11 @@ namespace EVTARIA.BPMN.DBAdmin
                 // The product list is only assigned when the callback runs, so dialogs opened
                 // before the read completes receive null.
                 _products = new List<NumberNameEntity>();
+                if (io.HasError)
+                {
+                    io.MarkErrorAsHandled();
+                    return;
+                }
                 // The setting is a '#'-separated list of "name|number" pairs; empty segments and
                 // pairs without exactly two fields are skipped, so IDs stay consecutive from 1.
                 // Example: "A|01#B|02#" gives A with ID 1 and B with ID 2.
@@ -152,6 +157,12 @@ namespace EVTARIA.BPMN.DBAdmin
                             {
                                 // The dialog is kept in the closure so the file is written after
                                 // the server returns the setting text.
+                                if (io.HasError)
+                                {
+                                    io.MarkErrorAsHandled();
+                                    CommonHelper.ShowMsg(io.Error.Message);
+                                    return;
+                                }
                                 CommonHelper.SaveFile(dlg, CommonHelper.ConvertStr2Bytes(io.Value));
                             }, null);
                         }
@@ -202,12 +213,15 @@ namespace EVTARIA.BPMN.DBAdmin
                         container.IsBusy = true;
                         _context.ClearDB(currentItem.ID, _password, io =>
                         {
-                            // Errors from clearing are not shown here; only success produces a
-                            // message.
                             container.IsBusy = false;
                             if (!io.HasError)
                             {
                                 CommonHelper.ShowMsg(MainResource.DBList_xaml_7);
+                            }
+                            else
+                            {
+                                CommonHelper.ShowMsg(io.Error.Message);
+                                io.MarkErrorAsHandled();
                             }
                         }, null);
                     }
@@ -255,6 +269,7 @@ namespace EVTARIA.BPMN.DBAdmin
             {
                 CommonHelper.ShowMsg(so.Error.Message);
                 so.MarkErrorAsHandled();
+                _context.RejectChanges();
             }
             else
             {
