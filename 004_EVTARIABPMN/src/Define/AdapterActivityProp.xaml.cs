@@ -170,12 +170,13 @@ namespace EVTARIA.BPMN.Define
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
+            // The button sits in the row's cell, which a click does not select.
+            var p = (FM_WSParam)((FrameworkElement)sender).DataContext;
             var et = new EntityTree((string)ddlSourceTable.SelectedValue);
             et.Closed += (s, ea) =>
             {
                 if (et.DialogResult == true)
                 {
-                    var p = (FM_WSParam)dgArgs.SelectedItem;
                     p.Value = et.ReturnValue;
                 }
             };
