@@ -325,11 +325,17 @@ namespace EVTARIA.BPMN.Define.Controls
             {
                 if (line.StartActivity == this)
                 {
-                    others.Add(line.EndActivity);
+                    if (!others.Contains(line.EndActivity))
+                    {
+                        others.Add(line.EndActivity);
+                    }
                 }
                 else if (line.EndActivity == this)
                 {
-                    others.Add(line.StartActivity);
+                    if (!others.Contains(line.StartActivity))
+                    {
+                        others.Add(line.StartActivity);
+                    }
                 }
             }
             double distance = 0;
