@@ -95,8 +95,15 @@ namespace EVTARIA.BPMN.Define {
                 }
                 else
                 {
+                    this._hasRows = true;
                     var load = _entityContext.Load(_entityContext.GetMD_EntityByGroupIDQuery(group.ID));
-                    load.Completed += new EventHandler(LoadEntity_Completed);
+                    load.Completed += (s, args) =>
+                    {
+                        if (this.entityTree.SelectedItem == currentItem)
+                        {
+                            LoadEntity_Completed(s, args);
+                        }
+                    };
                 }
             }
         }
@@ -149,8 +156,8 @@ namespace EVTARIA.BPMN.Define {
                         if ((this.entityTree.SelectedItem as TreeViewItem).Items.Count == 0)
                         {
                             var group = (MD_EntityGroup)(this.entityTree.SelectedItem as TreeViewItem).Tag;
-                            // This relies on _hasRows from the last list load. While a server load
-                            // is still running it holds the previous group's value.
+                            // This relies on _hasRows from the selected group's list load. While a
+                            // server load is still running it is true.
                             if (!_hasRows)
                             {
                                 this._entityContext.MD_EntityGroups.Remove(group);
@@ -256,6 +263,14 @@ namespace EVTARIA.BPMN.Define {
 
         private void DeleteEntityGroup_Completed(object sender, EventArgs e)
         {
+            var so = (SubmitOperation)sender;
+            if (so.HasError)
+            {
+                CommonHelper.ShowMsg(so.Error.Message);
+                so.MarkErrorAsHandled();
+                _entityContext.RejectChanges();
+                return;
+            }
             if (this.entityTree.SelectedItem != null)
             {
                 TreeViewItem item = this.entityTree.SelectedItem as TreeViewItem;
@@ -322,6 +337,7 @@ namespace EVTARIA.BPMN.Define {
         private void EditEntity(MD_Entity entity)
         {
             // The entity is edited within the group selected in the tree.
+            if (this.entityTree.SelectedItem == null) return;
             EntityDefine ent = new EntityDefine(this, entity, _entityContext, ((MD_EntityGroup)(this.entityTree.SelectedItem as TreeViewItem).Tag).ID, this._allGroups);
             ent.Show();
         }
