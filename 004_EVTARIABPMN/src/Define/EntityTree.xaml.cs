@@ -106,8 +106,13 @@ namespace EVTARIA.BPMN.Define
 
         private void InitTree(int entityId)
         {
+            InitTree(entityId, null);
+        }
+
+        private void InitTree(int entityId, TreeViewItem target)
+        {
             LoadOperation<MD_EntityColumns> lo = _entityContext.Load(_entityContext.GetMD_EntityColumnsQuery(entityId));
-            lo.Completed += new EventHandler(lo_Completed);
+            lo.Completed += (s, ev) => { _currentItem = target; lo_Completed(s, ev); };
         }
 
         private void lo_Completed(object sender, EventArgs e)
@@ -181,9 +186,9 @@ namespace EVTARIA.BPMN.Define
             TreeViewItem initor = new TreeViewItem() { Header = "@@Process Initiator@@", Tag = "@@Process Initiator@@" };
             entityTree.Items.Add(initor);
             _currentItem = initor;
-            // Sets _currentItem before the load so the initiator's columns go under this node. The
+            // The initiator's columns are loaded under this node. The
             // columns come from entity 27.
-            InitTree(27);
+            InitTree(27, initor);
             if (_activityCustomActions != null && _activityCustomActions.Count() > 0)
             {
                 initor = new TreeViewItem() { Header = MainResource.EntityTree_xaml_13, Tag = CUSTOM_ACTION };
@@ -204,7 +209,7 @@ namespace EVTARIA.BPMN.Define
             if (_currentItem.Items.Count == 1 && ((TreeViewItem)_currentItem.Items[0]).Tag == null)
             {
                 // The column's DataType is used directly as the ID of the referenced entity.
-                InitTree(((MD_EntityColumns)_currentItem.Tag).DataType);
+                InitTree(((MD_EntityColumns)_currentItem.Tag).DataType, _currentItem);
             }
         }
 
@@ -227,9 +232,9 @@ namespace EVTARIA.BPMN.Define
                 return;
             }
             // A null Tag (a custom-action child) gives a null mec. With an HR type set, the next
-            // check would then dereference it.
+            // check rejects it.
             MD_EntityColumns mec = (MD_EntityColumns)((TreeViewItem)entityTree.SelectedItem).Tag;//可能为null，当选择的时候缺省列时
-            if (_entityType != Define.Enum.HREntityType.None && (int)_entityType != mec.DataType)
+            if (_entityType != Define.Enum.HREntityType.None && (mec == null || (int)_entityType != mec.DataType))
             {
                 if (_entityType == Define.Enum.HREntityType.Employee)
                 {
