@@ -429,6 +429,7 @@ namespace EVTARIA.BPMN.Define
                 {
                     if(_isNew)
                     {
+                        _isNew = false;
                         _flowListForm.LoadFlow(false);
                         if(!(bool)so.UserState)
                             NewFlow();
