@@ -109,9 +109,13 @@ namespace EVTARIA.BPMN.Define
             {
                 _context.Load(this._context.GetFD_FormsQuery(groupId), lo =>
                 {
-                    FM_Flow.Forms = lo.Entities;
-                    _forms.Add(groupId, lo.Entities);
-                    LoadFlow(true);
+                    _forms[groupId] = lo.Entities;
+                    TreeViewItem selected = (TreeViewItem)this.tree.SelectedItem;
+                    if (selected != null && ((MD_EntityGroup)selected.Tag).ID == groupId)
+                    {
+                        FM_Flow.Forms = lo.Entities;
+                        LoadFlow(true);
+                    }
                 }, null);
             }
             else
@@ -186,7 +190,8 @@ namespace EVTARIA.BPMN.Define
 
                         // A published flow is dropped on the server through DropReleasedFlow, not
                         // through SubmitChanges. The local removal and the log entry wait in the
-                        // context. On failure, RejectChanges discards both of them.
+                        // context; on success the flow is detached and the log entry is submitted.
+                        // On failure, RejectChanges discards both of them.
                         if (flow.IsReleased)
                         {
                             if (CommonHelper.Comfirm("要删除的流程已经发布，您确定要删除吗？", "注意：如果删除已发布的流程，则和本流程相关的流程定义和已发布的所有版本以及所有流程实例（包括正在进行的）和工作流任务（包括未处理的）都将被删除！"))
@@ -202,8 +207,17 @@ namespace EVTARIA.BPMN.Define
                                     }
                                     else
                                     {
-                                        this.LoadFlow(false);
-                                        this.flowDesigner.NewFlow();
+                                        _context.FM_Flows.Detach(flow);
+                                        _context.SubmitChanges(so =>
+                                        {
+                                            if (so.HasError)
+                                            {
+                                                CommonHelper.ShowMsg(so.Error.Message);
+                                                so.MarkErrorAsHandled();
+                                            }
+                                            this.LoadFlow(false);
+                                            this.flowDesigner.NewFlow();
+                                        }, null);
                                     }
                                 }, null);
 
@@ -420,11 +434,13 @@ namespace EVTARIA.BPMN.Define
         }
 
         /// <summary>
-        /// Assumes a node is selected. The designer is cleared for the new group first; LoadForms
+        /// Does nothing when no node is selected. The designer is cleared for the new group first; LoadForms
         /// then rebuilds the list once the forms are available.
         /// </summary>
         private void tree_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (this.tree.SelectedItem == null) return;
+
             int groupId = ((MD_EntityGroup)((TreeViewItem)this.tree.SelectedItem).Tag).ID;
 
             this.flowDesigner.NewFlow(groupId, this.tbSave.IsEnabled);
