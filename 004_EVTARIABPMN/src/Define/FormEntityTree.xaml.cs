@@ -69,7 +69,7 @@ namespace EVTARIA.BPMN.Define
         /// <summary>
         /// Shared completion handler for the root load and for every lazy expansion. A null
         /// _currentItem means the first load, which replaces the loading text with the root node.
-        /// Otherwise the most recently expanded node gets the columns, and its placeholder child is
+        /// Otherwise the node whose expansion started this load gets the columns, and its placeholder child is
         /// cleared first. The "ID" column is never listed.
         /// </summary>
         private void lo_Completed(object sender, EventArgs e)
@@ -103,7 +103,7 @@ namespace EVTARIA.BPMN.Define
 
         /// <summary>
         /// Checked and Unchecked are attached before IsChecked is set, so a true initial value
-        /// already raises Checked. Both handlers act on the tree's selected item, not on the box
+        /// already raises Checked. Both handlers act on the tree node whose header holds the box
         /// that raised the event.
         /// </summary>
         private CheckBox CreateCheckBox(string name, bool isChecked, bool isEnabled = true)
@@ -115,6 +115,7 @@ namespace EVTARIA.BPMN.Define
             cb.Checked += new RoutedEventHandler(cb_Checked);
             cb.Unchecked += new RoutedEventHandler(cb_UnChecked);
             cb.VerticalContentAlignment = VerticalAlignment.Center;
+            cb.IsEnabled = isEnabled;
             cb.IsChecked = isChecked;
             return cb;
         }
@@ -190,7 +191,7 @@ namespace EVTARIA.BPMN.Define
         /// </summary>
         void cb_Checked(object sender, RoutedEventArgs e)
         {
-            TreeViewItem item = (TreeViewItem)entityTree.SelectedItem;
+            TreeViewItem item = FindItemByCheckBox(entityTree.Items, sender as UIElement);
             if (item != null)
             {
                 TreeViewItem p = item.GetParentTreeViewItem();
@@ -220,9 +221,23 @@ namespace EVTARIA.BPMN.Define
         }
 
 
+        private TreeViewItem FindItemByCheckBox(ItemCollection items, UIElement cb)
+        {
+            foreach (object o in items)
+            {
+                TreeViewItem t = o as TreeViewItem;
+                if (t == null || cb == null) continue;
+                if (t.Header == cb || (t.Header is StackPanel && ((StackPanel)t.Header).Children.Contains(cb)))
+                    return t;
+                TreeViewItem found = FindItemByCheckBox(t.Items, cb);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
         void cb_UnChecked(object sender, RoutedEventArgs e)
         {
-            TreeViewItem item = (TreeViewItem)entityTree.SelectedItem;
+            TreeViewItem item = FindItemByCheckBox(entityTree.Items, sender as UIElement);
             if (item != null)
             {
                 SetChildrenUnChecked(item);
@@ -418,18 +433,20 @@ namespace EVTARIA.BPMN.Define
         }
 
         /// <summary>
-        /// _currentItem must be set before InitTree so that lo_Completed knows which node to fill.
+        /// Each load sets _currentItem to its own node just before lo_Completed runs, so that lo_Completed knows which node to fill.
         /// The placeholder is recognised as a single child with a null Tag. Real children carry
         /// Tags, so later expansions don't reload. A sub-table node loads by its own ID, and a
         /// column node by its DataType, which here holds the referenced entity's ID.
         /// </summary>
         void item_Expanded(object sender, RoutedEventArgs e)
         {
-            _currentItem = (TreeViewItem)sender;
+            TreeViewItem expanded = (TreeViewItem)sender;
+            _currentItem = expanded;
             if (_currentItem.Items.Count == 1 && ((TreeViewItem)_currentItem.Items[0]).Tag == null)
             {
                 //替换上面添加的虚拟节点
-                InitTree(_currentItem.Tag is MD_Entity ? ((MD_Entity)_currentItem.Tag).ID : ((MD_EntityColumns)_currentItem.Tag).DataType);
+                var lo = _entityContext.Load(_entityContext.GetMD_EntityColumnsQuery(expanded.Tag is MD_Entity ? ((MD_Entity)expanded.Tag).ID : ((MD_EntityColumns)expanded.Tag).DataType));
+                lo.Completed += (s, ev) => { _currentItem = expanded; lo_Completed(s, ev); };
             }
         }
 
