@@ -256,6 +256,7 @@ namespace EVTARIA.BPMN.Define
                 // button visibility.
                 if (!_hasLoadOfficeBinding)
                 {
+                    _hasLoadOfficeBinding = true;
                     _context.Load(_context.GetFD_OfficeBindingQuery(_form.ID), (lo) =>
                     {
                         if (FD_Forms.Entities == null)
@@ -297,8 +298,8 @@ namespace EVTARIA.BPMN.Define
             }
             AddOfficeTab.Visibility = ((TabControl)sender).SelectedIndex == 3 ? Visibility.Visible : Visibility.Collapsed;
             DelOfficeTab.Visibility = AddOfficeTab.Visibility;
-            // The flag is set only once loading finishes, so a tab switch before then can start a
-            // second load and duplicate the tabs.
+            // The flag is already set when the load starts, so a tab switch before loading
+            // finishes does not start a second load.
             _hasLoadOfficeBinding = true;
         }
     }
