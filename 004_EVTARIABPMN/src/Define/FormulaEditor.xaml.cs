@@ -52,7 +52,7 @@ namespace EVTARIA.BPMN.Define
                         }
                         this.lbItems.ItemsSource = this._items;
                     }
-                    this.tbFormula.Text = formula;
+                    this.Formula = formula;
                 }, null);
         }
         #region Properties
@@ -130,7 +130,7 @@ namespace EVTARIA.BPMN.Define
                     // A name is replaced only when a non-alphanumeric character sits on each side.
                     // This keeps names inside longer words from being replaced. The padding spaces
                     // that lbItems_DblClick inserts keep names matchable.
-                    Regex reg = new Regex("[^0-9|a-z|A-Z](" + item + ")[^0-9|a-z|A-Z]");
+                    Regex reg = new Regex("[^0-9|a-z|A-Z](" + Regex.Escape(item) + ")[^0-9|a-z|A-Z]");
                     MatchCollection mc = reg.Matches(exp);
                     foreach (Match m in mc)
                     {
