@@ -91,6 +91,7 @@ namespace EVTARIA.BPMN.Define
             // On failure RejectChanges restores the removed setting, and no message is shown.
             if (op.HasError)
             {
+                op.MarkErrorAsHandled();
                 ((EntityContext)this.formDataSource.DomainContext).RejectChanges();
             }
             else
