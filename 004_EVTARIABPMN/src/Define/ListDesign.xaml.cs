@@ -286,6 +286,14 @@ namespace EVTARIA.BPMN.Define
         /// </summary>
         private void DeleteGroup_Completed(object sender, EventArgs e)
         {
+            var so = (SubmitOperation)sender;
+            if (so.HasError)
+            {
+                CommonHelper.ShowMsg(so.Error.Message);
+                so.MarkErrorAsHandled();
+                _context.RejectChanges();
+                return;
+            }
             if (userTree.SelectedItem != null)
             {
                 TreeViewItem tree = (TreeViewItem)userTree.SelectedItem;
