@@ -91,8 +91,8 @@ namespace EVTARIA.BPMN.Define
                 _item.Value = string.Format("{0:yyyy-MM-dd} {1:HH:mm}", date.Value, time.Value);            
             }
             
-            // A Decimal column may keep an empty value; every other type must have one.
-            if (columns.DataType != (int)SysDataType.Decimal && string.IsNullOrWhiteSpace(_item.Value))
+            // A Char column may keep an empty value; every other type must have one.
+            if (columns.DataType != (int)SysDataType.Char && string.IsNullOrWhiteSpace(_item.Value))
             {
                 throw new Exception(string.Format(BPMN.Resource.MainResource.ListFilter_xaml_4, index + 1));
             }
