@@ -18,8 +18,8 @@ namespace EVTARIA.BPMN.Define
     public partial class ReportList : UserControl
     {
         /// <summary>
-        /// The context is shared with the group and report dialogs. _hasRows records whether the
-        /// last successful report load returned any rows, and group deletion checks it.
+        /// The context is shared with the group and report dialogs. _hasRows is false only when the
+        /// selected group's report load succeeded with no rows, and group deletion checks it.
         /// </summary>
         private EntityContext _context;
         private bool _hasRows;
@@ -130,6 +130,7 @@ namespace EVTARIA.BPMN.Define
 
                 // RefreshCurrent overwrites cached report entities with the values returned by the
                 // server.
+                _hasRows = true;
                 var viewOp = _context.Load<RM_Report>(_context.GetRM_ReportsQuery(module.ID), LoadBehavior.RefreshCurrent, true);
                 viewOp.Completed += LoadUser_Completed;
             }
@@ -153,6 +154,7 @@ namespace EVTARIA.BPMN.Define
             var loadOp = (LoadOperation<RM_Report>)sender;
             if (loadOp.HasError)
             {
+                loadOp.MarkErrorAsHandled();
                 // A session timeout is detected only by this text in the error message. The page's
                 // Reload script function is then called instead of showing the error.
                 if (loadOp.Error.Message.IndexOf("Session-Time-Out") > -1)
@@ -164,7 +166,7 @@ namespace EVTARIA.BPMN.Define
                 return;
             }
             SetCollection(loadOp.Entities);
-            // This runs only on success, so a failed load keeps the previous group's value.
+            // This runs only on success, so a failed load leaves _hasRows true.
             _hasRows = loadOp.Entities.Count() > 0;
         }
 
@@ -283,6 +285,14 @@ namespace EVTARIA.BPMN.Define
         /// <param name="e"></param>
         private void DeleteGroup_Completed(object sender, EventArgs e)
         {
+            var op = (SubmitOperation)sender;
+            if (op.HasError)
+            {
+                CommonHelper.ShowMsg(op.Error.Message);
+                op.MarkErrorAsHandled();
+                _context.RejectChanges();
+                return;
+            }
             if (userTree.SelectedItem != null)
             {
                 TreeViewItem treeItem = (TreeViewItem)userTree.SelectedItem;
