@@ -121,7 +121,10 @@ namespace EVTARIA.BPMN.Define
             if (dgOwner.SelectedItem != null)
             {
                 Sys_ScheduleTaskOwner owner = (Sys_ScheduleTaskOwner)dgOwner.SelectedItem;
-                _context.Sys_ScheduleTaskOwners.Remove(owner);
+                if (_context.Sys_ScheduleTaskOwners.Contains(owner))
+                    _context.Sys_ScheduleTaskOwners.Remove(owner);
+                else
+                    _task.Sys_ScheduleTaskOwner.Remove(owner);
             }
         }
 
