@@ -169,13 +169,13 @@ namespace EVTARIA.BPMN.Define.Util
                         }
                         break;
                     case EVTARIA.BPMN.Define.Enum.Direction.Right:
-                        if (value > item.X1)
+                        if (object.ReferenceEquals(item, activities[0]) || value > item.X1)
                         {
                             value = item.X1;
                         }
                         break;
                     case EVTARIA.BPMN.Define.Enum.Direction.Bottom:
-                        if (value > item.Y1)
+                        if (object.ReferenceEquals(item, activities[0]) || value > item.Y1)
                         {
                             value = item.Y1;
                         }
