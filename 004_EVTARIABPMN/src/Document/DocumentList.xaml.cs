@@ -325,6 +325,14 @@ namespace EVTARIA.BPMN.Document
 
         private void DeleteFolder_Completed(object sender, EventArgs e)
         {
+            SubmitOperation op = (SubmitOperation)sender;
+            if (op.HasError)
+            {
+                CommonHelper.ShowMsg(op.Error.Message);
+                op.MarkErrorAsHandled();
+                _context.RejectChanges();
+                return;
+            }
             if (tree.Selected != null)
             {
                 Node node = tree.Selected;
@@ -347,6 +355,7 @@ namespace EVTARIA.BPMN.Document
             {
                 CommonHelper.ShowMsg(op.Error.Message);
                 op.MarkErrorAsHandled();
+                _context.RejectChanges();
             }
             else
             {
@@ -421,7 +430,11 @@ namespace EVTARIA.BPMN.Document
 
         private void HyperlinkButton_Click(object sender, RoutedEventArgs e)
         {
-            FileEntity file = (FileEntity)this.dataGrid.SelectedItem;
+            FileEntity file = ((FrameworkElement)sender).DataContext as FileEntity;
+            if (file == null)
+            {
+                return;
+            }
             HtmlPage.Window.Invoke("DownloadAFile", file.AttachmentID);
         }
 
