@@ -67,6 +67,14 @@ namespace EVTARIA.BPMN
                     {
                         container.IsBusy = false;
 
+                        if (lo.HasError)
+                        {
+                            lblMsg.Text = Resource.MainResource.Login_xaml_14;
+                            lblMsg.SetValue(ToolTipService.ToolTipProperty, lo.Error.Message);
+                            lo.MarkErrorAsHandled();
+                            return;
+                        }
+
                         if (lo.Entities.Count() == 0)
                         {
                             lbDB.Visibility = Visibility.Collapsed;
@@ -347,6 +355,15 @@ namespace EVTARIA.BPMN
             loadingBar.Stop();
             loadingBar.Visibility = Visibility.Collapsed;
             var lo = sender as LoadOperation<DBEntity>;
+
+            if (lo.HasError)
+            {
+                lblMsg.Text = Resource.MainResource.Login_xaml_14;
+                lblMsg.SetValue(ToolTipService.ToolTipProperty, lo.Error.Message);
+                lo.MarkErrorAsHandled();
+                enterButton.IsEnabled = true;
+                return;
+            }
 
             if (lo.Entities.Count() == 1 && lo.Entities.First().ID == -1)
             {
