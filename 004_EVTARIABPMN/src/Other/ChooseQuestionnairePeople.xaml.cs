@@ -137,6 +137,12 @@ namespace EVTARIA.BPMN.Other
             // Mail is sent only when the box is checked; an unset (null) box counts as no mail.
             _context.SendQuestionnaire(this._q.ID, orgIDs.AsEnumerable(), userIDs.AsEnumerable(), d, this.cbMail.IsChecked.GetValueOrDefault(), io =>
                 {
+                    if (io.HasError)
+                    {
+                        io.MarkErrorAsHandled();
+                        lblMessage.Text = io.Error.Message;
+                        return;
+                    }
                     // The service returns -1001 for a case it reports apart. The dialog stays open
                     // so the user can change the choice.
                     if (io.Value == -1001)
