@@ -30,7 +30,7 @@ namespace EVTARIA.BPMN.Other
 
             LoadDailyReport(report, viewMode);
 
-            if (report.Status != 1)
+            if (report.Status != 1 && !viewMode)
             {
                 SaveButton.Visibility = Visibility.Visible;
                 SubmitButton.Visibility = Visibility.Visible;
