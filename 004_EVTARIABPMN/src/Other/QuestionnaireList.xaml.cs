@@ -165,6 +165,7 @@ namespace EVTARIA.BPMN.Other
             // the grid matches the server again; on success the list is reloaded.
             if (so.HasError)
             {
+                so.MarkErrorAsHandled();
                 ((EntityContext)formDataSource.DomainContext).RejectChanges();
             }
             else
@@ -187,6 +188,13 @@ namespace EVTARIA.BPMN.Other
             // after the reload has been started.
             context.SubmitChanges(so =>
                 {
+                    if (so.HasError)
+                    {
+                        so.MarkErrorAsHandled();
+                        context.RejectChanges();
+                        CommonHelper.ShowMsg(so.Error.Message);
+                        return;
+                    }
                     RefreshList();
                     a();//完成了相应的save操作
                 }, null);
