@@ -83,7 +83,11 @@ namespace EVTARIA.BPMN.Business
         /// </summary>
         public static string CheckPartnersInitBalance(Entities objContext, int bizId, Dictionary<string, object> o)
         {
-            INVBusinessRule.BeforeSavingData(objContext, bizId, o);
+            string checkInfo = INVBusinessRule.BeforeSavingData(objContext, bizId, o);
+            if (!string.IsNullOrEmpty(checkInfo))
+            {
+                return checkInfo;
+            }
             object[] values = (object[])o["Values"];
             int? pid = CommonUtil.GetFieldIntValue(values, "PID");
             if (pid.HasValue)
@@ -208,11 +212,21 @@ namespace EVTARIA.BPMN.Business
                         string tName = cType == 0 || cType == 2 ? "INV_PartnersInitBalance" : cType == 1 ? "INV_PayBill" : "INV_RecBill";
                         int? mid = CommonUtil.GetFieldIntValue(v, "MID");
                         decimal? amount = CommonUtil.GetFieldDecimalValue(v, "Amount");
+                        string updateStatus = "Status=Status+1,";
+                        if (!isNew)
+                        {
+                            decimal? oldAmount = CommonUtil.GetFieldDecimalValue(v, "Amount_Original");
+                            if (oldAmount > 0)
+                            {
+                                amount = amount - oldAmount;
+                                updateStatus = string.Empty;
+                            }
+                        }
                         // The Balance >= @amount guard makes the update touch no row when the
                         // source bill lacks funds, so a result of 0 means insufficient balance.
-                        // Status+1 marks the source as used, and that blocks later edits and
-                        // deletes through CanDeleteOrModify.
-                        if (objContext.ExecuteStoreCommand(string.Format("update {0} set Status=Status+1,Balance=Balance-@amount where id=@id and Balance >= @amount", tName), 
+                        // On the first draw Status+1 marks the source as used, and that blocks
+                        // later edits and deletes through CanDeleteOrModify.
+                        if (objContext.ExecuteStoreCommand(string.Format("update {0} set " + updateStatus + "Balance=Balance-@amount where id=@id and Balance >= @amount", tName), 
                             new SqlParameter("amount", amount), new SqlParameter("@id", mid)) == 0)
                         {
                             string errInfo = string.Format("{0}{1}的余额小于{2}，保存失败",

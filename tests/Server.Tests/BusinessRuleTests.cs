@@ -93,6 +93,14 @@ namespace Server.Tests
                 // The payment bill has 20 left, less than the 80 asked: the save is refused by name.
                 Assert.Equal("付款单FK" + mid + "的余额小于80，保存失败", TriggerEventHelper.Execute(ctx, form.AfterMethodName, ctx, false, bill, posted));
                 Assert.Equal("03-01=20 03-05=20 03-10=25 03-12=29", Balances(ctx, mid, wid));
+
+                // Saved again with the 30 drawn at first raised to 40 (the page posts the loaded
+                // value as Amount_Original): only the 10 more is drawn, and Status stays 1.
+                posted = Posted(string.Format(@"{{'MainTable':'INV_PurchaseBill','Values':[{{'FieldName':'PDate','Value':'2024-03-12'}}],'ChildDatas':[
+                    {{'TableName':'INV_PurchaseDetail','Values':[]}},
+                    {{'TableName':'INV_MultiAccountDealDetail1','Values':[[{{'FieldName':'AType','Value':'1'}},{{'FieldName':'CType','Value':'1'}},{{'FieldName':'MID','Value':'{0}'}},{{'FieldName':'Amount','Value':'40'}},{{'FieldName':'Amount_Original','Value':'30'}}]]}}]}}", pay));
+                Assert.Equal(string.Empty, TriggerEventHelper.Execute(ctx, form.AfterMethodName, ctx, false, bill, posted));
+                Assert.Equal("10.00|1", ctx.ExecuteStoreQuery<string>("select convert(varchar(20), Balance) + '|' + convert(varchar(10), Status) from INV_PayBill where ID=@id", new SqlParameter("@id", pay)).Single());
             }
         }
 
