@@ -14,9 +14,14 @@ namespace EVTARIA.BPMN.Web.Common
         private static Dictionary<int, RM_List> _listCache = new Dictionary<int, RM_List>();
         internal static RM_List GetList(Entities objContext, int listId)
         {
-            if(_listCache.ContainsKey(listId))
+            RM_List cachedList;
+            lock (_listCache)
             {
-                return _listCache[listId];
+                _listCache.TryGetValue(listId, out cachedList);
+            }
+            if(cachedList != null)
+            {
+                return cachedList;
             }
             else
             {
@@ -38,12 +43,9 @@ namespace EVTARIA.BPMN.Web.Common
 
         internal static void RemoveList(int listId)
         {
-            if (_listCache.ContainsKey(listId))
+            lock (_listCache)
             {
-                lock (_listCache)
-                {
-                    _listCache.Remove(listId);
-                }
+                _listCache.Remove(listId);
             }
         }
         #endregion
@@ -52,9 +54,14 @@ namespace EVTARIA.BPMN.Web.Common
         private static Dictionary<int, FD_Forms> _formCache = new Dictionary<int, FD_Forms>();
         internal static FD_Forms GetForm(Entities objContext, int formId)
         {
-            if (_formCache.ContainsKey(formId))
+            FD_Forms cachedForm;
+            lock (_formCache)
             {
-                return _formCache[formId];
+                _formCache.TryGetValue(formId, out cachedForm);
+            }
+            if (cachedForm != null)
+            {
+                return cachedForm;
             }
             else
             {
@@ -79,12 +86,9 @@ namespace EVTARIA.BPMN.Web.Common
 
         internal static void RemoveForm(int formId)
         {
-            if (_formCache.ContainsKey(formId))
+            lock (_formCache)
             {
-                lock (_formCache)
-                {
-                    _formCache.Remove(formId);
-                }
+                _formCache.Remove(formId);
             }
         }
         #endregion
