@@ -114,7 +114,7 @@ namespace EVTARIA.BPMN.Web.Common
                 return string.Empty;
             }
 
-            return value.Replace("\\", "\\\\").Replace("\t", "\\\t").Replace("\r", "\\\r").Replace("\n", "\\\n").Replace("\"", "\\\"");
+            return value.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\r", "\\r").Replace("\n", "\\n").Replace("\"", "\\\"");
         }
 
         /// <summary>
@@ -425,16 +425,16 @@ select COUNT(ID) as c from Sys_UserLogState where ActiveTime > @date) a", new Sq
                 {
                     if (permission == "1" || permission[2] == '1')
                     {
-                        tempSB.AppendFormat("<span id=\"span_{0}\" fname=\"{2}\"><a href=\"../FileUpload/FileDownload.ashx?id={1}\" target=\"_blank\">{2}({3})</a>&nbsp;<a href=\"javascript:DeleteFile({0})\">删除</a>&nbsp;&nbsp;</span>", index, a.ID, a.Name, FormatSize(a.Size));
+                        tempSB.AppendFormat("<span id=\"span_{0}\" fname=\"{2}\"><a href=\"../FileUpload/FileDownload.ashx?id={1}\" target=\"_blank\">{2}({3})</a>&nbsp;<a href=\"javascript:DeleteFile({0})\">删除</a>&nbsp;&nbsp;</span>", index, a.ID, HttpUtility.HtmlEncode(a.Name), FormatSize(a.Size));
                         index++;
                     }
                     else if (permission[0] == '1')
                     {
-                        tempSB.AppendFormat("<a href=\"../FileUpload/FileDownload.ashx?id={0}\" target=\"_blank\">{1} ({2})</a>&nbsp;&nbsp;", a.ID, a.Name, FormatSize(a.Size));
+                        tempSB.AppendFormat("<a href=\"../FileUpload/FileDownload.ashx?id={0}\" target=\"_blank\">{1} ({2})</a>&nbsp;&nbsp;", a.ID, HttpUtility.HtmlEncode(a.Name), FormatSize(a.Size));
                     }
                     else
                     {
-                        tempSB.AppendFormat("{1} ({2})&nbsp;&nbsp;", a.ID, a.Name, FormatSize(a.Size));
+                        tempSB.AppendFormat("{1} ({2})&nbsp;&nbsp;", a.ID, HttpUtility.HtmlEncode(a.Name), FormatSize(a.Size));
                     }
                 }
                 htmlAtt = tempSB.ToString();
