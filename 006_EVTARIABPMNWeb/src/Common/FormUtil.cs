@@ -62,8 +62,8 @@ namespace EVTARIA.BPMN.Web.Common
                             {
                                 MD_EntityColumns column = GetColumnByName(ff.Name, entity.MD_EntityColumns);
                                 // If the field name matches no column, GetColumnByName returns
-                                // null and this dereference throws.
-                                if (column.FieldName == "ID")
+                                // null and the field is skipped.
+                                if (column == null || column.FieldName == "ID")
                                 {
                                     continue;
                                 }
@@ -101,7 +101,7 @@ namespace EVTARIA.BPMN.Web.Common
                                 // read-only inputs tied to this control through datasourcecontrol.
                                 if (CommonHelper.IsHREntity(column.DataType) || CommonHelper.IsNonAssistantDataEntity(objContext, column.DataType))
                                 {
-                                    var relatedEntities = entities.Where(f => f.EntityPath.StartsWith(entity.Name + "." + column.Name));
+                                    var relatedEntities = entities.Where(f => f.EntityPath == entity.Name + "." + column.Name || f.EntityPath.StartsWith(entity.Name + "." + column.Name + "."));
                                     // The query is re-evaluated on each ElementAt call, and
                                     // removing an item shrinks it. Walking from the last index to
                                     // the first keeps the earlier indexes valid while items are
@@ -794,7 +794,7 @@ namespace EVTARIA.BPMN.Web.Common
                         !string.IsNullOrEmpty(ff.Expression) ? string.Format("expression=\"{0}\"",HttpUtility.HtmlEncode(ff.Expression)) : string.Empty,column == null ? HttpUtility.HtmlEncode(ff.Name) : column.Name);
                     if (column != null && column.DataType > 10)
                     {
-                        var relatedEntities = fes.Where(f => f.EntityPath.StartsWith(entity.Name + "." + column.Name));
+                        var relatedEntities = fes.Where(f => f.EntityPath == entity.Name + "." + column.Name || f.EntityPath.StartsWith(entity.Name + "." + column.Name + "."));
                         foreach (var refEntity in relatedEntities)
                         {
                             foreach (var refColumn in refEntity.Fields)
@@ -834,7 +834,7 @@ namespace EVTARIA.BPMN.Web.Common
 
                 if (column != null && column.DataType > 10)
                 {
-                    var relatedEntities = fes.Where(f => f.EntityPath.StartsWith(entity.Name + "." + column.Name));
+                    var relatedEntities = fes.Where(f => f.EntityPath == entity.Name + "." + column.Name || f.EntityPath.StartsWith(entity.Name + "." + column.Name + "."));
                     foreach (var refEntity in relatedEntities)
                     {
                         foreach (var refColumn in refEntity.Fields)
