@@ -72,10 +72,14 @@ namespace EVTARIA.BPMN.Web.DAO
         private static void Run(object state)
         {
             int flowInstanceId = (int)state;
-            var ais = from a in _ai
+            List<FM_ActivityInstance> ais;
+            lock (_ai)
+            {
+                ais = (from a in _ai
                       where a.FlowInstanceID == flowInstanceId
                       orderby a.ID descending
-                      select a;
+                      select a).ToList();
+            }
             for (int i = ais.Count() - 1; i >= 0; i--)
             {
                 FM_ActivityInstance ai = ais.ElementAt(i);
@@ -96,13 +100,19 @@ namespace EVTARIA.BPMN.Web.DAO
                 {
                     _log.Error(ex);
                 }
-                _ai.Remove(ai);
+                lock (_ai)
+                {
+                    _ai.Remove(ai);
+                }
             }
         }
 
         public static void AddAdapter(FM_ActivityInstance ai)
         {
-            _ai.Add(ai);
+            lock (_ai)
+            {
+                _ai.Add(ai);
+            }
         }
 
         // 从“系统任务节点的定义”里取得要运行的 SQL
