@@ -294,7 +294,7 @@ namespace Server.Tests
                 Assert.Equal(new[] { "A1 甲 333 OLD-1", "A2 乙 222 OLD-2" }, service.GetBaseDataEntityByID(entity.ID, false).Select(b => string.Join(" ", b.Number, b.Name, b.V1, b.V2)));
             }
 
-            // Numbering: the entity's rule (entity design made it) given a prefix of the year, restarted
+            // Numbering: the entity's rule (entity design made it) given a prefix of the year and month, restarted
             // when the table's last number has another prefix.
             Sys_AutoNo rule;
             using (var service = Query(new EntityService()))
@@ -303,20 +303,20 @@ namespace Server.Tests
                 Assert.Equal("客户" + tag, rule.EntityName);
             }
             var changed = WebSession.Copy(rule);
-            changed.Prefix = "KH<YYYY>";
+            changed.Prefix = "KH<YYYY><M>";
             changed.NoLength = 4;
             changed.ChangeRule = 1;
             using (var service = new EntityService())
             {
                 Assert.True(service.Submit(new ChangeSet(new[] { new ChangeSetEntry(0, changed, WebSession.Copy(rule), DomainOperation.Update) })));
             }
-            string year = DateTime.Now.ToString("yyyy");
-            Assert.Equal("KH" + year + "0001", EVTARIA.BPMN.Web.DAO.AutoNumMan.GetNumber(entity.ID, table));
+            string period = DateTime.Now.ToString("yyyy") + DateTime.Now.Month;
+            Assert.Equal("KH" + period + "0001", EVTARIA.BPMN.Web.DAO.AutoNumMan.GetNumber(entity.ID, table));
             using (var ctx = new Entities())
             {
-                ctx.ExecuteStoreCommand(string.Format("insert into {0} (Number, Name, Forbidden, AutoNum) values ('A3', '丙', 0, 'KH{1}0001')", table, year));
+                ctx.ExecuteStoreCommand(string.Format("insert into {0} (Number, Name, Forbidden, AutoNum) values ('A3', '丙', 0, 'KH{1}0001')", table, period));
             }
-            Assert.Equal("KH" + year + "0002", EVTARIA.BPMN.Web.DAO.AutoNumMan.GetNumber(entity.ID, table));
+            Assert.Equal("KH" + period + "0002", EVTARIA.BPMN.Web.DAO.AutoNumMan.GetNumber(entity.ID, table));
 
             // Departments imported from a workbook, a child before its parent, by the type's name.
             var book = new Aspose.Cells.Workbook();

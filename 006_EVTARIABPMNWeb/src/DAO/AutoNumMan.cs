@@ -29,7 +29,11 @@ namespace EVTARIA.BPMN.Web.DAO
         internal static void Reset()
         {
             // Drops every cached counter so the next request reloads it from Sys_AutoNo.
-            _autoNos.Clear();
+            lock (_autoNos)
+            {
+                _autoNos.Clear();
+                _lastNums.Clear();
+            }
             _objContext = null;
         }
 
@@ -39,10 +43,14 @@ namespace EVTARIA.BPMN.Web.DAO
         /// <param name="entityId">实体ID</param>
         internal static void RemoveCache(int entityId)
         {
-            Sys_AutoNo an = _autoNos.FirstOrDefault(a => a.EntityID == entityId);
-            if (an != null)
+            lock (_autoNos)
             {
-                _autoNos.Remove(an);
+                Sys_AutoNo an = _autoNos.FirstOrDefault(a => a.EntityID == entityId);
+                if (an != null)
+                {
+                    _autoNos.Remove(an);
+                }
+                _lastNums.Remove(entityId);
             }
         }
 
@@ -71,7 +79,11 @@ namespace EVTARIA.BPMN.Web.DAO
 
             #region 查到对应返回值
 
-            Sys_AutoNo an = _autoNos.FirstOrDefault(a => a.EntityID == entityId);
+            Sys_AutoNo an;
+            lock (_autoNos)
+            {
+                an = _autoNos.FirstOrDefault(a => a.EntityID == entityId);
+            }
             if (an != null)//内存中存在
             {
                 // RealNo is the next number to hand out; CurrentNo is the reserved ceiling already
@@ -87,15 +99,22 @@ namespace EVTARIA.BPMN.Web.DAO
             else
             {
                 // First use of an entity: load its row, reserve a block and cache it. The cache is
-                // checked before the lock, so a concurrent first call may load the same row too.
+                // checked again under the lock, so a concurrent first call reuses the loaded row.
                 lock (_autoNos)
                 {
-                    //从数据库中获取
-                    an = _objContext.ExecuteStoreQuery<Sys_AutoNo>("select * from Sys_AutoNo where EntityID=@eid", new SqlParameter("@eid", entityId)).FirstOrDefault();
-                    if (an != null)
+                    an = _autoNos.FirstOrDefault(a => a.EntityID == entityId);
+                    if (an == null)
                     {
-                        UpdateCurrentNo(an);
-                        _autoNos.Add(an);
+                        //从数据库中获取
+                        lock (_objContext)
+                        {
+                            an = _objContext.ExecuteStoreQuery<Sys_AutoNo>("select * from Sys_AutoNo where EntityID=@eid", new SqlParameter("@eid", entityId)).FirstOrDefault();
+                        }
+                        if (an != null)
+                        {
+                            UpdateCurrentNo(an);
+                            _autoNos.Add(an);
+                        }
                     }
                 }
             }
@@ -105,6 +124,10 @@ namespace EVTARIA.BPMN.Web.DAO
                 {
                     // Formatting and incrementing happen under the context lock, so two callers
                     // cannot read the same RealNo.
+                    if (an.RealNo >= an.CurrentNo)
+                    {
+                        UpdateCurrentNo(an);
+                    }
                     returnValue = GetCurrentNo(an, buziTableName);
                 }
             }
@@ -145,8 +168,12 @@ namespace EVTARIA.BPMN.Web.DAO
             // other values never restart.
             if (an.ChangeRule > 0)
             {
-                string lastNum = GetLastNum(buziTableName);
-                // An empty or unnamed table never triggers a restart.
+                string lastNum;
+                if (!_lastNums.TryGetValue(an.EntityID, out lastNum))
+                {
+                    lastNum = GetLastNum(buziTableName);
+                }
+                // With no number issued yet, an empty or unnamed table never triggers a restart.
                 if (lastNum != null)
                 {
                     switch (an.ChangeRule)
@@ -186,7 +213,9 @@ namespace EVTARIA.BPMN.Web.DAO
                 realNo = "0" + realNo;
             }
             an.RealNo = an.RealNo + 1;
-            return string.Format("{0}{1}{2}", realPrefix, realNo, realSurfix);
+            string number = string.Format("{0}{1}{2}", realPrefix, realNo, realSurfix);
+            _lastNums[an.EntityID] = number;
+            return number;
         }
 
         /// <summary>
@@ -293,15 +322,15 @@ namespace EVTARIA.BPMN.Web.DAO
                         realFix = realFix.Replace(mc[i].Value, DateTime.Now.ToString("MM"));
                         break;
                     case "<M>":
-                        // The "M" and "d" format strings are single-character standard patterns
-                        // (month-day and short date), not the month or day number.
-                        realFix = realFix.Replace(mc[i].Value, DateTime.Now.ToString("M").Trim());
+                        // The "%M" and "%d" custom formats give the month and day number without
+                        // leading zeros.
+                        realFix = realFix.Replace(mc[i].Value, DateTime.Now.ToString("%M").Trim());
                         break;
                     case "<DD>":
                         realFix = realFix.Replace(mc[i].Value, DateTime.Now.ToString("dd"));
                         break;
                     case "<D>":
-                        realFix = realFix.Replace(mc[i].Value, DateTime.Now.ToString("d").Trim());
+                        realFix = realFix.Replace(mc[i].Value, DateTime.Now.ToString("%d").Trim());
                         break;
                     case "<ORGNO>":
                         // Needs a current session user; with no user this and the <UNO>/<UNAME>
@@ -330,5 +359,10 @@ namespace EVTARIA.BPMN.Web.DAO
         /// loads.
         /// </summary>
         private static List<Sys_AutoNo> _autoNos = new List<Sys_AutoNo>();
+
+        /// <summary>
+        /// Last number handed out per entity, read and written under the context lock.
+        /// </summary>
+        private static Dictionary<int, string> _lastNums = new Dictionary<int, string>();
     }
 }
