@@ -318,16 +318,18 @@ namespace Server.Tests
             }
             Assert.Equal("KH" + period + "0002", EVTARIA.BPMN.Web.DAO.AutoNumMan.GetNumber(entity.ID, table));
 
-            // Departments imported from a workbook, a child before its parent, by the type's name.
+            // Departments imported from a workbook, a child before its parent, by the type's name;
+            // an empty text is a blank cell (禁用 of 总公司 too).
             var book = new Aspose.Cells.Workbook();
             string[][] rows = {
                 new[] { "编码", "名称", "组织机构类型", "上级组织机构编码", "禁用", "备注" },
                 new[] { "D2" + tag, "销售部", "公司" + tag, "D1" + tag, "0", "" },
-                new[] { "D1" + tag, "总公司", "公司" + tag, "", "0", "总部" },
+                new[] { "D1" + tag, "总公司", "公司" + tag, "", "", "总部" },
                 new[] { "D3" + tag, "无类型", "未知" + tag, "", "0", "" } };
             for (int r = 0; r < rows.Length; r++)
                 for (int c = 0; c < rows[r].Length; c++)
-                    book.Worksheets[0].Cells["ABCDEF"[c].ToString() + (r + 1)].PutValue(rows[r][c]);
+                    if (rows[r][c].Length > 0)
+                        book.Worksheets[0].Cells["ABCDEF"[c].ToString() + (r + 1)].PutValue(rows[r][c]);
             System.IO.Directory.CreateDirectory(System.Web.HttpContext.Current.Server.MapPath("~/Upload"));
             using (var service = new EntityService())
             {

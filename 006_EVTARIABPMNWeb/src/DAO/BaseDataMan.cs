@@ -505,7 +505,9 @@ namespace EVTARIA.BPMN.Web.DAO
                             if (pDataRows.Count() > 0)
                             {
                                 //导入上级
+                                row[DEALED_FLAG_COLUMN_NAME] = "doing";
                                 parent = ImportOrg(objContext, data, pDataRows.First(), ref count, insertedOrgs);
+                                row[DEALED_FLAG_COLUMN_NAME] = DBNull.Value;
                             }
                         }
 
@@ -523,9 +525,8 @@ namespace EVTARIA.BPMN.Web.DAO
                 //赋值
                 org.Name = (string)row["名称"];
                 org.OrgTypeID = oTypeID.Value;
-                // The cell is compared as text and only "1" disables. A non-text cell makes the
-                // cast throw.
-                org.Forbidden = ((string)row["禁用"]).ToLower() == "1";
+                // The cell is compared as text and only "1" disables.
+                org.Forbidden = GetColValue(row, "禁用") == "1";
                 if (row["备注"] != DBNull.Value)
                 {
                     org.Description = (string)row["备注"];
@@ -622,7 +623,7 @@ namespace EVTARIA.BPMN.Web.DAO
                 }
 
                 // 获取组织机构，注意组织机构只能在此条记录出现之前导入才能获取到
-                var orgNumber = (string)row["所属组织机构编码"];
+                var orgNumber = GetColValue(row, "所属组织机构编码");
                 var org = objContext.HR_Organization.Where(o => o.Number == orgNumber);
                 if (org.Count() > 0)
                 {
@@ -662,7 +663,9 @@ namespace EVTARIA.BPMN.Web.DAO
                             if (pDataRows.Count() > 0)
                             {
                                 //导入上级
+                                row[DEALED_FLAG_COLUMN_NAME] = "doing";
                                 parent = ImportPos(objContext, data, pDataRows.First(), ref count, insertedPoses);
+                                row[DEALED_FLAG_COLUMN_NAME] = DBNull.Value;
                             }
                         }
 
@@ -677,9 +680,9 @@ namespace EVTARIA.BPMN.Web.DAO
                     pos.HR_Position2 = parent;
                 }
                 //赋值
-                pos.Forbidden = ((string)row["禁用"]).ToLower() == "1";
+                pos.Forbidden = GetColValue(row, "禁用") == "1";
                 // As with the disabled flag, only the text "1" sets the owner flag.
-                pos.OrgOwner = ((string)row["组织机构负责职位"]).ToLower() == "1";
+                pos.OrgOwner = GetColValue(row, "组织机构负责职位") == "1";
                 if (row["备注"] != DBNull.Value)
                 {
                     pos.Description = (string)row["备注"];
@@ -779,7 +782,7 @@ namespace EVTARIA.BPMN.Web.DAO
                                                 emp.HR_Organization = orgs.First();
 
                                                 //获取员工类型
-                                                string eType = (string)row["员工类型名称"];
+                                                string eType = GetColValue(row, "员工类型名称");
                                                 AD_EmpType empType = GetEmpTypeByName(objContext, eType);
                                                 // A new employee must have a known employee type.
                                                 // For an update an unknown type is allowed and
@@ -794,18 +797,18 @@ namespace EVTARIA.BPMN.Web.DAO
                                                         emp.AD_EmpType = empType;
 
                                                         //获取学历
-                                                        emp.AD_Education = GetEductionByName(objContext as Entities, (string)row["学历名称"]);
+                                                        emp.AD_Education = GetEductionByName(objContext as Entities, GetColValue(row, "学历名称"));
                                                         /// 获取性别
                                                         emp.AD_Gender = GetGenderByName(objContext as Entities, (string)row["姓名"]);
 
                                                         /// 获取婚姻状况
-                                                        emp.AD_Married = GetMarriedByName(objContext as Entities, (string)row["婚姻状况名称"]);
+                                                        emp.AD_Married = GetMarriedByName(objContext as Entities, GetColValue(row, "婚姻状况名称"));
 
                                                         /// 获取职务
-                                                        emp.AD_Job = GetJobByName(objContext as Entities, (string)row["职务名称"]);
+                                                        emp.AD_Job = GetJobByName(objContext as Entities, GetColValue(row, "职务名称"));
 
                                                         /// 获取职级
-                                                        emp.HR_JobLevel = GetJobLevelByNumber(objContext as Entities, (string)row["职级编号"], (string)row["职级分类"]);
+                                                        emp.HR_JobLevel = GetJobLevelByNumber(objContext as Entities, GetColValue(row, "职级编号"), GetColValue(row, "职级分类"));
 
                                                         /// 生日
                                                         string birthDay = GetColValue(row, "生日");
