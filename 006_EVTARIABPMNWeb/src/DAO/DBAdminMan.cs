@@ -29,7 +29,7 @@ namespace EVTARIA.BPMN.Web.DAO
             {
                 password = string.Empty;
             }
-            Microsoft.SqlServer.Management.Smo.Server sURServer = new Microsoft.SqlServer.Management.Smo.Server(new ServerConnection(server, userId, password));
+            Microsoft.SqlServer.Management.Smo.Server sURServer = new Microsoft.SqlServer.Management.Smo.Server(intergratedSecurity ? new ServerConnection(server) : new ServerConnection(server, userId, password));
             DataTable dt = sURServer.EnumAvailableMedia(MediaTypes.FixedDisk);
             string str = string.Empty;
             foreach (DataRow dr in dt.Rows)
@@ -44,7 +44,7 @@ namespace EVTARIA.BPMN.Web.DAO
             {
                 password = string.Empty;
             }
-            Microsoft.SqlServer.Management.Smo.Server sURServer = new Microsoft.SqlServer.Management.Smo.Server(new ServerConnection(server, userId, password));
+            Microsoft.SqlServer.Management.Smo.Server sURServer = new Microsoft.SqlServer.Management.Smo.Server(intergratedSecurity ? new ServerConnection(server) : new ServerConnection(server, userId, password));
             DataTable dt = sURServer.EnumDirectories(path);
             string str = string.Empty;
             foreach (DataRow dr in dt.Rows)
@@ -72,7 +72,7 @@ namespace EVTARIA.BPMN.Web.DAO
             {
                 password = string.Empty;
             }
-            Microsoft.SqlServer.Management.Smo.Server sURServer = new Microsoft.SqlServer.Management.Smo.Server(new ServerConnection(server, userId, password));
+            Microsoft.SqlServer.Management.Smo.Server sURServer = new Microsoft.SqlServer.Management.Smo.Server(intergratedSecurity ? new ServerConnection(server) : new ServerConnection(server, userId, password));
             string str = string.Empty;
             foreach (Microsoft.SqlServer.Management.Smo.Database database in sURServer.Databases)
             {
