@@ -284,6 +284,10 @@ namespace EVTARIA.BPMN.Web.DAO
             switch (t)
             {
                 case "decimal":
+                    col.DataType = (int)EntityDefine.DataType.Decimal;
+                    col.FieldLength = length;
+                    col.FloatLength = scale;
+                    break;
                 case "float":
                     col.DataType = (int)EntityDefine.DataType.Decimal;
                     col.FieldLength = length == null ? null : length + 1;
@@ -404,7 +408,7 @@ where c.DataType={0} and e.ID != {0} and e.EntityType != 1", parentEntityId);
                         continue;
                     }
                     cmd.CommandText = @"
-                            SELECT  t.name as Type,c.name as Name,c.length,c.scale,c.isnullable FROM syscolumns c
+                            SELECT  t.name as Type,c.name as Name,CASE WHEN t.name = 'decimal' THEN c.prec ELSE c.length END as length,c.scale,c.isnullable FROM syscolumns c
                             INNER JOIN systypes t ON c.xusertype=t.xusertype 
                             WHERE (c.colstat!= 1 or c.xtype != 56) and c.id=(SELECT id FROM sysobjects WHERE name=? AND type='U')
                             order by c.colorder";
