@@ -70,6 +70,11 @@ namespace EVTARIA.BPMN.Web.DAO
                 {
                     if (filterFields.Count(f => f.ControlName == col.ColumnName) == 0)
                     {
+                        if (col.OrgRole && string.IsNullOrWhiteSpace(col.CustomCol) && col.TableName != mainList.MainTableName)
+                        {
+                            new LeftJoinUtil() { LeftJoin = string.Format(" left join {0} {0}{1} on {0}{1}.[ID]={2}.[{3}]",
+                                col.TableName, col.ColumnID, col.FTableName, col.FFieldName), FTableName = col.FTableName, TableName = col.TableName + col.ColumnID }.AddToList(leftJoins);
+                        }
                         continue;
                     }
                 }
@@ -191,6 +196,7 @@ namespace EVTARIA.BPMN.Web.DAO
                     else
                     {
                         sqlQueryData.AppendFormat(" where {0}", userTableSeq);
+                        hasWhere = true;
                     }
                 }
             }
@@ -198,7 +204,11 @@ namespace EVTARIA.BPMN.Web.DAO
             {
                 if (bizId > 0)
                 {
-                    sqlQueryData.AppendFormat(" where {0}0.ID={1}", mainList.MainTableName, bizId);
+                    sqlQueryData.AppendFormat(hasWhere ? " and {0}0.ID={1}" : " where {0}0.ID={1}", mainList.MainTableName, bizId);
+                    if (count > 0)
+                    {
+                        sqlQueryData.Append(") b) a");
+                    }
                 }
                 else
                 {
