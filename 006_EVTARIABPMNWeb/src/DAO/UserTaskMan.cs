@@ -50,7 +50,8 @@ inner join HR_Employee e on m.Receiver=e.[User]
 inner join HR_Organization o on e.Organization=o.ID
 inner join HR_Position p on e.Position=p.ID
 where m.Type=1 and m.TaskHour is not null and dbo.IsBelongToOrg(o.ID,{0}) =1 {1}
-group by e.ID", orgId, condition, pageIndex>-1? " top "+ maxSize: ""));
+group by e.ID
+order by e.ID", orgId, condition, pageIndex>-1? " top "+ maxSize: ""));
             if (pageIndex > -1)
             {
                 return list.Skip(pageIndex * pageSize).Take(pageSize).ToList();
