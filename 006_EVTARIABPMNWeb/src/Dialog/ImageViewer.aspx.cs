@@ -16,7 +16,7 @@ namespace EVTARIA.BPMN.Web.Dialog
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            this.Page.Title = Server.UrlDecode(Request["title"]);
+            this.Page.Title = Server.HtmlEncode(Server.UrlDecode(Request["title"]));
 
             img.ImageUrl = Server.UrlDecode(Request["src"]);
         }
