@@ -39,6 +39,10 @@ namespace EVTARIA.BPMN.Web.DomainService
             using (TransactionScope ts = new TransactionScope())
             {
                 needMove = base.Submit(changeSet);
+                if (!needMove)
+                {
+                    return needMove;
+                }
 
                 foreach (var entry in changeSet.ChangeSetEntries)
                 {

@@ -447,8 +447,9 @@ namespace EVTARIA.BPMN.Web.DomainService
                 this.ObjectContext.RM_Report.Attach(rM_Report);
             }
             // DeleteObject only marks the report; the row is removed when the change set is saved.
-            // The store command below runs immediately, so the Sys_ModuleFunc and Sys_Module rows
-            // are deleted before the report itself and outside its save.
+            // The store command below runs at once, inside Submit's TransactionScope, so the
+            // Sys_ModuleFunc and Sys_Module rows are deleted before the report itself and are
+            // undone with a failed save.
             this.ObjectContext.RM_Report.DeleteObject(rM_Report);
             System.Data.Common.DbParameter idPm = new SqlParameter("@ID", rM_Report.ID);
             // Sys_ModuleFunc rows go first because they are selected through Sys_Module.ReportID;

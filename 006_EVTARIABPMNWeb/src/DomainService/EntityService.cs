@@ -68,7 +68,7 @@ namespace EVTARIA.BPMN.Web.DomainService
                     ObjectContext.SaveChanges();
                 }
 
-                ts.Complete();
+                if (retVal) ts.Complete();
                 return retVal;
             }
         }
