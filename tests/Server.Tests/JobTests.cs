@@ -690,7 +690,7 @@ namespace Server.Tests
                 Assert.Equal(new[] { "其他:1", "好:2" }, service.GetStatisticQuestionResult(question.ID, 1).Select(r => r.Name + ":" + r.HeadCount).OrderBy(n => n, StringComparer.Ordinal));
             }
 
-            // Chat: what the manager sent the clerk, unread, by day, and about a form's record.
+            // Chat: what the manager sent the clerk, unread, by day (to the two of them alone), and about a form's record.
             using (var service = new EntityService())
             {
                 Assert.True(Submit(service,
@@ -702,11 +702,12 @@ namespace Server.Tests
                 using (var service = Query(new EntityService()))
                 {
                     Assert.Equal(new[] { "在吗", "请看单据" }, service.GetUserUnreadChatRecord().Select(c => c.Content));
+                    Assert.Equal(new[] { "在吗", "请看单据" }, service.GetChatRecord(staff, boss, DateTime.Today).Select(c => c.Content));
                 }
             });
             using (var service = Query(new EntityService()))
             {
-                Assert.Equal(new[] { "在吗", "请看单据" }, service.GetChatRecord(staff, boss, DateTime.Today).Select(c => c.Content));
+                Assert.Empty(service.GetChatRecord(staff, boss, DateTime.Today));
                 Assert.Equal("周经理", service.GetFormChatRecord(3, 9).ToList().Single(c => c.Sender == boss).Sys_User.Name);
             }
 

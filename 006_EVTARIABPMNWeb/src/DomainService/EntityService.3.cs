@@ -421,7 +421,9 @@ namespace EVTARIA.BPMN.Web.DomainService
         {
             DateTime beginDt = new DateTime(day.Year, day.Month, day.Day, 0, 0, 0),
                 endDt = new DateTime(day.Year, day.Month, day.Day, 23, 59, 59);
-            return this.ObjectContext.Sys_ChatRecord.Where(c => 
+            int uid = SessionHelper.CurrentUser.ID;
+            bool isParticipant = (from == uid || to == uid);
+            return this.ObjectContext.Sys_ChatRecord.Where(c => isParticipant &&
                 (c.Receiver == from && c.Sender == to || c.Sender == from && c.Receiver == to) && c.SendTime >= beginDt && c.SendTime <= endDt).OrderBy(c => c.SendTime);
         }
 
