@@ -195,9 +195,8 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
             foreach (DictionaryEntry de in userIds)
             {
                 int userID = (int)de.Key;
-                // Keys -1 and -2 hold form mobile and e-mail contacts with no user account. They
-                // get no message but still go into sendIds? No. They are dropped here, so those
-                // contacts are reached by neither a message nor mail or SMS.
+                // Negative keys hold form mobile and e-mail contacts with no user account. They
+                // get no message but still go into sendIds, so they are reached by mail or SMS.
                 if (userID > 0)
                 {
                     // The current user's own task is not created and is not counted in
@@ -235,10 +234,9 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
                         }
                         if (!transfered)
                         {
-                            // Hashtable.Add throws on a duplicate key. A non-delegated user who is
-                            // also some other user's delegate and comes later in the loop will hit
-                            // this.
-                            sendIds.Add(userID, de.Value);
+                            // A non-delegated user who is also some other user's delegate may
+                            // already be in sendIds, so the entry is set rather than added.
+                            sendIds[userID] = de.Value;
                         }
                         FM_ActivityProperty ap = this.FM_Elements.FM_ActivityProperty.First<FM_ActivityProperty>();
                         Sys_Message msg = new Sys_Message
@@ -258,6 +256,10 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
                         };
                         fi.ObjContext.Sys_Message.AddObject(msg);
                     }
+                }
+                else
+                {
+                    sendIds.Add(userID, de.Value);
                 }
             }
             if (((bool?)sendEmail) == true)
@@ -638,9 +640,14 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
                     object mobile = CalculateHelper.GetFormValue(FlowUtil.EntityOjbContext, fi.ObjContext, mob, fi, out fieldType);
                     if (((mobile != null) && (mobile != DBNull.Value)) && (mobile is string))
                     {
-                        // Fixed key -1 means a second non-empty form mobile field makes Add throw
-                        // on the duplicate key. The same holds for key -2 with e-mail below.
-                        userIds.Add(-1, new ActivityActor { Mobile = (string)mobile });
+                        // Form mobiles take odd negative keys from -1 down and form e-mails even
+                        // negative keys from -2 down, so several fields of each kind fit.
+                        int key = -1;
+                        while (userIds.ContainsKey(key))
+                        {
+                            key -= 2;
+                        }
+                        userIds.Add(key, new ActivityActor { Mobile = (string)mobile });
                     }
                 }
             }
@@ -652,7 +659,12 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
                     object emai = CalculateHelper.GetFormValue(FlowUtil.EntityOjbContext, fi.ObjContext, email, fi, out fieldType);
                     if (((emai != null) && (emai != DBNull.Value)) && (emai is string))
                     {
-                        userIds.Add(-2, new ActivityActor { Email = (string)emai });
+                        int key = -2;
+                        while (userIds.ContainsKey(key))
+                        {
+                            key -= 2;
+                        }
+                        userIds.Add(key, new ActivityActor { Email = (string)emai });
                     }
                 }
             }
