@@ -868,6 +868,7 @@ namespace EVTARIA.BPMN.Web.FormDesign
 
             BillHTML = form.Content;
             MainEntityID = form.EntityID;
+            HasSubmit = task.IsDealed;
             GetAttachmentRole(objContext, form, ai.FM_Elements);
 
             bool isViewInHisProc = false;
