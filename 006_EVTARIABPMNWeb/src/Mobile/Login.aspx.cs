@@ -134,7 +134,19 @@ namespace EVTARIA.BPMN.Web.Mobile
 
                 HttpCookie cookieUNPwd = new HttpCookie("UNPWD", Password.Text);
                 cookieUNPwd.Expires = DateTime.Now.AddMonths(1);
+                cookieUNPwd.HttpOnly = true;
+                cookieUNPwd.Secure = Request.IsSecureConnection;
                 Response.Cookies.Add(cookieUNPwd);
+            }
+            else
+            {
+                HttpCookie oldUserName = new HttpCookie("UserName", string.Empty);
+                oldUserName.Expires = DateTime.Now.AddDays(-1);
+                Response.Cookies.Add(oldUserName);
+
+                HttpCookie oldUNPwd = new HttpCookie("UNPWD", string.Empty);
+                oldUNPwd.Expires = DateTime.Now.AddDays(-1);
+                Response.Cookies.Add(oldUNPwd);
             }
         }
     }
