@@ -16,7 +16,7 @@ namespace EVTARIA.BPMN.Web.Mobile
         {
             base.OnInit(e);
 
-            if (!IsPostBack)
+            if (!IsPostBack || SessionHelper.CurrentUser == null)
             {
                 if (SessionHelper.CurrentUser == null)
                 {
