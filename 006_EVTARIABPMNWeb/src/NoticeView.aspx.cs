@@ -36,7 +36,7 @@ namespace EVTARIA.BPMN.Web
                         }
                         string importance = notice.Importance == 0 ? MainResource.NoticeEdit_aspx_1 : notice.Importance == 1 ? MainResource.NoticeEdit_aspx_2 : MainResource.NoticeEdit_aspx_3;
                         Publish = string.Format("发布者：{0}   重要程度：{1}   发布时间：{2:yyyy年MM月dd日}   生效时间：{3:yyyy年MM月dd日}   截止时间：{4}   发布范围：{5}",
-                            notice.Sys_User.Name, importance, notice.BeginDate, notice.ReleaseTime.Value,
+                            notice.Sys_User.Name, importance, notice.ReleaseTime, notice.BeginDate,
                             notice.EndDate == null ? "无" : notice.EndDate.Value.ToString("yyyy年MM月dd日"), publishIn);
                     }
                     //读取附件

@@ -43,7 +43,7 @@ namespace Web.Tests
                 Content = Encoding.UTF8.GetBytes("<Report><DataSource Name=\"ds\"><Parameter Name=\"@CurrentUserID\" Type=\"8\" /><Parameter Name=\"@Year\" Type=\"8\" /></DataSource></Report>"),
                 UserID = 1, CreateDate = DateTime.Today, Description = tag
             };
-            var notice = new DM_Notice { Title = "公告" + tag, Body = "<p>正文</p>", BeginDate = DateTime.Today, UserID = 1, CreateTime = DateTime.Now, IsReleased = true, ReleaseTime = DateTime.Now, Importance = 1 };
+            var notice = new DM_Notice { Title = "公告" + tag, Body = "<p>正文</p>", BeginDate = DateTime.Today.AddDays(1), UserID = 1, CreateTime = DateTime.Now, IsReleased = false, Importance = 1 };
             var fileType = new AD_FileType { Name = "类型" + tag };
             var folder = new DM_Folder { Name = "文件夹" + tag, CreateTime = DateTime.Now, Creator = 1 };
             using (var db = new Entities())

@@ -332,7 +332,7 @@ namespace Web.Tests
                 { "AttachFile.aspx?eid=5&uu=up&img=true", "UploadPage=up,EntityID=5,Filter=Image Files" },
                 { "FileEdit.aspx?ID=0&FolderID=1", "类型" + _site.SeedTag },
                 { "NoticeEdit.aspx?ID=" + _site.NoticeId, "公告" + _site.SeedTag },
-                { "NoticeView.aspx?ID=" + _site.NoticeId, "发布者：系统管理员" },
+                { "NoticeView.aspx?ID=" + _site.NoticeId, "发布时间：   生效时间：" + DateTime.Today.AddDays(1).ToString("yyyy年MM月dd日") },
                 { "Dialog/ImageViewer.aspx?title=t&src=a.png", "src=\"a.png\"" },
                 { "OfficeX/OfficeForm.aspx?type=doc&id=3&tn=T&cn=C", "OpenDoc.aspx?id=3&amp;tn=T&amp;cn=C&amp;type=doc" },
                 { "Report/ReportDesigner.aspx?p=" + _site.ReportId + "|18|r|d", "&lt;Parameter Name=&quot;@Year&quot;" },
