@@ -35,6 +35,7 @@ namespace EVTARIA.BPMN.Web.OtherEntity
          }
     }
     
+     [DataContract]
      public class NumberNameEntityEx : NumberNameEntity
     {
          [DataMember]
