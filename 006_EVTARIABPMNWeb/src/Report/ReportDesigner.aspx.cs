@@ -73,7 +73,7 @@ namespace EVTARIA.BPMN.Web.Report
                     {
                         RM_Report report = new RM_Report()
                         {
-                            Content = e.Report.SaveDocumentToByteArray(),
+                            Content = e.Report.SaveToByteArray(),
                             CreateDate = DateTime.Today,
                             Description = param[3],
                             UserID = SessionHelper.CurrentUser.ID
