@@ -31,10 +31,9 @@ namespace EVTARIA.BPMN.Web.Report
             stiReport.Load(rpt.Content);
             
             var param = Request["param"];
-            Hashtable printParams = null;
+            Hashtable printParams = new Hashtable();
             if (!string.IsNullOrEmpty(param))
             {
-                printParams = new Hashtable();
                 var fm = Request["fm"] == "1";
                 // With fm=1 the pairs are split on control characters 12 and 11 instead of '#' and
                 // ':', so values may contain those two ASCII characters.
@@ -59,8 +58,7 @@ namespace EVTARIA.BPMN.Web.Report
                 // Update ConnectionStr
                 UpdateConnectionStr(ds);
                 
-                // When no "param" is given, no parameter is assigned, including the system ones;
-                // only connection strings are rewritten.
+                // When no "param" is given, only the system parameters are assigned.
                 if (printParams != null)
                 {
                     foreach (Stimulsoft.Report.Dictionary.StiDataParameter item in ds.Parameters)
