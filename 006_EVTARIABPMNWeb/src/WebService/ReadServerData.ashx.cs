@@ -13,11 +13,24 @@ namespace EVTARIA.BPMN.Web.WebService
     public class ReadServerData : IHttpHandler, IRequiresSessionState
     {
 
+        [ThreadStatic]
         private static EntityDesignEntities _objContext = null;
+        private const string ContextItemKey = "ReadServerData.ObjContext";
         public static EntityDesignEntities ObjContext
         {
             get
             {
+                HttpContext httpContext = HttpContext.Current;
+                if (httpContext != null)
+                {
+                    EntityDesignEntities requestContext = httpContext.Items[ContextItemKey] as EntityDesignEntities;
+                    if (requestContext == null)
+                    {
+                        requestContext = new EntityDesignEntities();
+                        httpContext.Items[ContextItemKey] = requestContext;
+                    }
+                    return requestContext;
+                }
                 if (_objContext == null)
                 {
                     _objContext = new EntityDesignEntities();
@@ -32,6 +45,10 @@ namespace EVTARIA.BPMN.Web.WebService
         public static void ResetContext()
         {
             _objContext = null;
+            if (HttpContext.Current != null)
+            {
+                HttpContext.Current.Items.Remove(ContextItemKey);
+            }
         }
 
         private static Dictionary<int, string> _sqls = new Dictionary<int, string>();
