@@ -498,12 +498,15 @@ namespace EVTARIA.BPMN.Chat
                         continue;
                     if (reader.NamespaceURI != PresentationNamespace || !_chatElements.Contains(reader.LocalName))
                         throw new XamlParseException("Unsupported chat element: " + reader.Name);
+                    string elementName = reader.LocalName;
                     while (reader.MoveToNextAttribute())
                     {
                         if (reader.NamespaceURI == "http://www.w3.org/2000/xmlns/" || reader.NamespaceURI == "http://www.w3.org/XML/1998/namespace")
                             continue;
                         string value = reader.Value.TrimStart();
                         if (reader.NamespaceURI.Length > 0 || reader.LocalName.Contains('.') || (value.StartsWith("{") && !value.StartsWith("{}")))
+                            throw new XamlParseException("Unsupported chat attribute: " + reader.Name);
+                        if (elementName == "Image" && reader.LocalName == "Source" && !value.StartsWith("/EVTARIA.IM;component/"))
                             throw new XamlParseException("Unsupported chat attribute: " + reader.Name);
                     }
                     reader.MoveToElement();
@@ -813,7 +816,7 @@ namespace EVTARIA.BPMN.Chat
                                 sb.Append(SecurityElement.Escape(text.Substring(oldIndex, match.Index - oldIndex)));
                             }
                             sb.AppendFormat("<InlineUIContainer><Image Source=\"/EVTARIA.IM;component/Images/faces/{0}.png\" Tag=\"{0}\" Width=\"19\"/></InlineUIContainer>", image);
-                            oldIndex = match.Index + match.Length + 1;
+                            oldIndex = match.Index + match.Length;
                         }
                         if (oldIndex < text.Length)
                             sb.Append(SecurityElement.Escape(text.Substring(oldIndex)));
@@ -848,7 +851,7 @@ namespace EVTARIA.BPMN.Chat
         {
             notEmpty = false;
             StringBuilder sb = new StringBuilder();
-            foreach (Paragraph p in rtb.Document.Blocks)
+            foreach (Paragraph p in rtb.Document.Blocks.OfType<Paragraph>())
             {
                 if (p.Inlines.Count > 0)
                 {
@@ -871,7 +874,7 @@ namespace EVTARIA.BPMN.Chat
                                         sb.Append(SecurityElement.Escape(text.Substring(oldIndex, match.Index - oldIndex)));
                                     }
                                     sb.AppendFormat("<Hyperlink NavigateUri=\"{0}{1}\" TargetName=\"_blank\">{1}</Hyperlink>", match.Value.ToLower().StartsWith("http://") ? string.Empty : "http://", SecurityElement.Escape(match.Value));
-                                    oldIndex = match.Index + match.Length + 1;
+                                    oldIndex = match.Index + match.Length;
                                 }
                                 if (oldIndex < text.Length)
                                     sb.Append(SecurityElement.Escape(text.Substring(oldIndex)));
