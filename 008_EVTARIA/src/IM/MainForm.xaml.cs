@@ -726,13 +726,17 @@ namespace EVTARIA.IM
                 }
                 if (flash || data.Text.StartsWith("<Paragraph ") || data.Text.StartsWith("SendFile"))
                 {
-                    // Flashes three times half a second apart; this blocks the UI thread for about
-                    // 1.5 seconds.
-                    for (int i = 0; i < 3; i++)
+                    // Flashes three times half a second apart on a pool thread, so the UI thread
+                    // keeps running.
+                    IntPtr handle = new WindowInteropHelper(win).Handle;
+                    ThreadPool.QueueUserWorkItem(o =>
                     {
-                        FlashWindow(new WindowInteropHelper(win).Handle, true);
-                        Thread.Sleep(500);
-                    }
+                        for (int i = 0; i < 3; i++)
+                        {
+                            FlashWindow(handle, true);
+                            Thread.Sleep(500);
+                        }
+                    });
                     AddRecentContactor(uc);
                 }
             }
@@ -850,7 +854,7 @@ namespace EVTARIA.IM
                 return;
             }
             List<Employee> uc = new List<Employee> { emp };
-            this.CreateDialog(uc).Show();
+            (this.OpenChatDlg(uc) ?? this.CreateDialog(uc)).Show();
         }
 
         internal static StackPanel CreateTreeItem(string name, string imgFile, Image tipImg = null, string motion = null)
@@ -947,6 +951,8 @@ namespace EVTARIA.IM
             // being replaced.
             IMHelper.Instance.OnMessageReceived -= new IMHelper.ShowReceivedMessageHandler(Instance_OnMessageReceived);
             IMHelper.Instance.Disconnect();
+            _timer.Stop();
+            _timer.Dispose();
             if (InstanceManager.UserEx != null)
             {
                 InstanceManager.UserEx.Save();
