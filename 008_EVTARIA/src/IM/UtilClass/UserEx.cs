@@ -62,6 +62,8 @@ namespace EVTARIA.IM.UtilClass
                 if (RecentContactors.Count > 30)
                 {
                     RecentContactors.RemoveAt(30);
+                    if (lb.Items.Count > 30)
+                        lb.Items.RemoveAt(30);
                 }
             }
 
@@ -79,7 +81,7 @@ namespace EVTARIA.IM.UtilClass
                 ids = ids.Remove(ids.Length - 1);
 
                 var emps = IMHelper.Instance.IMService.GetEmpByIds(ids);
-                foreach (int empId in RecentContactors)
+                foreach (int empId in RecentContactors.ToList())
                 {
                     Employee emp = emps.FirstOrDefault(e => e.ID == empId);
                     if (emp != null)
@@ -87,6 +89,10 @@ namespace EVTARIA.IM.UtilClass
                         var empTree = MainForm.BuildEmpTreeNode(emp);
                         empTree.Tag = emp;
                         lb.Items.Add(empTree);
+                    }
+                    else
+                    {
+                        RecentContactors.Remove(empId);
                     }
                 }
 
