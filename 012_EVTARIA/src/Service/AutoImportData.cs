@@ -58,6 +58,7 @@ namespace EVTARIA.Service
                     // On the first run there is no CurTime, so the window starts at midnight of
                     // the previous day. Later runs start from the previous run's time.
                     var startTime = (task.CurTime == null) ? DateTime.Today.AddDays(-1) : task.CurTime.Value;
+                    var runTime = DateTime.Now;
 
                     if (task.SourceType == 0)
                     {
@@ -68,9 +69,9 @@ namespace EVTARIA.Service
                         message = ImportDataFromDB(objContext, task, entity, startTime);
                     }
                     // CurTime advances even when the import reported problems or no DB connection
-                    // was set, so rows and files changed before this moment are not picked up
+                    // was set, so rows and files changed before this run began are not picked up
                     // again. It is only set when the task started and its entity was found.
-                    task.CurTime = DateTime.Now;
+                    task.CurTime = runTime;
                 }
             }
 
