@@ -4,6 +4,7 @@ using System.Linq;
 using System.DirectoryServices;
 using System.Security.Cryptography;
 using EVTARIA.BPMN.Web.EntityDataModel;
+using System.Data;
 using System.Data.Objects;
 using EVTARIA.BPMN.Web.Common;
 using EVTARIA.BPMN.Web.DAO;
@@ -82,6 +83,9 @@ namespace EVTARIA.Service
             DirectorySearcher mySearcher = new DirectorySearcher(child);
             DateTime? orgTime;    //机构更新时间。
             DateTime? result = SychnUsers(domainName, SychnOrgs(lastSychnTime, mySearcher, ouName, adRoot, out orgTime), lastSychnTime, mySearcher);
+            mySearcher.Dispose();
+            child.Dispose();
+            adRoot.Dispose();
             if (orgTime.HasValue)
             {
                 if (result.HasValue)
@@ -144,6 +148,7 @@ namespace EVTARIA.Service
             // still exist are appended to hasHandled, so user sync can map employees to every live
             // department and not only the changed ones.
             ForbiddenOrgs(orgs, ruNames, hasHandled);
+            ous.Dispose();
             return hasHandled;
         }
 
@@ -151,7 +156,7 @@ namespace EVTARIA.Service
         static HR_Organization CreateOrUpdateOrg(DirectoryEntry adRoot, SearchResultCollection ous, ObjectSet<HR_Organization> orgs, DirectoryEntry dir, string ouName, List<HR_Organization> hasHandled)
         {
             string ou = dir.Properties["ou"][0].ToString();
-            HR_Organization org = orgs.FirstOrDefault(o => o.Name == ou);
+            HR_Organization org = hasHandled.FirstOrDefault(o => o.Name == ou) ?? orgs.FirstOrDefault(o => o.Name == ou);
             if (org != null)
             {
                 UpdateOrg(adRoot, ous, orgs, dir, hasHandled, org, ouName);
@@ -162,18 +167,14 @@ namespace EVTARIA.Service
                 // _currentNo is shared between the department and employee numbering and is reset
                 // at the start of each pass. It is seeded once per pass from the largest existing
                 // Number plus one. Example: a largest Number of "007" gives "008" for the next new
-                // department. Max compares strings, so "99" sorts above "100".
+                // department. Numbers that are not integers count as 0.
                 if (_currentNo == 0 && orgs.Count() > 0)
                 {
-                    string max = orgs.Max(o => o.Number);
-                    if (Int32.TryParse(max, out _currentNo))
-                    {
-                        _currentNo++;
-                    }
+                    int n;
+                    _currentNo = orgs.Select(o => o.Number).AsEnumerable().Max(s => Int32.TryParse(s, out n) ? n : 0) + 1;
                 }
 
-                // If there are no rows, or the largest Number is not an integer, TryParse leaves 0
-                // and numbering restarts at "001", even if that value already exists.
+                // If there are no rows, numbering starts at "001".
                 if (_currentNo == 0)
                 {
                     org.Number = "001";
@@ -345,7 +346,7 @@ namespace EVTARIA.Service
         {
             //记录用户已存在的最大数目。
             _currentNo = 0;
-            mySearcher.Filter = "(objectClass=user)";
+            mySearcher.Filter = "(&(objectClass=user)(objectCategory=person))";
             // The user with ID 1 is left out, so it is never matched, disabled or renamed by the
             // sync.
             var users = _objContext.Sys_User.Where(u => u.ID > 1);
@@ -362,8 +363,8 @@ namespace EVTARIA.Service
             }
             
 
-            // The roles are copied into a list so that roles created during this pass are not
-            // visible through the list. CreateUserRole looks roles up there and creates a new
+            // The roles are copied into a list, and roles created during this pass are added to
+            // it. CreateUserRole looks roles up there and creates a new
             // Sys_Role for each unseen name.
             List<Sys_Role> rs = new List<Sys_Role>();
             foreach (var r in roles)
@@ -393,6 +394,7 @@ namespace EVTARIA.Service
                 }
             }
 
+            us.Dispose();
             // The users query excludes ID 1, so that account is never disabled here.
             ForbiddenUsers(users, userNames);
             DismissEmp(emps, userNames);
@@ -420,8 +422,8 @@ namespace EVTARIA.Service
                 }
 
                 // Only users that are already stored, with a positive ID, lose memberships that
-                // are no longer in memberOf. A user with no memberOf attribute keeps all existing
-                // roles.
+                // are no longer in memberOf. A stored user with no memberOf attribute loses all
+                // existing roles.
                 if (user.ID > 0)
                 {
                     var userRoles = _objContext.Sys_UserRole.Where(ur => ur.UserID == user.ID);
@@ -434,6 +436,13 @@ namespace EVTARIA.Service
                     }
                 }
             }
+            else if (user.ID > 0)
+            {
+                foreach (var ur in _objContext.Sys_UserRole.Where(x => x.UserID == user.ID))
+                {
+                    _objContext.Sys_UserRole.DeleteObject(ur);
+                }
+            }
         }
 
         static void CreateUserRole(List<Sys_Role> roles, string roleName, Sys_User user)
@@ -443,6 +452,7 @@ namespace EVTARIA.Service
             {
                 role = new Sys_Role() { Name = roleName, Sys_RoleGroup = _roleGroup };
                 _objContext.Sys_Role.AddObject(role);
+                roles.Add(role);
                 _objContext.Sys_UserRole.AddObject(new Sys_UserRole() { Sys_Role = role, Sys_User = user });
             }
             else if (user.ID <= 0 || role.ID <= 0 || _objContext.Sys_UserRole.Count(ur => ur.RoleID == role.ID && ur.UserID == user.ID) == 0)
@@ -463,11 +473,8 @@ namespace EVTARIA.Service
                 emp = new HR_Employee();
                 if (_currentNo == 0 && emps.Count() > 0)
                 {
-                    string max = emps.Max(o => o.Number);
-                    if (Int32.TryParse(max, out _currentNo))
-                    {
-                        _currentNo++;
-                    }
+                    int n;
+                    _currentNo = emps.Select(o => o.Number).AsEnumerable().Max(s => Int32.TryParse(s, out n) ? n : 0) + 1;
                 }
 
                 if (_currentNo == 0)
@@ -565,7 +572,8 @@ namespace EVTARIA.Service
             if (!string.IsNullOrEmpty(job))
             {
                 var jobS = _objContext.AD_Job;
-                var j = jobS.FirstOrDefault(b => b.Name == job);
+                var j = _objContext.ObjectStateManager.GetObjectStateEntries(EntityState.Added).Select(e => e.Entity).OfType<AD_Job>().FirstOrDefault(b => b.Name == job)
+                    ?? jobS.FirstOrDefault(b => b.Name == job);
                 if (j == null)
                 {
                     j = new AD_Job() { Name = job };
