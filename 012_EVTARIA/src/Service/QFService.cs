@@ -320,8 +320,9 @@ namespace EVTARIA.Service
         {
             var now = DateTime.Now;
             DateTime current = new DateTime(now.Year, now.Month, now.Day, 9, 0, 0);
-            if (Math.Abs(now.Subtract(current).TotalMinutes) <= Settings.Default.Interval)
+            if (now >= current && now < current.AddMinutes(Settings.Default.Interval))
             {
+                _objContext.Sys_Profile.MergeOption = MergeOption.OverwriteChanges;
                 List<Sys_Profile> profiles = _objContext.Sys_Profile.Where(p => p.ID == 2100 || p.ID == 2101).ToList();
                 if (profiles.Count == 2)
                 {
