@@ -21,7 +21,12 @@ namespace EVTARIA.Service.SocketChat
         /// <summary>
         /// 数据库连接
         /// </summary>
-        public static Entities _objContext = new Entities();
+        public static Entities _objContext
+        {
+            get { return _threadContext ?? (_threadContext = new Entities()); }
+        }
+        [ThreadStatic]
+        private static Entities _threadContext;
         private static ILog _log = LogManager.GetLogger(typeof(IMService));
         
         public Employee ValidateUser(string userNo,string password,int state,string token)
