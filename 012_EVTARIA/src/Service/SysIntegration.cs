@@ -36,6 +36,8 @@ namespace EVTARIA.Service
             DbParameter sp;
             string tableName;
             long maxId;
+            try
+            {
             foreach (FM_IntegerSetting setting in _settings)
             {
                 #region
@@ -49,7 +51,7 @@ namespace EVTARIA.Service
                     conn.Open();
                     connid = setting.ConnID;
                 }
-                sql = string.Format("select * from {0} where {1} > '{2}'",setting.ViewName,setting.PrimaryKey,setting.CurValue ?? 0);
+                sql = string.Format("select * from {0} where {1} > '{2}' order by {1}",setting.ViewName,setting.PrimaryKey,setting.CurValue ?? 0);
                 #endregion
                 #region 查询目标表
                 entityId = _objContext.FM_Flow.FirstOrDefault(f => f.ID == setting.FlowID).FD_Forms.EntityID;
@@ -63,7 +65,11 @@ namespace EVTARIA.Service
                         setting.CurValue = int.Parse(maxId.ToString());
                 }
             }
-            _objContext.SaveChanges();
+            }
+            finally
+            {
+                _objContext.SaveChanges();
+            }
             if (conn != null && conn.State == System.Data.ConnectionState.Open)
             {
                 conn.Close();
@@ -135,10 +141,12 @@ namespace EVTARIA.Service
                         int newPId = _objContext.ExecuteStoreQuery<int>(insertSql.ToString() + values.ToString(), lstSP.ToArray()).First();
                         foreach (FM_IntegerSettingChild child in setting.FM_IntegerSettingChild)
                         {
-                            queryDataSql = string.Format(@"select * from {0} where {1} in (select {2} from {3} where {2} > {4})",
-                              child.ViewName, child.ForeignField, setting.PrimaryKey, setting.ViewName, setting.CurValue ?? 0);
+                            queryDataSql = string.Format(@"select * from {0} where {1} = {2}",
+                              child.ViewName, child.ForeignField, row[setting.PrimaryKey]);
                             SychnData(conn, queryDataSql, child.EntityTable, string.Empty, null, child.ForeignField, newPId);
                         }
+                        if (setting.CurValue == null || (int)setting.CurValue < maxId)
+                            setting.CurValue = int.Parse(maxId.ToString());
                         StartFlow(row[setting.CodeField].ToString(), newPId, setting);
                     }
                     else
