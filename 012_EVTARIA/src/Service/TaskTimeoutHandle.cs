@@ -90,7 +90,7 @@ namespace EVTARIA.Service
                 {
                     DateTime sendTime = task.SendTime;
                     double workhours = 0;
-                    while (sendTime.Subtract(now).TotalDays <= 0)
+                    while (sendTime.Date <= now.Date)
                     {
                         if (IsWorkDay(calendars, sendTime))
                         {
@@ -99,12 +99,11 @@ namespace EVTARIA.Service
                             var wtsOfDay = wts.Where(t => t.ApplyOn == dayType);
                             if (sendTime.Date == now.Date)
                             {
-                                workhours += GetPartialDayWorkhours(wtsOfDay, sendTime, now);
+                                workhours += GetPartialDayWorkhours(wtsOfDay, sendTime == task.SendTime ? sendTime : sendTime.Date, now);
                             }
                             else
                             {
-                                TimeSpan span = now.Subtract(sendTime);
-                                if (span.TotalDays < 1)
+                                if (sendTime == task.SendTime)
                                 {
                                     workhours += GetPartialDayWorkhours(wtsOfDay, sendTime, new DateTime(sendTime.Year, sendTime.Month, sendTime.Day, 23, 59, 59));
                                 }
@@ -191,7 +190,7 @@ namespace EVTARIA.Service
         private static void TimeoutHandle(Entities objContext, Sys_Message task, TimeSpan ts, FM_TaskTimeout tm, int index)
         {
             double timeout = (double)(index == 0 ? tm.TimeOut : tm.TimeOut2.Value) * 60;    // 单位：分钟
-            if (Math.Abs(ts.TotalMinutes - timeout) <= Settings.Default.Interval)
+            if (ts.TotalMinutes - timeout >= 0 && ts.TotalMinutes - timeout < Settings.Default.Interval)
             {
                 switch (index == 0 ? tm.HandleType : tm.HandleType2.Value)
                 {
