@@ -294,7 +294,7 @@ namespace Server.Tests
                 Assert.Equal(new[] { "A1 甲 333 OLD-1", "A2 乙 222 OLD-2" }, service.GetBaseDataEntityByID(entity.ID, false).Select(b => string.Join(" ", b.Number, b.Name, b.V1, b.V2)));
             }
 
-            // Numbering: the entity's rule (entity design made it) given a prefix of the year, restarted
+            // Numbering: the entity's rule (entity design made it) given a prefix of the year and month, restarted
             // when the table's last number has another prefix.
             Sys_AutoNo rule;
             using (var service = Query(new EntityService()))
@@ -303,31 +303,33 @@ namespace Server.Tests
                 Assert.Equal("客户" + tag, rule.EntityName);
             }
             var changed = WebSession.Copy(rule);
-            changed.Prefix = "KH<YYYY>";
+            changed.Prefix = "KH<YYYY><M>";
             changed.NoLength = 4;
             changed.ChangeRule = 1;
             using (var service = new EntityService())
             {
                 Assert.True(service.Submit(new ChangeSet(new[] { new ChangeSetEntry(0, changed, WebSession.Copy(rule), DomainOperation.Update) })));
             }
-            string year = DateTime.Now.ToString("yyyy");
-            Assert.Equal("KH" + year + "0001", EVTARIA.BPMN.Web.DAO.AutoNumMan.GetNumber(entity.ID, table));
+            string period = DateTime.Now.ToString("yyyy") + DateTime.Now.Month;
+            Assert.Equal("KH" + period + "0001", EVTARIA.BPMN.Web.DAO.AutoNumMan.GetNumber(entity.ID, table));
             using (var ctx = new Entities())
             {
-                ctx.ExecuteStoreCommand(string.Format("insert into {0} (Number, Name, Forbidden, AutoNum) values ('A3', '丙', 0, 'KH{1}0001')", table, year));
+                ctx.ExecuteStoreCommand(string.Format("insert into {0} (Number, Name, Forbidden, AutoNum) values ('A3', '丙', 0, 'KH{1}0001')", table, period));
             }
-            Assert.Equal("KH" + year + "0002", EVTARIA.BPMN.Web.DAO.AutoNumMan.GetNumber(entity.ID, table));
+            Assert.Equal("KH" + period + "0002", EVTARIA.BPMN.Web.DAO.AutoNumMan.GetNumber(entity.ID, table));
 
-            // Departments imported from a workbook, a child before its parent, by the type's name.
+            // Departments imported from a workbook, a child before its parent, by the type's name;
+            // an empty text is a blank cell (禁用 of 总公司 too).
             var book = new Aspose.Cells.Workbook();
             string[][] rows = {
                 new[] { "编码", "名称", "组织机构类型", "上级组织机构编码", "禁用", "备注" },
                 new[] { "D2" + tag, "销售部", "公司" + tag, "D1" + tag, "0", "" },
-                new[] { "D1" + tag, "总公司", "公司" + tag, "", "0", "总部" },
+                new[] { "D1" + tag, "总公司", "公司" + tag, "", "", "总部" },
                 new[] { "D3" + tag, "无类型", "未知" + tag, "", "0", "" } };
             for (int r = 0; r < rows.Length; r++)
                 for (int c = 0; c < rows[r].Length; c++)
-                    book.Worksheets[0].Cells["ABCDEF"[c].ToString() + (r + 1)].PutValue(rows[r][c]);
+                    if (rows[r][c].Length > 0)
+                        book.Worksheets[0].Cells["ABCDEF"[c].ToString() + (r + 1)].PutValue(rows[r][c]);
             System.IO.Directory.CreateDirectory(System.Web.HttpContext.Current.Server.MapPath("~/Upload"));
             using (var service = new EntityService())
             {
@@ -688,7 +690,7 @@ namespace Server.Tests
                 Assert.Equal(new[] { "其他:1", "好:2" }, service.GetStatisticQuestionResult(question.ID, 1).Select(r => r.Name + ":" + r.HeadCount).OrderBy(n => n, StringComparer.Ordinal));
             }
 
-            // Chat: what the manager sent the clerk, unread, by day, and about a form's record.
+            // Chat: what the manager sent the clerk, unread, by day (to the two of them alone), and about a form's record.
             using (var service = new EntityService())
             {
                 Assert.True(Submit(service,
@@ -700,11 +702,12 @@ namespace Server.Tests
                 using (var service = Query(new EntityService()))
                 {
                     Assert.Equal(new[] { "在吗", "请看单据" }, service.GetUserUnreadChatRecord().Select(c => c.Content));
+                    Assert.Equal(new[] { "在吗", "请看单据" }, service.GetChatRecord(staff, boss, DateTime.Today).Select(c => c.Content));
                 }
             });
             using (var service = Query(new EntityService()))
             {
-                Assert.Equal(new[] { "在吗", "请看单据" }, service.GetChatRecord(staff, boss, DateTime.Today).Select(c => c.Content));
+                Assert.Empty(service.GetChatRecord(staff, boss, DateTime.Today));
                 Assert.Equal("周经理", service.GetFormChatRecord(3, 9).ToList().Single(c => c.Sender == boss).Sys_User.Name);
             }
 
