@@ -1,5 +1,6 @@
 // The slice of MainResource's generated properties that no piece held: the keys between
-// MainResource.4 (ending at Introducation_9) and MainResource.5 (starting at NewDBDlg_xaml_10) that
+// MainResource.EntityTreeToIntroducation (ending at Introducation_9) and
+// MainResource.NewDBDlgToRM_FilterItem (starting at NewDBDlg_xaml_10) that
 // the client reads. Their values are in MainResource.resx.
 namespace EVTARIA.BPMN.Resource {
     public partial class MainResource {
