@@ -905,10 +905,10 @@ namespace EVTARIA.BPMN
                         item1.Icon = new Image() { Source = new BitmapImage(new Uri(String.Format("/EVTARIA.BPMN;component/Images/{0}.png", b ? "Toolbar/deletegroup" : "MainMenu/addfavorate"), UriKind.Relative)) };
 
                         item2.Visibility = Visibility.Visible;
-                        bool b2 = ((Sys_Module)this._currentTabItem.Tag).AutoOpen;
-                        item2.Header = b2 ? "关闭自动打开" : "设为自动打开";
-                        item2.Tag = b2 ? "RemoveAuto" : "AddAuto";
-                        item2.Icon = new Image() { Source = new BitmapImage(new Uri(String.Format("/EVTARIA.BPMN;component/Images/Toolbar/{0}.png", b2 ? "removeauto" : "addauto"), UriKind.Relative)) };
+                        bool autoOpen = ((Sys_Module)this._currentTabItem.Tag).AutoOpen;
+                        item2.Header = autoOpen ? "关闭自动打开" : "设为自动打开";
+                        item2.Tag = autoOpen ? "RemoveAuto" : "AddAuto";
+                        item2.Icon = new Image() { Source = new BitmapImage(new Uri(String.Format("/EVTARIA.BPMN;component/Images/Toolbar/{0}.png", autoOpen ? "removeauto" : "addauto"), UriKind.Relative)) };
                     }
                 }
             }

@@ -113,8 +113,8 @@ namespace EVTARIA.BPMN.BaseData
                         {
                             IDs.Add(panelId);
                             // Field 4, the name, is not read back. The current name comes from dt.
-                            bool a1 = arrInfo[1] == "1", a2 = arrInfo[2] == "1";
-                            CreateListItem(a1, a2, dt, int.Parse(arrInfo[3]), arrInfo.Length >= 6 ? arrInfo[5] : null);
+                            bool isShow = arrInfo[1] == "1", isMax = arrInfo[2] == "1";
+                            CreateListItem(isShow, isMax, dt, int.Parse(arrInfo[3]), arrInfo.Length >= 6 ? arrInfo[5] : null);
                         }
                         break;
                 }

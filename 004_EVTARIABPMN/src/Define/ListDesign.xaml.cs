@@ -236,9 +236,9 @@ namespace EVTARIA.BPMN.Define
                     {
                         if (dgUser.SelectedItem != null)
                         {
-                            var ttrrr = (RM_List)dgUser.SelectedItem;
-                            if (!CommonHelper.Comfirm(string.Format("确定复制一览表\"{0}\"吗？", ttrrr.Name))) return;
-                            _context.CopyList(ttrrr.ID, io =>
+                            var selectedList = (RM_List)dgUser.SelectedItem;
+                            if (!CommonHelper.Comfirm(string.Format("确定复制一览表\"{0}\"吗？", selectedList.Name))) return;
+                            _context.CopyList(selectedList.ID, io =>
                             {
                                 // A positive value is the new list's ID. Zero or less gives no
                                 // message and no reload.

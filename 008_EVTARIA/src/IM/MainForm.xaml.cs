@@ -284,16 +284,16 @@ namespace EVTARIA.IM
                 string taskEx = IMHelper.Instance.IMService.GetTaskExInfo(taskId);
                 if (taskEx != null)
                 {
-                    string[] expartsTaskEx = taskEx.Split('\f');
-                    if (expartsTaskEx.Length == 3)
+                    string[] taskExParts = taskEx.Split('\f');
+                    if (taskExParts.Length == 3)
                     {
-                        int bizId = Convert.ToInt32(expartsTaskEx[0]);
-                        int formId = Convert.ToInt32(expartsTaskEx[1]);
+                        int bizId = Convert.ToInt32(taskExParts[0]);
+                        int formId = Convert.ToInt32(taskExParts[1]);
                         FormChatInfo.Add(new FormChatInfo
                         {
                             BizID = bizId,
                             FormID = formId,
-                            FormName = string.Format("{0}_{1}{2}", expartsTaskEx[2], formId, bizId),
+                            FormName = string.Format("{0}_{1}{2}", taskExParts[2], formId, bizId),
                             TaskID = taskId
                         });
                         if (_dialogs != null)
@@ -624,11 +624,11 @@ namespace EVTARIA.IM
                 return contactors.First().ID.ToString();
             }
 
-            var contacs = contactors.ToList();
-            contacs.Add(new Employee { ID = InstanceManager.User.ID });
-            var contacs1 = contacs.OrderBy(c => c.ID);
+            var contacts = contactors.ToList();
+            contacts.Add(new Employee { ID = InstanceManager.User.ID });
+            var sortedContacts = contacts.OrderBy(c => c.ID);
             string key = string.Empty;
-            foreach (var item in contacs1)
+            foreach (var item in sortedContacts)
             {
                 key += item.ID.ToString() + '\f';
             }

@@ -13,9 +13,9 @@ namespace EVTARIA.IM
         {
             InitializeComponent();
 
-            var gap = InstanceManager.IMServer.Split(':');
-            tbServer.Text = gap[1].Replace("//", string.Empty);
-            tbPort.Text = gap[2];
+            var serverParts = InstanceManager.IMServer.Split(':');
+            tbServer.Text = serverParts[1].Replace("//", string.Empty);
+            tbPort.Text = serverParts[2];
             tbSite.Text = InstanceManager.Q5Site;
 
             chkAutoRun.IsChecked = ConfigurationManager.AppSettings["IsAutoStart"] == "1";

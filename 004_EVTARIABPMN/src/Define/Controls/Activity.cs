@@ -456,11 +456,11 @@ namespace EVTARIA.BPMN.Define.Controls
             {
                 double ccy = isLeftOrRight ? (Y1 + Y2) / 2 : (X2 + X1) / 2;//自已中点
 
-                double otheryy = isLeftOrRight ? (another.Y1 + another.Y2) / 2 : (another.X2 + another.X1) / 2;//另一个中点
+                double otherMid = isLeftOrRight ? (another.Y1 + another.Y2) / 2 : (another.X2 + another.X1) / 2;//另一个中点
 
                 // Worked case: two neighbours above, with curLine going to the second one, gives
                 // activityIndex 2 and count 3, so the rate is 2/3.
-                if (ccy - otheryy > 8)
+                if (ccy - otherMid > 8)
                 {
                     if (line == curLine)
                     {
@@ -469,7 +469,7 @@ namespace EVTARIA.BPMN.Define.Controls
                     index2++;
                     count++;
                 }
-                else if (otheryy - ccy > 8)
+                else if (otherMid - ccy > 8)
                 {
                     if (activityIndex > 0)
                     {

@@ -823,8 +823,8 @@ namespace EVTARIA.BPMN.Chat
                     }
                     else if (inline is InlineUIContainer)
                     {
-                        InlineUIContainer tuic = (InlineUIContainer)inline;
-                        sb.AppendFormat("<InlineUIContainer><Image Source=\"/EVTARIA.IM;component/Images/faces/{0}.png\" Tag=\"{0}\" Width=\"19\"/></InlineUIContainer>", ((SysMediaImage)tuic.Child).Tag);
+                        InlineUIContainer faceContainer = (InlineUIContainer)inline;
+                        sb.AppendFormat("<InlineUIContainer><Image Source=\"/EVTARIA.IM;component/Images/faces/{0}.png\" Tag=\"{0}\" Width=\"19\"/></InlineUIContainer>", ((SysMediaImage)faceContainer.Child).Tag);
                     }
                 }
                 Paragraph item = null;
@@ -883,14 +883,14 @@ namespace EVTARIA.BPMN.Chat
                             }
                             else if (inline is InlineUIContainer)
                             {
-                                SysMediaImage tuic = (SysMediaImage)((InlineUIContainer)inline).Child;
-                                if (tuic.Tag == null)
+                                SysMediaImage faceImage = (SysMediaImage)((InlineUIContainer)inline).Child;
+                                if (faceImage.Tag == null)
                                 {
                                     sb.AppendFormat("<InlineUIContainer><Image Source=\"/EVTARIA.IM;component/Images/getimg.png\" Tag=\"-{0}\" Stretch=\"None\"/></InlineUIContainer>", imgs.Count);
-                                    imgs.Add(CommonHelper.BitmapSourceToArray((BitmapSource)tuic.Source));
+                                    imgs.Add(CommonHelper.BitmapSourceToArray((BitmapSource)faceImage.Source));
                                 }
                                 else
-                                    sb.AppendFormat("<InlineUIContainer><Image Source=\"/EVTARIA.IM;component/Images/faces/{0}.png\" Tag=\"{0}\" Width=\"19\"/></InlineUIContainer>", tuic.Tag);
+                                    sb.AppendFormat("<InlineUIContainer><Image Source=\"/EVTARIA.IM;component/Images/faces/{0}.png\" Tag=\"{0}\" Width=\"19\"/></InlineUIContainer>", faceImage.Tag);
 
                                 notEmpty = true;
                             }

@@ -14,14 +14,14 @@ namespace EVTARIA.IM.UtilClass
         /// <summary>
         /// 主面板的位置
         /// </summary>
-        /// <param name="Winlogin"></param>
+        /// <param name="window"></param>
         /// <param name="left"></param>
         /// <param name="top"></param>
-        public static void WindowLocation(IM.MainWin Winlogin, double left, double top)
+        public static void WindowLocation(IM.MainWin window, double left, double top)
         {
-            Winlogin.Left = left;
-            Winlogin.Top = top;
-            Winlogin.Activate();
+            window.Left = left;
+            window.Top = top;
+            window.Activate();
         }
 
         public static void WindowLocation(Window WinWarn)
