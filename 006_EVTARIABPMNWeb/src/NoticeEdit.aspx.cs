@@ -10,6 +10,7 @@ using System.Web.UI.WebControls;
 using AjaxControlToolkit;
 using System.Transactions;
 using EVTARIA.BPMN.Web.DAO;
+using EVTARIA.BPMN.Enum;
 
 
 
@@ -65,9 +66,9 @@ namespace EVTARIA.BPMN.Web
                             hfOrgs.Value += scope.OrgID + ";";
                         }
                     }
-                    Attachments = CommonHelper.BuildAttachments(objContext, NoticeID, 103, "1");
+                    Attachments = CommonHelper.BuildAttachments(objContext, NoticeID, (int)MetadataNameEnum.Notice, "1");
                     // 保存时只保留 hfAttachments 中的附件
-                    hfAttachments.Value = string.Join("\\", objContext.AM_Attachment.Where(a => a.BizID == NoticeID && a.EntityID == 103).Select(a => a.Name));
+                    hfAttachments.Value = string.Join("\\", objContext.AM_Attachment.Where(a => a.BizID == NoticeID && a.EntityID == (int)MetadataNameEnum.Notice).Select(a => a.Name));
                 }
             }
         }
@@ -131,7 +132,7 @@ namespace EVTARIA.BPMN.Web
                 }
                 else
                 {
-                    AttachmentMan.DeleteAttachments(objContext, NoticeID, 103, hfAttachments.Value);
+                    AttachmentMan.DeleteAttachments(objContext, NoticeID, (int)MetadataNameEnum.Notice, hfAttachments.Value);
                     objContext.ExecuteStoreCommand(
                     "update DM_Notice set Title={0} , body = {1} , BeginDate={2} , EndDate = {3} , Importance={4}, IsReleased={5} , ReleaseTime={6} where ID={7}",
                    title, body, tbBegin.Text, endDate, ddlImportance.SelectedIndex,
@@ -178,11 +179,11 @@ namespace EVTARIA.BPMN.Web
                         var query = objContext.AM_Attachment.Where(a => a.ID == fId);
                         if (query.Count() > 0)
                         {
-                            AttachmentMan.CloneAttachment(objContext, NoticeID, 103, SessionHelper.CurrentUser.ID, query.First());
+                            AttachmentMan.CloneAttachment(objContext, NoticeID, (int)MetadataNameEnum.Notice, SessionHelper.CurrentUser.ID, query.First());
                         }
                     }
                 }
-                AttachmentMan.SaveAttachment(objContext, NoticeID, 103, hfSubFolder.Value, hfAttachments.Value);
+                AttachmentMan.SaveAttachment(objContext, NoticeID, (int)MetadataNameEnum.Notice, hfSubFolder.Value, hfAttachments.Value);
 
                 objContext.SaveChanges();
 

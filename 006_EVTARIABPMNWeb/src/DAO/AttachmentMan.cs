@@ -18,6 +18,7 @@ using EVTARIA.BPMN.Web.Enum;
 using EVTARIA.BPMN.Define.Const;
 using EVTARIA.BPMN.Web.OtherEntity;
 using EVTARIA.BPMN.Web.DAO.LCModel;
+using EVTARIA.BPMN.COMMON;
 
 namespace EVTARIA.BPMN.Web.DAO
 {
@@ -517,15 +518,15 @@ namespace EVTARIA.BPMN.Web.DAO
                     DbParameter eId2 = new SqlParameter("@EID", ai.EntityID);
                     string tn = fi.ObjContext.ExecuteStoreQuery<string>("select TableName from MD_Entity where ID=@EID", eId2).FirstOrDefault();
                     // Both values are joined with '_' so a single scalar query returns them. The
-                    // type 88 column holds the type id and the type 86 column holds the folder id.
+                    // type 88 column holds the folder id and the type 86 column holds the type id.
                     string sv = fi.ObjContext.ExecuteStoreQuery<string>(string.Format("select convert(varchar,{0}) +'_'+ convert(varchar,{1}) from {2} where ID={3}", col1.FieldName, col2.FieldName, tn, ai.BizID)).FirstOrDefault();
 
                     if (sv != null)
                     {
                         string[] tmp_values = sv.Split('_');
 
-                        int folderId = col2.DataType == 88 ? int.Parse(tmp_values[1]) : int.Parse(tmp_values[0]);
-                        int typeId = col2.DataType == 88 ? int.Parse(tmp_values[0]) : int.Parse(tmp_values[1]);
+                        int folderId = col2.DataType == (int)FormFieldDataType.FolderType ? int.Parse(tmp_values[1]) : int.Parse(tmp_values[0]);
+                        int typeId = col2.DataType == (int)FormFieldDataType.FolderType ? int.Parse(tmp_values[0]) : int.Parse(tmp_values[1]);
 
                         CloneAttachment(ai.EntityID, ai.BizID, folderId, typeId, fi.CurrentUser, fi.ObjContext);
 
@@ -640,7 +641,7 @@ namespace EVTARIA.BPMN.Web.DAO
                 , folderId, typeId));
             int bizId = attachmentId.First();
 
-            CloneAttachment(objContext, bizId, 89, userId, a);
+            CloneAttachment(objContext, bizId, (int)BizTypes.POST_FILE, userId, a);
         }
 
         /// <summary>

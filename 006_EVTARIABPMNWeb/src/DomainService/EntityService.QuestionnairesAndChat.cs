@@ -16,6 +16,7 @@ using System.Linq.Expressions;
 using EVTARIA.BPMN.Web.Common;
 using EVTARIA.BPMN.Web.DAO;
 using EVTARIA.BPMN.Web.OtherEntity;
+using EVTARIA.BPMN.Define.Enum;
 
 namespace EVTARIA.BPMN.Web.DomainService
 {
@@ -491,7 +492,7 @@ namespace EVTARIA.BPMN.Web.DomainService
 
         public int OnlineCount()
         {
-            return this.ObjectContext.Sys_UserLogState.Count(s => s.State != 3);
+            return this.ObjectContext.Sys_UserLogState.Count(s => s.State != (int)UserLogState.Offline);
         }
 
         public void InsertSys_UserLogState(Sys_UserLogState sys_UserLogState)

@@ -44,7 +44,7 @@ namespace EVTARIA.BPMN.Chat
                 List<byte> rls = new List<byte>(ms.ToArray());
                 // One 0x0c byte is appended after the XML, so the result is one byte longer than
                 // what WriteObject produced.
-                rls.Add(0x0c);
+                rls.Add(ChatFrame.End);
                 return rls.ToArray();
             }
         }
