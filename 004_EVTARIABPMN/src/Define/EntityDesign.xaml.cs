@@ -228,7 +228,7 @@ namespace EVTARIA.BPMN.Define {
                         if (!io.HasError && io.Value != null)
                         {
                             LoadEntity(true);
-                            CommonHelper.ShowMsg(io.Value as string);
+                            CommonHelper.ShowMsg(io.Value);
                         }
                     }, null);
                 }
@@ -253,7 +253,7 @@ namespace EVTARIA.BPMN.Define {
                         {
                             // The exported definition comes back as a Base64 string and is decoded
                             // to raw bytes for the file.
-                            CommonHelper.SaveFile(dlg, Convert.FromBase64String(io.Value as string));
+                            CommonHelper.SaveFile(dlg, Convert.FromBase64String(io.Value));
                             CommonHelper.ShowMsg(string.Format("导出实体\"{0}\"成功", entity.Name));
                         }
                     }, null);

@@ -797,18 +797,18 @@ namespace EVTARIA.BPMN.Web.DAO
                                                         emp.AD_EmpType = empType;
 
                                                         //获取学历
-                                                        emp.AD_Education = GetEductionByName(objContext as Entities, GetColValue(row, "学历名称"));
+                                                        emp.AD_Education = GetEductionByName(objContext, GetColValue(row, "学历名称"));
                                                         /// 获取性别
-                                                        emp.AD_Gender = GetGenderByName(objContext as Entities, (string)row["姓名"]);
+                                                        emp.AD_Gender = GetGenderByName(objContext, (string)row["姓名"]);
 
                                                         /// 获取婚姻状况
-                                                        emp.AD_Married = GetMarriedByName(objContext as Entities, GetColValue(row, "婚姻状况名称"));
+                                                        emp.AD_Married = GetMarriedByName(objContext, GetColValue(row, "婚姻状况名称"));
 
                                                         /// 获取职务
-                                                        emp.AD_Job = GetJobByName(objContext as Entities, GetColValue(row, "职务名称"));
+                                                        emp.AD_Job = GetJobByName(objContext, GetColValue(row, "职务名称"));
 
                                                         /// 获取职级
-                                                        emp.HR_JobLevel = GetJobLevelByNumber(objContext as Entities, GetColValue(row, "职级编号"), GetColValue(row, "职级分类"));
+                                                        emp.HR_JobLevel = GetJobLevelByNumber(objContext, GetColValue(row, "职级编号"), GetColValue(row, "职级分类"));
 
                                                         /// 生日
                                                         string birthDay = GetColValue(row, "生日");

@@ -102,7 +102,7 @@ namespace EVTARIA.BPMN.Web.DAO
             foreach (MD_EntityColumns col in entity.MD_EntityColumns)
             {
                 if (col.FieldName == "ID") continue;
-                string s = (string)col.FieldName;
+                string s = col.FieldName;
                 if (TableExistColumn(tableColumns, s.Trim()))
                 {
                     AddCommand_AlterColumn(objContext, entity, col, tableColumns);
@@ -179,7 +179,7 @@ namespace EVTARIA.BPMN.Web.DAO
         {
             foreach (var row in rows)
             {
-                string s = (string)row.Name;
+                string s = row.Name;
                 if (s.ToUpper().Equals(colName.ToUpper()))
                 {
                     return true;
@@ -212,7 +212,7 @@ namespace EVTARIA.BPMN.Web.DAO
         {
             foreach (var row in rows)
             {
-                string s = (string)row.Name;
+                string s = row.Name;
                 if (s.ToUpper().Equals(colName.ToUpper()))
                 {
                     return row;

@@ -143,7 +143,7 @@ order by l.OccurTime desc";
             // 无论是否记录登录日志，但永远记录用户操作，因为默认设置会生成Log数据
             Sys_UserLog log = new Sys_UserLog
                 {
-                    Operation = (int)operation,
+                    Operation = operation,
                     UserID = SessionHelper.CurrentUser.ID,
                     Machine = HttpContext.Current == null ? Dns.GetHostName() : HttpContext.Current.Request.UserHostName,
                     OccurTime = DateTime.Now

@@ -252,7 +252,7 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
                             TaskHour = taskHour,
                             Type = isTask ? ((this.FM_Elements.ElementType == 9) ? 0 : 1) : 0,
                             PreTaskID = new int?(fi.CurrentTaskID),
-                            ExtendData = string.Format("{0}{1}{2}{1}{3}{1}{4}{1}{5}{1}{6}{1}{7}", new object[] { fi.FM_Flow.FormID.ToString(), '\f', formID.ToString(), ((bool?)allowRollback) == true ? "1" : "0", (this.BizID > 0) ? "0" : "1", ap.JointHearingField, ap.JHOpinionViewable ? "1" : "0", preElementID })
+                            ExtendData = string.Format("{0}{1}{2}{1}{3}{1}{4}{1}{5}{1}{6}{1}{7}", new object[] { fi.FM_Flow.FormID.ToString(), '\f', formID.ToString(), allowRollback == true ? "1" : "0", (this.BizID > 0) ? "0" : "1", ap.JointHearingField, ap.JHOpinionViewable ? "1" : "0", preElementID })
                         };
                         fi.ObjContext.Sys_Message.AddObject(msg);
                     }
@@ -262,7 +262,7 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
                     sendIds.Add(userID, de.Value);
                 }
             }
-            if (((bool?)sendEmail) == true)
+            if (sendEmail == true)
             {
                 // Mail and SMS use the original subject, without the delegation suffix added to
                 // the message rows.
@@ -441,7 +441,7 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
                             bool? useSameConnection;
                             // With UseSameConnection set, the SQL and data copy run immediately in
                             // this object context.
-                            if (((bool?)tsk.UseSameConnection) == true)
+                            if (tsk.UseSameConnection == true)
                             {
                                 sql = AdapterUtil.BuildSQL(this);
                                 if (sql.Length > 0)
@@ -457,7 +457,7 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
                             // Data work is queued for later when the adapter does not share the
                             // connection and has SQL or mappings. A web-service call is also
                             // queued when WebCallMode is true.
-                            if (((!useSameConnection.GetValueOrDefault() || !useSameConnection.HasValue) && (!string.IsNullOrEmpty(tsk.RunSQL) || (tsk.FM_AdapterMapping.Count > 0))) || (!string.IsNullOrEmpty(tsk.WSURL) && (((bool?)tsk.WebCallMode) == true)))
+                            if (((!useSameConnection.GetValueOrDefault() || !useSameConnection.HasValue) && (!string.IsNullOrEmpty(tsk.RunSQL) || (tsk.FM_AdapterMapping.Count > 0))) || (!string.IsNullOrEmpty(tsk.WSURL) && (tsk.WebCallMode == true)))
                             {
                                 AdapterUtil.AddAdapter(this);
                             }
@@ -614,14 +614,14 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
                 {
                     // With OrgOwner set, only the organization's owners are added and child
                     // organizations are ignored even when OrgChildren is set.
-                    if (((bool?)people.OrgOwner) == true)
+                    if (people.OrgOwner == true)
                     {
                         CommonHelper.AddRange(UserMan.GetOwnerUsersByOrganizationID(fi.ObjContext, ppl.OrgID.Value), userIds);
                     }
                     else
                     {
                         CommonHelper.AddRange(UserMan.GetUsersByOrganizationID(fi.ObjContext, ppl.OrgID.Value), userIds);
-                        if (((bool?)people.OrgChildren) == true)
+                        if (people.OrgChildren == true)
                         {
                             GetChildOrgUsers(fi, userIds, ppl.OrgID.Value);
                         }
@@ -701,14 +701,14 @@ namespace EVTARIA.BPMN.Web.EntityDataModel
                     if (((orgo != null) && (orgo != DBNull.Value)) && (orgo is int))
                     {
                         int orgId = (int)orgo;
-                        if (((bool?)people.FormOrgOwner) == true)
+                        if (people.FormOrgOwner == true)
                         {
                             CommonHelper.AddRange(UserMan.GetOwnerUsersByOrganizationID(fi.ObjContext, orgId), userIds);
                         }
                         else
                         {
                             CommonHelper.AddRange(UserMan.GetUsersByOrganizationID(fi.ObjContext, orgId), userIds);
-                            if (((bool?)people.FormOrgChildren) == true)
+                            if (people.FormOrgChildren == true)
                             {
                                 GetChildOrgUsers(fi, userIds, orgId);
                             }

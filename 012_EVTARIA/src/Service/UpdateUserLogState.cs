@@ -10,7 +10,7 @@ namespace EVTARIA.Service
         {
             Entities context = new Entities();
             int offlineState = (int)EVTARIA.BPMN.Define.Enum.UserLogState.Offline;
-            var userLogStates = context.Sys_UserLogState.Where(l => (int)l.State != offlineState);
+            var userLogStates = context.Sys_UserLogState.Where(l => l.State != offlineState);
             DateTime now = DateTime.Now;
             foreach (var userLogState in userLogStates)
             {
