@@ -663,8 +663,7 @@ namespace DevExpress.AgDataGrid
             return element;
         }
         protected virtual AgDataGridRowBase CreateGridDataRow(int handle) {
-            AgDataGridRow result = CreateGridDataRowCore(handle);
-            return result;
+            return CreateGridDataRowCore(handle);
         }
         protected virtual AgDataGridRowBase CreateGridGroupRow(int rowHandle) {
             AgDataGridGroupRow row = new AgDataGridGroupRow(rowHandle, this, GetGroupRowDisplayText(rowHandle), GetGroupSummaryItems(rowHandle));

@@ -53,8 +53,7 @@ namespace DevExpress.AgDataGrid {
 		public virtual object Clone() {
 			// DisplayText already includes that fallback, so a copy stores the criteria text as
 			// its explicit description and still compares equal.
-			FilterInfo res = new FilterInfo(CriteriaOperator.Clone(FilterCriteria), DisplayText);
-			return res;
+			return new FilterInfo(CriteriaOperator.Clone(FilterCriteria), DisplayText);
 		}
 		public override string ToString() {
 			return DisplayText;

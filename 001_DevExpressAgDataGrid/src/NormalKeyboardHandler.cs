@@ -11,8 +11,7 @@ namespace DevExpress.AgDataGrid {
 		public AgDataGridKeyHashProvider() {
 		}
 		public long CreateHash(long keyData) {
-			long key = keyData;
-			return key;
+			return keyData;
 		}
 	}
 	public class NormalKeyboardHandler : CommandBasedKeyboardHandler<Type> {

@@ -164,8 +164,7 @@ namespace DevExpress.AgDataGrid.Commands {
             ContextMenu.CloseUp();
         }
         AgMenuSeparator CreateSeparatorMenuItem() {
-            AgMenuSeparator res = new AgMenuSeparator();
-            return res;
+            return new AgMenuSeparator();
         }
     }
 }

@@ -384,8 +384,7 @@ namespace EVTARIA.BPMN.Web.DAO
         /// <returns>检查结果</returns>
         private static string CheckOrg(DataTable data)
         {
-            string result = string.Empty;
-            return result;
+            return string.Empty;
         }
 
         /// <summary>
@@ -395,9 +394,7 @@ namespace EVTARIA.BPMN.Web.DAO
         /// <returns>检查结果</returns>
         private static string CheckPos(DataTable data)
         {
-            string result = string.Empty;
-
-            return result;
+            return string.Empty;
         }
 
         /// <summary>
@@ -407,9 +404,7 @@ namespace EVTARIA.BPMN.Web.DAO
         /// <returns>检查结果</returns>
         private static string CheckEmp(DataTable data)
         {
-            string result = string.Empty;
-
-            return result;
+            return string.Empty;
         }
         #region ==============方法/函数=====================
         /// <summary>

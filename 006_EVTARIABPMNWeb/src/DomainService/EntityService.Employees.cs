@@ -208,9 +208,7 @@ namespace EVTARIA.BPMN.Web.DomainService
 
         public IQueryable<BuziBaseDataEntity> GetHR_Employees()
         {
-            var q = ObjectContext.HR_Employee.Select(e => new BuziBaseDataEntity { ID = e.ID, Name = e.Name, Number = e.Number });
-
-            return q;
+            return ObjectContext.HR_Employee.Select(e => new BuziBaseDataEntity { ID = e.ID, Name = e.Name, Number = e.Number });
         }
 
         public IQueryable<HR_Employee> GetHR_EmployeeByUserID(int userId)

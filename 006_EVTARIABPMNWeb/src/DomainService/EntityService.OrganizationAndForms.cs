@@ -361,8 +361,7 @@ namespace EVTARIA.BPMN.Web.DomainService
         public IEnumerable<EntityDataModel.FD_Forms> GetFD_Forms(int groupId)
         {
             // Rows come back ordered by ID ascending.
-            var forms = FormData.GetData(ObjectContext.Connection, groupId).OrderBy(a => a.ID);
-            return forms;
+            return FormData.GetData(ObjectContext.Connection, groupId).OrderBy(a => a.ID);
         }
 
         public IEnumerable<EntityDataModel.FD_Forms> GetFD_FormsByTable(string tableName)
