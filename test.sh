@@ -6,7 +6,7 @@ export MONO_IOMAP=all
 export EVTARIA_DB=${EVTARIA_DB:-EVTARIA}   # the database the tests use; set it to run beside another checkout
 dotnet build EVTARIA.slnx -nologo -v:q || exit 1
 stubs/SqlServer/start.sh || exit 1   # PostgreSQL and the SQL Server stand-in
-006_EVTARIABPMNWeb/src/DBScript/load.sh "$EVTARIA_DB" || exit 1   # a fresh EVTARIA database with the schema
+EVTARIA.BPMN.Web/src/DBScript/load.sh "$EVTARIA_DB" || exit 1   # a fresh EVTARIA database with the schema
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 passed=0; failed=0; status=0
 for dll in tests/*/bin/Debug/net48/*.Tests.dll; do

@@ -1,4 +1,4 @@
-// Stand-in for Aspose.Cells: the members that ExcelUtil (007) and ExportToExcel.ashx (006)
+// Stand-in for Aspose.Cells: the members that ExcelUtil (EVTARIA.Common) and ExportToExcel.ashx (EVTARIA.BPMN.Web)
 // call. Reading and writing .xls/.xlsx is handed on to NPOI.
 using System;
 using System.Collections;

@@ -1,5 +1,5 @@
 // Stand-in for WCF RIA Services' server attributes (System.ServiceModel.DomainServices.Server
-// and .Hosting), as 006's entity metadata classes and DomainServices mark their members.
+// and .Hosting), as EVTARIA.BPMN.Web's entity metadata classes and DomainServices mark their members.
 using System;
 
 namespace System.ServiceModel.DomainServices.Server

@@ -10,7 +10,7 @@ using Xunit;
 namespace IMTip.Tests
 {
     // Run under Xvfb (test.sh). The tips go through MessageFormManage.Instance as the IM main
-    // window hands them on; the screen capture (009) is here too, its forms on the same thread.
+    // window hands them on; the screen capture (EVTARIA.IM.ScreenCapture) is here too, its forms on the same thread.
     public class MessageFormManageTests
     {
         static void WaitUntil(Func<bool> done)

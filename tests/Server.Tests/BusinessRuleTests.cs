@@ -11,7 +11,7 @@ using Xunit;
 namespace Server.Tests
 {
     /// <summary>
-    /// The rules of 005 (bin/EVTARIA.BPMN.Business.dll, class INVBusinessRule, as Sys_Profile 46/47
+    /// The rules of EVTARIA.BPMN.Business (bin/EVTARIA.BPMN.Business.dll, class INVBusinessRule, as Sys_Profile 46/47
     /// name them) fired through TriggerEventHelper by the event names the server holds: a form's
     /// BeforeMethodName/AfterMethodName with the form's data as the page posts it (JSON, read by
     /// JavaScriptSerializer), a rule by its own name, and the list's fixed "BeforeDeleteListData".

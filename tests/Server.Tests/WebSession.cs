@@ -42,7 +42,7 @@ namespace Server.Tests
                 {
                     System.Diagnostics.Process.Start("ln", string.Format("-s \"{0}\" \"{1}\"", AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/'), bin)).WaitForExit();
                 }
-                string site = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "006_EVTARIABPMNWeb", "src");
+                string site = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "EVTARIA.BPMN.Web", "src");
                 File.Copy(Path.Combine(site, "Web.config"), Path.Combine(root, "Web.config"), true);
                 _site = (WebSession)ApplicationHost.CreateApplicationHost(typeof(WebSession), "/", root);
             }

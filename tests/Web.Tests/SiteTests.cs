@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Web.Tests
 {
-    /// <summary>The site (006_EVTARIABPMNWeb/src, as built) served by the web host on a free port, with the local database.</summary>
+    /// <summary>The site (EVTARIA.BPMN.Web/src, as built) served by the web host on a free port, with the local database.</summary>
     public sealed class SiteFixture : IDisposable
     {
         public readonly WebHost.Server Server;
@@ -27,7 +27,7 @@ namespace Web.Tests
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            string site = Path.Combine(Path.GetDirectoryName(typeof(SiteFixture).Assembly.Location), "..", "..", "..", "..", "..", "006_EVTARIABPMNWeb", "src");
+            string site = Path.Combine(Path.GetDirectoryName(typeof(SiteFixture).Assembly.Location), "..", "..", "..", "..", "..", "EVTARIA.BPMN.Web", "src");
             Server = WebHost.Server.Start(site, port);
             string self = typeof(InSite).Assembly.Location;
             Server.RunInSite(self, typeof(InSite).FullName, nameof(InSite.UseStandIn));

@@ -1,4 +1,4 @@
-// Stand-in for the outside filter library's helpers that the grid (001) calls: splitting an
+// Stand-in for the outside filter library's helpers that the grid (DevExpress.AgDataGrid) calls: splitting an
 // And-criteria into one part per column, Like patterns, and the criteria shown with column
 // captions instead of field names.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the outside filter-criteria library the grid (001) builds its filters with:
+// Stand-in for the outside filter-criteria library the grid (DevExpress.AgDataGrid) builds its filters with:
 // property/value operands, binary, unary, group and in operators, their text form (ToString) and
 // a parser for that text form (TryParse), and Fit, which the data controller stand-in uses to
 // keep the rows a criteria matches. Plain: only the operators and members the grid calls.

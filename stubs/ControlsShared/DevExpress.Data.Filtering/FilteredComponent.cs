@@ -1,5 +1,5 @@
 // Stand-in for the outside filter library's marks of a component whose rows a filter criteria
-// selects (the grid, 001): it tells filter editors when the columns they offer change.
+// selects (the grid, DevExpress.AgDataGrid): it tells filter editors when the columns they offer change.
 using System;
 
 namespace DevExpress.Data.Filtering

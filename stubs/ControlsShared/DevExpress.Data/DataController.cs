@@ -1,4 +1,4 @@
-// Stand-in for the outside data controller behind the grid (001). It holds the bound list, keeps
+// Stand-in for the outside data controller behind the grid (DevExpress.AgDataGrid). It holds the bound list, keeps
 // the rows a filter criteria lets through, sorts them by the sort columns, groups them by the first
 // GroupCount of those, computes total and group summaries, and maps the visible rows (group rows
 // and the data rows of expanded groups) to controller row handles: a data row's handle is its

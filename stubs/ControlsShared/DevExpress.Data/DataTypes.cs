@@ -1,4 +1,4 @@
-// Stand-in for the outside data library's plain types that the grid (001) and its client (004)
+// Stand-in for the outside data library's plain types that the grid (DevExpress.AgDataGrid) and its client (EVTARIA.BPMN)
 // use: sort order, summary types, data columns read from the list's element type, summary items
 // and the event arguments of custom summaries and selection changes.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the outside platform-independent key and mouse event arguments that the grid (001)
+// Stand-in for the outside platform-independent key and mouse event arguments that the grid (DevExpress.AgDataGrid)
 // builds from WPF's events and hands to its keyboard and mouse handlers.
 using System;
 using DevExpress.Utils;

@@ -1,4 +1,4 @@
-// Stand-in for the outside service container the grid (001) keeps its input services in.
+// Stand-in for the outside service container the grid (DevExpress.AgDataGrid) keeps its input services in.
 using System.ComponentModel.Design;
 
 namespace DevExpress.Services.Internal

@@ -1,4 +1,4 @@
-// Stand-in for the outside input-service interfaces the grid (001) asks its service container for:
+// Stand-in for the outside input-service interfaces the grid (DevExpress.AgDataGrid) asks its service container for:
 // the grid hands each key and mouse event to them.
 using DevExpress.Data;
 

@@ -1,4 +1,4 @@
-// Stand-in for the outside command base the grid's commands (001 Commands/) derive from: Execute
+// Stand-in for the outside command base the grid's commands (DevExpress.AgDataGrid Commands/) derive from: Execute
 // asks the command for its UI state and runs ForceExecute when the state is enabled.
 namespace DevExpress.Utils.Commands
 {

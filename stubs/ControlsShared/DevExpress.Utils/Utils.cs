@@ -1,4 +1,4 @@
-// Stand-in for the outside utility library the grid (001) calls: platform-independent key and
+// Stand-in for the outside utility library the grid (DevExpress.AgDataGrid) calls: platform-independent key and
 // mouse-button codes, the three-state boolean, argument guards and a re-entry locker.
 using System;
 

@@ -1,4 +1,4 @@
-// Stand-in for the outside core library's element helpers that the grid (001) calls: visibility as
+// Stand-in for the outside core library's element helpers that the grid (DevExpress.AgDataGrid) calls: visibility as
 // a flag, tree searches, bounds, z-order, fonts, deferred actions, click tracking, embedded
 // resources and the platform's key state.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the layout helpers of the outside core library that 002 and 003 call
+// Stand-in for the layout helpers of the outside core library that DevExpress.AgMenu and DevExpress.Xpf.Core call
 // (RectHelper, SizeHelper and the element extensions): plain geometry and tree reads.
 using System.Windows;
 using System.Windows.Media;

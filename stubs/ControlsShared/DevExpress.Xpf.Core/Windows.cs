@@ -1,4 +1,4 @@
-// Stand-in for the outside core library's floating windows that the grid (001) shows its column
+// Stand-in for the outside core library's floating windows that the grid (DevExpress.AgDataGrid) shows its column
 // chooser, filter drop-downs, editors and drag shapes in: content shown in a popup at Left/Top
 // (root coordinates of the main window), with Show/ShowDialog/Hide and Closed. A window placed in
 // a popup of a control's template shows in that popup.

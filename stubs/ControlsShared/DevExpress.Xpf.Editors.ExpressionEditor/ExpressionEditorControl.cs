@@ -1,4 +1,4 @@
-// Stand-in for the outside editors library's expression editor that the grid (001) opens for an
+// Stand-in for the outside editors library's expression editor that the grid (DevExpress.AgDataGrid) opens for an
 // unbound column: a text box for the expression, the other columns' names to insert, and OK/Cancel
 // in a floating window. Plain: no function lists or syntax check.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the outside editors library's helpers that the grid (001) calls.
+// Stand-in for the outside editors library's helpers that the grid (DevExpress.AgDataGrid) calls.
 using System.Windows.Input;
 
 namespace DevExpress.Xpf.Editors

@@ -1,4 +1,4 @@
-// Stand-in for the outside editors library the grid (001) shows and edits cell values with: an
+// Stand-in for the outside editors library the grid (DevExpress.AgDataGrid) shows and edits cell values with: an
 // editor holds EditValue and, in a grid cell, is "in place" (EditMode) with the column as its
 // owner. Plain: a text editor (a TextBox) and a check editor (a CheckBox) built in code, no theme.
 using System;

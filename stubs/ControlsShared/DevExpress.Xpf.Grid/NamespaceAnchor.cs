@@ -1,4 +1,4 @@
-// The client (004) imports DevExpress.Xpf.Grid and DevExpress.Xpf.LayoutControl and uses nothing
+// The client (EVTARIA.BPMN) imports DevExpress.Xpf.Grid and DevExpress.Xpf.LayoutControl and uses nothing
 // from them; these declarations only let those using lines resolve.
 namespace DevExpress.Xpf.Grid
 {

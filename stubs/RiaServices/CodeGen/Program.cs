@@ -7,7 +7,7 @@
 // operations use, and those their associations reach, become client entity classes in their server
 // namespace: data members (public get/set properties of value or outside types) and associations
 // (EntityCollection for a collection of entities, a reference for an entity), [Key] from the EF key
-// or [Key]. Types of other assemblies (the shared contract, 007) are used as they are. Enums of the
+// or [Key]. Types of other assemblies (the shared contract, EVTARIA.Common) are used as they are. Enums of the
 // server assembly are copied. Classes are partial: client-only members go in partial classes.
 // Usage: RiaCodeGen <server.dll> <output.cs>
 using System;
