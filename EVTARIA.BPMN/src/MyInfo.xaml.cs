@@ -10,7 +10,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 namespace EVTARIA.BPMN
 {
     /// <summary>
-    /// The signed-in user's own information (missing from the first commit, written from MainPage's
+    /// The signed-in user's own information (written from MainPage's
     /// "my info" button): number and name, and the employee record behind the user
     /// (GetHR_EmployeeByUserID) with its department, position and photo; the user may change the
     /// contact fields and save them. A user without an employee record sees only the user.

@@ -3,7 +3,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 
 namespace EVTARIA.BPMN.BaseData
 {
-    /// <summary>Adds or renames a group of AssistantData's tree (missing from the first commit; see GroupDlg).</summary>
+    /// <summary>Adds or renames a group of AssistantData's tree (see GroupDlg).</summary>
     public class ADGroup : GroupDlg
     {
         private readonly AssistantData _form;

@@ -7,7 +7,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 namespace EVTARIA.BPMN.BaseData
 {
     /// <summary>
-    /// A new entry of an assistant data table (missing from the first commit, written from
+    /// A new entry of an assistant data table (written from
     /// AssistantData, which opens it for the entity selected in its tree): name, description, the
     /// parent entry when the entity has a parent entity (AssistantDataEntity.Parents), saved by
     /// InsertAssistantData into the entity's table; AssistantData then reloads.

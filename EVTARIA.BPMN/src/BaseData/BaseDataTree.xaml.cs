@@ -11,7 +11,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 namespace EVTARIA.BPMN.BaseData
 {
     /// <summary>
-    /// Picks positions or departments (missing from the first commit, written from DataTree and App,
+    /// Picks positions or departments (written from DataTree and App,
     /// in the way of EmployeeSelector): the positions (isPosTree; the excluded position and those under
     /// it left out, so that a position cannot become its own parent) or the departments as a tree,
     /// not the forbidden ones; with isMultiSelect a check box each, the ones the people list names

@@ -5,7 +5,7 @@ using System.Text;
 namespace EVTARIA.BPMN.BaseData
 {
     /// <summary>
-    /// A row of RoleEdit's field-control grids (missing from the first commit, written from its
+    /// A row of RoleEdit's field-control grids (written from its
     /// callers and the server's FieldControlMan): a list column (Name, Visible) or a form control
     /// (Name, ShowName, Visible, Editable). The server's ReadFieldControl gives the full layout
     /// ("name|visible" per list column, "name|showName|visible|editable" per form control, each

@@ -6,7 +6,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 namespace EVTARIA.BPMN.BaseData
 {
     /// <summary>
-    /// Picks one employee (missing from the first commit, written from its callers): the dialog
+    /// Picks one employee (written from its callers): the dialog
     /// around EmployeeSelector, which sets Employees and DialogResult on OK (its other caller, App,
     /// shows the selector in the page, where it answers the page's script instead).
     /// </summary>

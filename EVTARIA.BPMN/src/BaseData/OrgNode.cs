@@ -8,7 +8,7 @@ using System.Windows.Shapes;
 namespace EVTARIA.BPMN.BaseData
 {
     /// <summary>
-    /// A department box of OrgChart (missing from the first commit, written from OrgChart): a button
+    /// A department box of OrgChart (written from OrgChart): a button
     /// showing the department, placed on the chart's canvas by level (Top) and by its subtree
     /// (CalculatePosition lays a subtree out left to right, ExtWidth is its width), then centred over
     /// its children from the lowest level up (CalcualteLeftPosition); DrawLines joins each box to its

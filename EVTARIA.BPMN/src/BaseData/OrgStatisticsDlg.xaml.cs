@@ -6,7 +6,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 namespace EVTARIA.BPMN.BaseData
 {
     /// <summary>
-    /// A department's figures (missing from the first commit, written from OrgChart, which opens it
+    /// A department's figures (written from OrgChart, which opens it
     /// for a clicked box): the department's heads (GetOrganizationStatictis) and its head count by
     /// gender, education or age (GetOrgGenders/GetOrgEdu/GetOrgAges), with or without the
     /// sub-departments.

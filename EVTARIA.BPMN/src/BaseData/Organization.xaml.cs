@@ -14,7 +14,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 namespace EVTARIA.BPMN.BaseData
 {
     /// <summary>
-    /// The department screen (missing from the first commit, written from its callers OrganizationAdd
+    /// The department screen (written from its callers OrganizationAdd
     /// and OrgChart and in the way of Position): the departments as a tree (those the user may see,
     /// RightHelper.HasOrg), the selected department's sub-departments in the grid, the chosen one in
     /// the form (saved with Save). New opens OrganizationAdd under the selected department; each

@@ -9,7 +9,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 namespace EVTARIA.BPMN.BaseData
 {
     /// <summary>
-    /// A new position of the selected department (missing from the first commit, written from
+    /// A new position of the selected department (written from
     /// Position, which opens it and saves Position when it closes): its parent position defaults to
     /// the department's head position (ccPos) and can be chosen in the position tree. Cancel leaves
     /// Position null.

@@ -10,7 +10,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 namespace EVTARIA.BPMN.BaseData
 {
     /// <summary>
-    /// Picks roles (missing from the first commit, written from its callers, as UserSelectDlg picks
+    /// Picks roles (written from its callers, as UserSelectDlg picks
     /// users): the role groups as a tree, each group's roles (not the forbidden ones) loaded when it
     /// is expanded, a check box per role, the given roles checked. OK sets Roles (the checked roles
     /// plus the given ones whose group was never opened) and DialogResult.

@@ -3,7 +3,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 
 namespace EVTARIA.BPMN.BaseData
 {
-    /// <summary>Adds or renames a group of SysUser's tree (missing from the first commit; see GroupDlg).</summary>
+    /// <summary>Adds or renames a group of SysUser's tree (see GroupDlg).</summary>
     public class UserGroup : GroupDlg
     {
         private readonly SysUser _form;

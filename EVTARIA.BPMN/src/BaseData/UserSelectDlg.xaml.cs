@@ -10,7 +10,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 namespace EVTARIA.BPMN.BaseData
 {
     /// <summary>
-    /// Picks users (missing from the first commit, written from its callers, in the way of
+    /// Picks users (written from its callers, in the way of
     /// EmployeeSelector): the user groups as a tree, each group's users loaded when it is expanded;
     /// with isMulti a check box per user, the given users checked; else one user is selected. OK sets
     /// Users (the checked users plus the given ones whose group was never opened) and DialogResult;

@@ -19,7 +19,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 namespace EVTARIA.BPMN.Chat
 {
     /// <summary>
-    /// The main page's chat column (missing from the first commit, written from MainPage and
+    /// The main page's chat column (written from MainPage and
     /// ChatWindow): the user's state, the contacts by department, the open chat windows (in-page
     /// dialogs over the tabs) and the chats waiting to be opened (buttons in the dialog bar).
     /// It signs the user on at the chat socket (ChatHelper); MainPage calls InitChatPanel once the

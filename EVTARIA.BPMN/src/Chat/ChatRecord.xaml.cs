@@ -7,7 +7,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 namespace EVTARIA.BPMN.Chat
 {
     /// <summary>
-    /// What was said in chats about one form (missing from the first commit; the host page opens it
+    /// What was said in chats about one form (the host page opens it
     /// with target ViewChatRecord and the form's formid and bizid): the messages that carried the
     /// form, each under its sender's name and time, as the chat window's history shows them.
     /// </summary>

@@ -5,7 +5,7 @@ using System.Windows.Input;
 namespace EVTARIA.BPMN.Controls
 {
     /// <summary>
-    /// The data grid of the client's screens (missing from the first commit, written from its callers):
+    /// The data grid of the client's screens (written from its callers):
     /// a DataGrid that tells when a row is double-clicked (DblClick; the handlers then read
     /// SelectedItem). A double click on the headers or on empty space raises nothing.
     /// </summary>

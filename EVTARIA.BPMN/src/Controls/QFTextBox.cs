@@ -3,7 +3,7 @@ using System.Windows.Controls;
 namespace EVTARIA.BPMN.Controls
 {
     /// <summary>
-    /// The text box of the client's screens (missing from the first commit; its XAML uses only what a
+    /// The text box of the client's screens (its XAML uses only what a
     /// TextBox has: IsReadOnly, TextWrapping, Text, KeyDown).
     /// </summary>
     public class QFTextBox : TextBox

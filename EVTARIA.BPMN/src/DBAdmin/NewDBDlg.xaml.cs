@@ -12,7 +12,7 @@ using EVTARIA.BPMN.Web.OtherEntity;
 namespace EVTARIA.BPMN.DBAdmin
 {
     /// <summary>
-    /// A database entry of the DB administration (missing from the first commit, written from DBList
+    /// A database entry of the DB administration (written from DBList
     /// and the DBAdminService it calls). Mode 1 creates a new database: the server restores the chosen
     /// product's backup (DBBackupName is the product's number) as DBName in the server folder Path.
     /// Mode 2 registers an existing database, or edits the given entry. The servers, databases and

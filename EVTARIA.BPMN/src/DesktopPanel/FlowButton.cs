@@ -10,7 +10,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 namespace EVTARIA.BPMN.DesktopPanel
 {
     /// <summary>
-    /// A flow on the desktop's flow panel (missing from the first commit, written from FlowPanel): the
+    /// A flow on the desktop's flow panel (written from FlowPanel): the
     /// flow's icon and name; a click starts the flow in the host page (its StartFlow script, as
     /// ListQuery starts one), and the panel's menu can take it off the desktop (the user setting of
     /// type 2 that holds the flow's ID).

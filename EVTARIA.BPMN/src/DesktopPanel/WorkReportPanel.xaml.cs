@@ -13,7 +13,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 namespace EVTARIA.BPMN.DesktopPanel
 {
     /// <summary>
-    /// The desktop's work-report panel (missing from the first commit, written from MsgCenter and
+    /// The desktop's work-report panel (written from MsgCenter and
     /// EditWeekReport): the user's weekly reports of the last month (GetRecentlyOT_WorkReport), this
     /// week's first (a new, unsaved one when none is written yet). A report opens in EditWeekReport,
     /// which reloads the panel after saving and copies from LastWeekReport, the report of the week

@@ -14,7 +14,7 @@ using Liquid;
 namespace EVTARIA.BPMN.Helper
 {
     /// <summary>
-    /// The client's common helpers (missing from the first commit, written from their callers):
+    /// The client's common helpers (written from their callers):
     /// messages and dialogs, the operation-result checks, files and images, paging, the site root.
     /// The text/byte conversions, sizes and page counts work as the server's CommonHelper does.
     /// Toolbars: a screen's items are declared in its XAML (AgMenuItem with Tag = the command its

@@ -7,7 +7,7 @@ using System.Windows.Threading;
 namespace EVTARIA.BPMN.Helper
 {
     /// <summary>
-    /// Loads a business module's screen for MainPage (missing from the first commit, written from its
+    /// Loads a business module's screen for MainPage (written from its
     /// caller): a Sys_Module's Assembly is "XapName;AssemblyName" (the assembly defaults to the XAP's
     /// name without its extension) and its ClassName the screen's full type name. Silverlight
     /// downloaded the module's XAP; here the module's assembly sits beside the program. The screen is

@@ -6,7 +6,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 namespace EVTARIA.BPMN.Other
 {
     /// <summary>
-    /// One day of a weekly report (missing from the first commit, written from EditWeekReport, which
+    /// One day of a weekly report (written from EditWeekReport, which
     /// puts one in each day's tab, and DailyReportItemDetailControl, its lines): the report's daily
     /// entries of that day (DayWeek 1 Monday to 7 Sunday), lines added and the checked ones deleted,
     /// and the day's total time, which Sum recounts whenever a line's time changes.

@@ -7,7 +7,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 namespace EVTARIA.BPMN.Other
 {
     /// <summary>
-    /// A score question (type 6; missing from the first commit, written from QuestionnaireItemControl,
+    /// A score question (type 6; written from QuestionnaireItemControl,
     /// which saves nudNumber's value as the item's Options): designing, the highest score; answering,
     /// a score from 1 to it, which is the Answer (empty until chosen). The user's earlier result is
     /// chosen again.

@@ -8,7 +8,7 @@ using EVTARIA.BPMN.Web.EntityDataModel;
 namespace EVTARIA.BPMN.Other
 {
     /// <summary>
-    /// One option of a choice question (missing from the first commit, written from
+    /// One option of a choice question (written from
     /// QuestionnaireItemControl). Designing, it is the option's text (Option), or "other" (the option
     /// ques_opton_oter, answered with the user's own words), with buttons to remove it and, on the
     /// last option, to add one after it. Answering, it is a radio button (single choice, all options

@@ -5,7 +5,7 @@ using System.Windows.Media.Imaging;
 namespace EVTARIA.BPMN.Util
 {
     /// <summary>
-    /// A picture built pixel by pixel and written out as PNG (missing from the first commit, written
+    /// A picture built pixel by pixel and written out as PNG (written
     /// from ElementToPNG, which copies a bitmap's pixels into it and saves GetStream's bytes).
     /// </summary>
     public class EditableImage
