@@ -5,6 +5,7 @@ using System.Text;
 using System.Web;
 using EVTARIA.BPMN.Web.EntityDataModel;
 using EVTARIA.BPMN.Define.Enum;
+using EVTARIA.BPMN.Define.Constant;
 using System.Data;
 using System.Web.UI.WebControls;
 using System.Web.Script.Serialization;
@@ -71,14 +72,14 @@ namespace EVTARIA.BPMN.Web.Common
                                 // across the whole row. The open row is closed and the position
                                 // reset first, so the table does not land inside a partly filled
                                 // row.
-                                if (column.DataType == 71)
+                                if (column.DataType == (int)FormFieldDataType.InnerEntityType)
                                 {
                                     AppendEndTr(fieldsEachRow, sb, currentPos);
                                     currentPos = 0;
                                     // Entity 73 is the one passed with index 0, which makes
                                     // GetDetailContent write a table row rather than a tab; the
                                     // closing check in that method also tests ID 73.
-                                    MD_Entity ent = objContext.MD_Entity.Where(e => e.ID == 73).First();
+                                    MD_Entity ent = objContext.MD_Entity.Where(e => e.ID == DigitalConstant.JOINT_HEARING_DETAIL_ENTITY_ID).First();
                                     sb.Append(GetDetailContent(objContext, column, ddlControl, ent, 0));
                                     continue;
                                 }
@@ -115,7 +116,7 @@ namespace EVTARIA.BPMN.Web.Common
                                             // Data type 7 is drawn as an image cell two cells
                                             // wide; every other type is drawn as a label plus a
                                             // read-only text input.
-                                            if (refColumn.DataType == 7)
+                                            if (refColumn.DataType == (int)EntityDefine.DataType.Photo)
                                             {
                                                 html = string.Format("<td colspan=\"2\" class=\"TDBorder\"><image title=\"{0}\" height=\"100px\" datasourcecontrol=\"{1}\" fullcolumnname=\"{2}.{3}\" src=\"../images/NoImage.png\"/>",
                                                     HttpUtility.HtmlEncode(refColumn.Name), column.FieldName, column.DataType, HttpUtility.HtmlEncode(refColumn.FieldName));
@@ -211,7 +212,7 @@ namespace EVTARIA.BPMN.Web.Common
         {
             // Data type 88 is always drawn as a plain text input carrying its datatype, and no
             // entity lookup is done for it.
-            if (column.DataType == 88)
+            if (column.DataType == (int)FormFieldDataType.FolderType)
             {
                 string asterisk = column.AllowNull ? string.Empty : "<font color=\"#FF3300\">*</font>";
                 html = string.Format("<td id=\"{0}_2\" align=\"right\"  class=\"TDBorder TDBGColor\"><nobr>{1}：</nobr></td><td id=\"{0}_1\" align=\"left\"  class=\"TDBorder\"><NoBr><input id=\"{0}\"  type=\"text\" columnid=\"{2}\" datatype=\"{7}\" canhide=\"{3}\" isrequired=\"{4}\" AllowDuplicate=\"{5}\" lablename=\"{6}\"/></NoBr></td>",
@@ -785,7 +786,7 @@ namespace EVTARIA.BPMN.Web.Common
                 // Header cells skip the column that links back to the master, the ID column and
                 // data type 8. Unknown field names still get a header cell, so the header matches
                 // the body loop below.
-                if (column == null || (column != col && column.FieldName != "ID" && column.DataType != 8))
+                if (column == null || (column != col && column.FieldName != "ID" && column.DataType != (int)EntityDefine.DataType.Attachment))
                 {
                     string asterisk = column == null || column.AllowNull ? string.Empty : "<font color=\"#FF3300\">*</font>";
                     sb.AppendFormat("<td align=\"center\" isrequired=\"{0}\" colname=\"{1}\" colshowname=\"{6}\" allowduplicate=\"{2}\" {3} {5}>{4}</td>",
@@ -815,7 +816,7 @@ namespace EVTARIA.BPMN.Web.Common
                 {
                     // The same columns are skipped as in the header loop; the two loops must stay
                     // in step or the columns become misaligned.
-                    if (column == col || column.FieldName == "ID" || column.DataType == 8)
+                    if (column == col || column.FieldName == "ID" || column.DataType == (int)EntityDefine.DataType.Attachment)
                     {
                         handled = true;
                     }
@@ -839,7 +840,7 @@ namespace EVTARIA.BPMN.Web.Common
                     {
                         foreach (var refColumn in refEntity.Fields)
                         {
-                            if (refColumn.DataType == 7)
+                            if (refColumn.DataType == (int)EntityDefine.DataType.Photo)
                             {
                                 sb.AppendFormat("<td class=\"TDBorder\"><image title=\"{0}\" height=\"50px\" datasourcecontrol=\"{1}_{2}\" fullcolumnname=\"{3}.{4}\" src=\"../images/NoImage.png\"/>",
                                     HttpUtility.HtmlEncode(refColumn.Name), entity.TableName, column.FieldName, column.DataType, HttpUtility.HtmlEncode(refColumn.FieldName));
@@ -886,7 +887,7 @@ namespace EVTARIA.BPMN.Web.Common
             {
                 // Besides the link column, ID and type 8, data type 71 is also skipped, so inline
                 // child tables are not nested inside a child table.
-                if (column != col && column.FieldName != "ID" && column.DataType != 8 && column.DataType != 71)
+                if (column != col && column.FieldName != "ID" && column.DataType != (int)EntityDefine.DataType.Attachment && column.DataType != (int)FormFieldDataType.InnerEntityType)
                 {
                     string asterisk = column.AllowNull ? string.Empty : "<font color=\"#FF3300\">*</font>";
                     sb.AppendFormat("<td align=\"center\" isrequired=\"{0}\" colname=\"{1}\" allowduplicate=\"{2}\">{3}</td>",
@@ -896,7 +897,7 @@ namespace EVTARIA.BPMN.Web.Common
             sb.AppendFormat("</tr></thead><tbody><tr id=\"tr_{0}\"><td align=\"center\" class=\"TDBorder\"><input type=\"checkbox\"></td>", entity.TableName);
             foreach (var column in columns)
             {
-                if (column != col && column.FieldName != "ID" && column.DataType != 8 && column.DataType != 71
+                if (column != col && column.FieldName != "ID" && column.DataType != (int)EntityDefine.DataType.Attachment && column.DataType != (int)FormFieldDataType.InnerEntityType
                     && !BuildRefEntityDetailContent(objContext, ddlControl, sb, entity, column))
                 {
                     sb.Append(GetControlHTML(entity, column));
@@ -905,7 +906,7 @@ namespace EVTARIA.BPMN.Web.Common
             sb.Append("</tr></tbody></table>");
             // The closing tags check entity ID 73 and not the index, so they match the opening
             // tags only when the index-0 call is for entity 73.
-            if (entity.ID == 73)
+            if (entity.ID == DigitalConstant.JOINT_HEARING_DETAIL_ENTITY_ID)
             {
                 sb.Append("</td></tr>");
             }
@@ -997,7 +998,7 @@ namespace EVTARIA.BPMN.Web.Common
                             result = string.Format("<td class=\"TDBorder\"><nobr><input id=\"{0}_{1}\" type=\"text\" datatype=\"3\" /></nobr></td>", entity.TableName, column.FieldName);
                             break;
                         }
-                    case 88:
+                    case (int)FormFieldDataType.FolderType:
                         {
                             result = string.Format("<td class=\"TDBorder\"><nobr><input id=\"{0}_{1}\" type=\"text\" datatype=\"88\" /></nobr></td>", entity.TableName, column.FieldName);
                             break;
