@@ -206,6 +206,11 @@ namespace Web.Tests
             var rows = JArray.Parse(browser.Get("WebService/ReadServerData.ashx?s=" + _site.Tag + "&dt=" + _site.EntityId));
             Assert.Equal("客户" + _site.Tag, (string)rows.Single()["Name"]);
             Assert.Empty(JArray.Parse(browser.Get("WebService/ReadServerData.ashx?s=nothing" + _site.Tag + "&dt=" + _site.EntityId)));
+
+            // A chooser's answer is named by the record's ID alone (Form.js's nameOf).
+            int id = (int)rows.Single()["ID"];
+            Assert.Equal("客户" + _site.Tag, (string)JArray.Parse(browser.Get("WebService/ReadServerData.ashx?s=%25&dt=" + _site.EntityId + "&id=" + id)).Single()["Name"]);
+            Assert.Empty(JArray.Parse(browser.Get("WebService/ReadServerData.ashx?s=%25&dt=" + _site.EntityId + "&id=" + (id + 1))));
         }
 
         [Fact]
@@ -351,6 +356,7 @@ namespace Web.Tests
                 Assert.True(browser.Status == 200 && html.Contains(page.Value), page.Key + " answered " + browser.Status + ":\n" + html);
             }
             Assert.StartsWith("<Report>", Encoding.UTF8.GetString(browser.Send("OfficeX/OpenDoc.aspx?id=" + _site.ReportId + "&tn=RM_Report&cn=Content&type=doc")));
+            Assert.DoesNotContain("<Report>", new Browser(_site, false).Get("OfficeX/OpenDoc.aspx?id=" + _site.ReportId + "&tn=RM_Report&cn=Content&type=doc"));
 
             // Saving a layout: the designer posts it back (XML) and the report keeps it.
             string designer = "Report/ReportDesigner.aspx?p=" + _site.ReportId + "|18|r|d";

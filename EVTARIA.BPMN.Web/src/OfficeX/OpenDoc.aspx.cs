@@ -6,6 +6,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
+using EVTARIA.BPMN.Web.Common;
 using EVTARIA.BPMN.Web.WebService;
 using System.Data.SqlClient;
 
@@ -18,7 +19,8 @@ namespace EVTARIA.BPMN.Web.OfficeX
             string id = Request["id"];
             string tableName = Request["tn"];
             string fieldName = Request["cn"];
-            if (!IsIdentifier(tableName) || !IsIdentifier(fieldName)) return;
+            // Only a signed-in user is given a document.
+            if (SessionHelper.CurrentUser == null || !IsIdentifier(tableName) || !IsIdentifier(fieldName)) return;
             string sql = string.Format("select {0} from {1} where ID=@id", fieldName, tableName);
             byte[] data = ReadServerData.ObjContext.ExecuteStoreQuery<byte[]>(sql,
                  new SqlParameter("@id", int.Parse(id)))

@@ -169,7 +169,7 @@ function choose(el) {
 }
 // The name of a record the chooser answered by its ID alone (the quick query of WebService/ReadServerData).
 function nameOf(type, id) {
-    var rows = ask('GET', '../WebService/ReadServerData.ashx?s=%25&dt=' + type + '&fc=' + encodeURIComponent('ID=' + parseInt(id, 10)));
+    var rows = ask('GET', '../WebService/ReadServerData.ashx?s=%25&dt=' + type + '&id=' + parseInt(id, 10));
     return rows && rows.length ? rows[0].Name : String(id);
 }
 function fill(value, text) { setValue(Form.field, value, text); Form.field.trigger('change'); }

@@ -61,12 +61,9 @@ namespace EVTARIA.BPMN.Web.WebService
             {
                 return;
             }
-            string filter = context.Request["fc"];
-
-            if (!string.IsNullOrWhiteSpace(filter))
-            {
-                filter = " and " + filter;
-            }
+            // A record asked for by its ID alone: the ID goes to the query as a parameter.
+            string id = context.Request["id"];
+            string filter = string.IsNullOrWhiteSpace(id) ? string.Empty : " and ID=@id";
 
             context.Response.ContentType = "application/json";
             context.Response.Buffer = true;
@@ -87,7 +84,8 @@ namespace EVTARIA.BPMN.Web.WebService
             string sql = GetSql(eId);
             if (sql.Length > 0)
             {
-                List<NumberNameEntity> results = ObjContext.ExecuteStoreQuery<NumberNameEntity>(sql.Replace("#", text.Replace("'", "''")).Replace("~", filter)).ToList();
+                List<NumberNameEntity> results = ObjContext.ExecuteStoreQuery<NumberNameEntity>(sql.Replace("#", text.Replace("'", "''")).Replace("~", filter),
+                    new System.Data.SqlClient.SqlParameter("@id", filter.Length > 0 ? int.Parse(id) : 0)).ToList();
 
                 // 向客户端写入数据。
                 JavaScriptSerializer jss = new JavaScriptSerializer();
