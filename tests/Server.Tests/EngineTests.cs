@@ -80,6 +80,9 @@ namespace Server.Tests
                 Assert.Equal(new[] { "张审批:同意", "李审批:可以" }, service.GetSys_MessageByInstanceID(fiId).ToList()
                     .Where(m => m.IsDealed).OrderBy(m => m.DealedTime).Select(m => m.Sys_User1.Name + ":" + m.Comment));
                 Assert.Contains(service.GetFlowInstance(0, string.Empty, 0, 20), a => a.ID == fiId && a.State == (int)InstanceStatus.Finished);
+                // The task search gives the signed-in user's tasks alone (the administrator had none here).
+                Assert.Empty(service.GetTasksByCondtion("it.FlowInstanceID=" + fiId, new DateTime[0], 0));
+                Assert.Equal(0, service.StaticTaskCountByCondition("it.FlowInstanceID=" + fiId, new DateTime[0]));
             }
             Assert.Equal("任务已经处理。", Assert.Throws<Exception>(() => Run(tasks[1], li, ApproveOperation.Agree, null)).Message);
         }

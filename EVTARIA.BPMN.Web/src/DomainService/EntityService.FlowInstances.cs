@@ -524,7 +524,8 @@ namespace EVTARIA.BPMN.Web.DomainService
                 o[i] = new ObjectParameter("d" + (i + 1), d[i]);
                 i++;
             }
-            return this.ObjectContext.Sys_Message.Include("Sys_User").Where(condition,o).OrderByDescending(m => m.SendTime).Skip(25*pageIndex).Take(25);
+            int userId = SessionHelper.CurrentUser.ID;
+            return this.ObjectContext.Sys_Message.Include("Sys_User").Where(condition,o).Where(m => m.Receiver == userId).OrderByDescending(m => m.SendTime).Skip(25*pageIndex).Take(25);
         }
         /// <summary>
         /// 传进条件，读取任务数量
@@ -541,7 +542,8 @@ namespace EVTARIA.BPMN.Web.DomainService
                 o[i] = new ObjectParameter("d" + (i + 1), d[i]);
                 i++;
             }
-            return this.ObjectContext.Sys_Message.Where(condition, o).Count();
+            int userId = SessionHelper.CurrentUser.ID;
+            return this.ObjectContext.Sys_Message.Where(condition, o).Where(m => m.Receiver == userId).Count();
         }
 
         public IQueryable<Sys_Message> GetSys_MessageByActivityInstanceAndFlowInstanceId(int activityInstanceId,int flowInstanceId, int userId)
