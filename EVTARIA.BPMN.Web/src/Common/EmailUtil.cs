@@ -172,10 +172,21 @@ namespace EVTARIA.BPMN.Web.Common
         {
             try
             {
-                // The queue is read outside _lock, while Send may enqueue to it at the same time.
-                while (_msgQueue.Count > 0)
+                while (true)
                 {
-                    Email email = _msgQueue.Dequeue();
+                    Email email;
+                    // The queue is read under _lock, where Send enqueues to it. The flag is reset
+                    // in the same lock as the empty check, so a mail queued after it starts a new
+                    // thread.
+                    lock (_lock)
+                    {
+                        if (_msgQueue.Count == 0)
+                        {
+                            _isSending = false;
+                            break;
+                        }
+                        email = _msgQueue.Dequeue();
+                    }
                     try
                     {
                         Send(email);
