@@ -531,13 +531,15 @@ inner join HR_Employee e on u.ID=e.[User]
                                                 inner join Sys_User on FM_Delegate.Delegator=Sys_User.ID
                                                 where FM_Delegate.Forbidden=0 and (FM_Delegate.BeginDate is null or FM_Delegate.BeginDate <= getdate()) and (FM_Delegate.EndDate is null or FM_Delegate.EndDate >= getdate()) 
                                                 and (FM_Delegate.FlowGroupID=0 or FM_Delegate.FlowGroupID={0}) and (FM_Delegate.FlowID=0 or FM_Delegate.FlowID={1}) and FM_Delegate.Delegator in ({2})", flowGroupId, flowId, sb);
-                var conn = new SqlConnection(((EntityConnection)objContext.Connection).StoreConnection.ConnectionString);
-                conn.Open();
-                var cmd = new SqlCommand(sql, conn);
-                var adapater = new SqlDataAdapter(cmd);
-                var dt = new DataTable();
-                adapater.Fill(dt);
-                return dt;
+                using (var conn = new SqlConnection(((EntityConnection)objContext.Connection).StoreConnection.ConnectionString))
+                {
+                    conn.Open();
+                    var cmd = new SqlCommand(sql, conn);
+                    var adapater = new SqlDataAdapter(cmd);
+                    var dt = new DataTable();
+                    adapater.Fill(dt);
+                    return dt;
+                }
             }
             return null;
         }
