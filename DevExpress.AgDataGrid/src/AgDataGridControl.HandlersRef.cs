@@ -496,8 +496,8 @@ namespace DevExpress.AgDataGrid {
 		bool IAgDataGridColumnOwner.GetReadOnly(AgDataGridColumn column) {
 			DataColumn dataColumn = DataController.Columns[column.FieldName];
 			// A cell is read-only when the column or the data column says so, or when the
-			// controller does not allow adding rows.
-			return column.ReadOnly || (dataColumn != null && dataColumn.ReadOnly) || !DataController.IsAllowAdding;
+			// controller does not allow editing rows.
+			return column.ReadOnly || (dataColumn != null && dataColumn.ReadOnly) || !DataController.IsAllowEditing;
 		}
 		DataController IAgDataGridColumnOwner.DataController {
 			get {return dataController;}
