@@ -504,6 +504,9 @@ namespace EVTARIA.Service
                 user.DomainUser = string.Format("{0}\\{1}", domainName, name);
                 _objContext.Sys_User.AddObject(user);
             }
+            // An account back in the directory (restored or made again under its name) is no
+            // longer disabled, as ForbiddenUsers disabled it while it was gone.
+            user.Forbidden = false;
             emp.Sys_User = user;
             UpdateUser(dir, user);
             // This must run after UpdateUser, which fills user.Name with displayName, else
